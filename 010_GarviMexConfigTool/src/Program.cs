@@ -1,0 +1,15 @@
+namespace GarviMex.Config.Tool;
+
+static class ApplicationConfiguration
+{
+    /// <summary>
+    ///  Initializes the application configuration.
+    /// </summary>
+    public static void Initialize()
+    {
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+        // The window scales to the system DPI read at startup.
+        Application.SetHighDpiMode(HighDpiMode.SystemAware);
+    }
+}

@@ -1,0 +1,59 @@
+using Newtonsoft.Json;
+using System;
+using WebSocketSharp.NetCore;
+using WebSocketSharp.NetCore.Server;
+
+namespace GarviMex.SCPIManager.WebSocket
+{
+    internal class WebSCPI : WebSocketBehavior
+    {
+        protected override void OnMessage(MessageEventArgs e)
+        {
+            var Data = JsonConvert.DeserializeObject<WebData>(e.Data);
+            var Cmd = Data.Msg.TrimEnd();
+
+            var strptr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Cmd);
+            byte[] receiveDataBytes = new byte[4096];
+            IntPtr receiveDataPtr = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(receiveDataBytes, 0);
+            bool writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
+            if (!writeSucceed)
+            {
+                string JsonMessage = JsonConvert.SerializeObject(new
+                {
+                    Code = (int)CodeType.SCPIWriteFailed,
+                    Msg = "",
+                });
+                Send(JsonMessage);
+                return;
+            }
+
+            if (Cmd.EndsWith('?'))
+            {
+                string JsonMessage;
+
+                bool hasAppendedSegmentFlag = true;
+                var readRawText = "";
+                try
+                {
+                    int readCount = ScpiCore.ResponseRead(receiveDataPtr, ref hasAppendedSegmentFlag, 4096);
+                    readRawText = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(receiveDataPtr);
+                    if (readRawText.Length > readCount)
+                    {
+                        readRawText = readRawText[..readCount];
+                    }
+                    JsonMessage = JsonConvert.SerializeObject(new
+                    {
+                        Code = (int)CodeType.Succeed,
+                        Msg = readRawText,
+                    });
+                }
+                catch (Exception ex)
+                {
+                    SCPIManager.Default.SysLogger?.Invoke(ex.Message, "Info");
+                    return;
+                }
+                Send(JsonMessage);
+            }
+        }
+    }
+}

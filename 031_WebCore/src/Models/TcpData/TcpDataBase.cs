@@ -1,0 +1,9 @@
+namespace Web_Core.Models.TcpData
+{
+    /// <summary>
+    /// TCP信息基类
+    /// </summary>
+    public class TcpDataBase : DataBase
+    {
+    }
+}
