@@ -1,5 +1,15 @@
 namespace GarviMex.Config.Tool;
 
+static class Program
+{
+    [STAThread]
+    static void Main()
+    {
+        ApplicationConfiguration.Initialize();
+        Application.Run(new ConfigToolForm());
+    }
+}
+
 static class ApplicationConfiguration
 {
     /// <summary>
