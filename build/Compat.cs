@@ -27,6 +27,26 @@ namespace System
             public static TEnum[] GetValues<TEnum>() where TEnum : struct, Enum => (TEnum[])Enum.GetValues(typeof(TEnum));
             public static string[] GetNames<TEnum>() where TEnum : struct, Enum => Enum.GetNames(typeof(TEnum));
         }
+        extension(Convert)
+        {
+            public static string ToHexString(byte[] inArray) => BitConverter.ToString(inArray).Replace("-", "");
+        }
+        extension(Runtime.InteropServices.Marshal)
+        {
+            public static string PtrToStringUTF8(IntPtr ptr)
+            {
+                if (ptr == IntPtr.Zero) return null;
+                var len = 0;
+                while (Runtime.InteropServices.Marshal.ReadByte(ptr, len) != 0) len++;
+                var bytes = new byte[len];
+                Runtime.InteropServices.Marshal.Copy(ptr, bytes, 0, len);
+                return Text.Encoding.UTF8.GetString(bytes);
+            }
+        }
+        extension(string)
+        {
+            public static string Join(char separator, IEnumerable<string> values) => string.Join(separator.ToString(), values);
+        }
         extension(string s)
         {
             public string[] Split(string separator, StringSplitOptions options = StringSplitOptions.None) => s.Split(new[] { separator }, options);

@@ -1,6 +1,5 @@
 namespace GarviMex.Controls.Language;
 
-using Forms;
 using System.Reflection;
 using System.Xml;
 

@@ -73,5 +73,6 @@ public enum FFTResultOpt
     Psd,
     Real,
     Imaginary,
-    Phase
+    Phase,
+    dB
 }

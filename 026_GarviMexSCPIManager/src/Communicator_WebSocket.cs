@@ -54,7 +54,7 @@ namespace GarviMex.SCPIManager
             _WebSocket.Start(GetWaveDataFile, int.Parse(Properties.Resources.SocketPort));
             Console.WriteLine($"WebSocket Start:{GetWaveDataFile != null}");
             string _ProjectFolderPath = System.IO.Path.Combine(Environment.CurrentDirectory, "WebServer");
-            string _WebCore_out_path = System.IO.Path.Combine(_ProjectFolderPath, "Web_Core.exe");
+            string _WebCore_out_path = System.IO.Path.Combine(_ProjectFolderPath, Environment.OSVersion.Platform == PlatformID.Unix ? "Web_Core" : "Web_Core.exe");
             // A missing executable is skipped quietly, leaving only the socket server running and
             // _Process unchanged.
             if (System.IO.File.Exists(_WebCore_out_path))

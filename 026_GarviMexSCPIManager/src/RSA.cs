@@ -8,7 +8,7 @@ namespace GarviMex.SCPIManager
         private static string _Publickey =
             @"
             <RSAKeyValue>
-              <Modulus>yJcBRXAQKsxqB4HtLCanD1b5F/+YmKx4iZk18V9b88MLKCZs0knMhpwOMsfA9Bq4tUGZBCRYa2I0NqpVgksg07BrAnMz2mkez2spqCak45WgDhElqSfkdyJJ3eOs7rWZpfLPOqlM7aDoaEbW+u8T1wQ1+rfLQHeKdebHJyfzveYpT/wiggzw6DCyTHRVXCHujuvJ+Di2RV4JKgk241IS6lN/G2Rrj7Jafls1I11HdDX3+N7RTZ/+d2MMns4y0IQ351wHfH+0n0YBAhISOEyUlFpKmoNA+gEwNUYAEDl56+Hryh6nyIfKGNyknqpCT/cP33Vr1onyFWzqk5g1g/kTyJj5FPGMZVpPVadd+vcgpaZFU+HVSMjP/2y8xjlgUbz4lHrHsvyJQAZNMIy/icwGH/UO/g7LQJfxmjl2QEpxzlz0T8EJBF0NWe8dlUzIRIysCRVUlHjjfwDmm74v+MVwEnu9Cv/oZWyEzYQ11XB/SrrtlpS7+eGR4hLxRPrB8bmL5EsplQMZI4zV6ZBafNsYu7qWogwQ1m2TX8l/ZEpvgRzFa7lj3xsTDh55/narPGdNAxKKmkKkHG6B/ekZn0JL2dlDU7uPCPExA8pe4+tI/nMPQM6nRmFsSfX3G4cXZOMHC+d25wRHZJsdaScZYI/4tD3CKcnRWTME1Fn2zxE0FQM=</Modulus>
+              <Modulus>zx3igy84T+01lJ9IsR1uZ6DJ8zNYb5KogJbMdPUxjBXlATKfZ7YLxRl5zXB00iv2C1tdJrohOkuTG5+WkMgU+P5u2plrr3eRGOgcH7rqbi1rrRs5bQ+BNtpCHH0SiGWbMXZXzYaT0Uesim35bS9o0OelsCIFWvAu38QD7T+F2GDngYR3JGVuB98VCBUgPMWqQ7YjcLOV9Y3XI/rA050nlpKvuLXYWxN5iev2mcf677UA1t4jbKoo5bpdFj+1dy8ONKL7cEiTyqJ5zd9TUaSZqf/gwnBWuRZdTpZ/rNnwJByttCmZcc3C0pSB+8jBmfN98ImfxQj5XjYqFHsFjauuLE3/2sbWLabs75ihga9Nm8UEIHU/7iZhxhShTU981PSB6iJ+kM6JjU2MM9VCxcx3FZjpQlioIryc/F8OaojR7DX8PHf2aiD+LkNiydsFqAEBrizCQl0+uNhtROrgptcFjZhKWDSiYfcqsa4oi94ZRlPy06zlIf36swX++a5/vV2puvV0e/ByauIdGfzP3WIiAQPDVz7G6NdlX4D48j0fOhiVjI/BH4jf3n0kJLj752dE3AyhNkfW6W2rtczuhCs1gaQcLxpbRGRDON21TEFZnGXOtYWylQwufyTtzQn9Bs/QQ42q87vKonL+eVlSjOhHtkuZIr+O8i8ZwTh+5GO/Tp8=</Modulus>
               <Exponent>AQAB</Exponent>
             </RSAKeyValue>
             ";

@@ -4,9 +4,9 @@ namespace GarviMex.SCPIManager
     public enum CommunicationType
     {
         None = 0,
-        USBTMC = 1,
+        USB = 1,
         LXI = 2,
-        WEBSOCKET = 4,
+        WebModel = 4,
         COM = 8,
     }
 

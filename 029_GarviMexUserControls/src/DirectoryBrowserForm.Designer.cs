@@ -1,4 +1,3 @@
-using GarviMex.Controls.Touch;
 using GarviMex.UserControls.Style;
 
 namespace GarviMex.UserControls

@@ -1,4 +1,3 @@
-using GarviMex.Controls.Svg;
 using GarviMex.UserControls.Style;
 
 namespace GarviMex.UserControls;

@@ -131,17 +131,17 @@ namespace GarviMex.UserControls
                     // Trim one trailing backslash so a drive root such as "C:\" becomes "C:",
                     // which has no further backslash and so is never pushed as a folder of its
                     // own.
-                    if (dir.EndsWith('\\')) dir = dir.Substring(0, dir.Length - 1);
+                    if (dir.EndsWith(Path.DirectorySeparatorChar)) dir = dir.Substring(0, dir.Length - 1);
                     node.IsExpanded = true;
                     // Walk up from the current folder, pushing each ancestor path. For "C:\A\B"
                     // this pushes "C:\A\B" and then "C:\A", and stops at "C:". The stack then pops
                     // them top-down.
                     while (true)
                     {
-                        int lindex = dir.LastIndexOf('\\');
+                        int lindex = dir.LastIndexOf(Path.DirectorySeparatorChar);
                         // When the current path is the drive itself, nothing is pushed and only
                         // the drive node is selected.
-                        if (lindex > 0 && _CurrentDirPath != drv)
+                        if (lindex >= drv.TrimEnd(Path.DirectorySeparatorChar).Length && _CurrentDirPath != drv)
                         {
                             parentsdirs.Push(dir);
                             dir = dir.Substring(0, lindex);

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using GarviMex.Controls.Common.APIs;
-using GarviMex.UserControls.Interfaces;
 
 namespace GarviMex.UserControls;
 

@@ -2,7 +2,6 @@ using GarviMex.Controls.Common.Helper;
 using GarviMex.UserControls.Style;
 using System.ComponentModel;
 using System.Reflection;
-using GarviMex.UserControls.Extension;
 using System.Text;
 using GarviMex.UserControls.Properties;
 using GarviMex.Controls;

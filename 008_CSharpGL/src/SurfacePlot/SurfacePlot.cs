@@ -975,7 +975,7 @@ namespace CSharpGL.SurfacePlot
 
             colorPick.PositionChanged += (_, e) =>
             {
-                switch (e.PickedPosition)
+                switch (e.pickedPosition)
                 {
                     case PickedPosition.NaN:
                         break;

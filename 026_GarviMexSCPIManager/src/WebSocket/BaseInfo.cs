@@ -4,8 +4,8 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
-using WebSocketSharp.NetCore;
-using WebSocketSharp.NetCore.Server;
+using WebSocketSharp;
+using WebSocketSharp.Server;
 namespace GarviMex.SCPIManager.WebSocket
 {
     internal class BaseInfo : WebSocketBehavior

@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
-using WebSocketSharp.NetCore;
-using WebSocketSharp.NetCore.Server;
+using WebSocketSharp;
+using WebSocketSharp.Server;
 using System.Security.Cryptography;
 using System.Text;
 using System.Diagnostics;
@@ -19,9 +19,9 @@ namespace GarviMex.SCPIManager.WebSocket
             try
             {
                 // 检查WebSocket连接状态
-                if (ConnectionState != WebSocketSharp.NetCore.WebSocketState.Open)
+                if (State != WebSocketSharp.WebSocketState.Open)
                 {
-                    Debug.WriteLine($"WebSocket连接状态错误: {ConnectionState}");
+                    Debug.WriteLine($"WebSocket连接状态错误: {State}");
                     return;
                 }
 
@@ -37,7 +37,7 @@ namespace GarviMex.SCPIManager.WebSocket
 
                 if (string.IsNullOrWhiteSpace(OBjStr))
                 {
-                    if (ConnectionState == WebSocketSharp.NetCore.WebSocketState.Open)
+                    if (State == WebSocketSharp.WebSocketState.Open)
                     {
                         Send(JsonConvert.SerializeObject(new
                         {
@@ -56,7 +56,7 @@ namespace GarviMex.SCPIManager.WebSocket
 
                 _lastImageHash = currentHash;
                 _lastUpdateTime = DateTime.Now;
-                if (ConnectionState == WebSocketSharp.NetCore.WebSocketState.Open)
+                if (State == WebSocketSharp.WebSocketState.Open)
                 {
                     Send(JsonConvert.SerializeObject(new
                     {

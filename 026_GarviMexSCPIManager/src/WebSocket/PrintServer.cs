@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
-using WebSocketSharp.NetCore;
-using WebSocketSharp.NetCore.Server;
+using WebSocketSharp;
+using WebSocketSharp.Server;
 
 namespace GarviMex.SCPIManager.WebSocket
 {
@@ -36,7 +36,7 @@ namespace GarviMex.SCPIManager.WebSocket
             base.OnClose(e);
         }
 
-        protected override void OnError(WebSocketSharp.NetCore.ErrorEventArgs e)
+        protected override void OnError(WebSocketSharp.ErrorEventArgs e)
         {
             Console.WriteLine("错误信息 " + clientall[Context.SecWebSocketKey] + "|" + System.DateTime.Now.ToString());
             base.OnError(e);

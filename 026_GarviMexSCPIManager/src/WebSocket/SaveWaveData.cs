@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
-using WebSocketSharp.NetCore;
-using WebSocketSharp.NetCore.Server;
+using WebSocketSharp;
+using WebSocketSharp.Server;
 
 namespace GarviMex.SCPIManager.WebSocket
 {

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
-using WebSocketSharp.NetCore;
-using WebSocketSharp.NetCore.Server;
+using WebSocketSharp;
+using WebSocketSharp.Server;
 
 namespace GarviMex.SCPIManager.WebSocket
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using GarviMex.IO;
 using GarviMex.UserControls.Common;
 using System.Drawing;
 
@@ -460,11 +459,11 @@ namespace GarviMex.UserControls.Forms
             this.TableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.TitlePb = new System.Windows.Forms.PictureBox();
             this.TitleLabel = new System.Windows.Forms.Label();
-            this.FourToolBtn = new GarviMex.UserControls.Forms.GarviMexIconButton();
-            this.ExtraToolBtn = new GarviMex.UserControls.Forms.GarviMexIconButton();
-            this.LeftToolBtn = new GarviMex.UserControls.Forms.GarviMexIconButton();
-            this.MiddleToolBtn = new GarviMex.UserControls.Forms.GarviMexIconButton();
-            this.RightToolBtn = new GarviMex.UserControls.Forms.GarviMexIconButton();
+            this.FourToolBtn = new GarviMex.UserControls.GarviMexIconButton();
+            this.ExtraToolBtn = new GarviMex.UserControls.GarviMexIconButton();
+            this.LeftToolBtn = new GarviMex.UserControls.GarviMexIconButton();
+            this.MiddleToolBtn = new GarviMex.UserControls.GarviMexIconButton();
+            this.RightToolBtn = new GarviMex.UserControls.GarviMexIconButton();
             this.LbIndicator = new System.Windows.Forms.Label();
             this.TableLayoutPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.TitlePb)).BeginInit();

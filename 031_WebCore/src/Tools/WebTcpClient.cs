@@ -61,10 +61,10 @@ namespace Web_Core.Tools
                 return null; ;
             }
             TcpDataBase tcpDataBase;
-            // The reply type is chosen by content. Text containing both "lxiaddr" and "lxiVer"
-            // (case-insensitive) is read as TcpBaseInfo so its Information payload is kept.
+            // The reply type is chosen by content. Text containing the BaseInfo key "VISA地址" is
+            // read as TcpBaseInfo so its Information payload is kept.
             // Anything else is read as plain TcpDataBase.
-            if (msgStr.Contains("lxiaddr", StringComparison.OrdinalIgnoreCase) && msgStr.Contains("lxiVer", StringComparison.OrdinalIgnoreCase))
+            if (msgStr.Contains("VISA地址"))
             {
                 tcpDataBase = JsonConvert.DeserializeObject<TcpBaseInfo>(msgStr);
             }
@@ -84,10 +84,10 @@ namespace Web_Core.Tools
         {
             // Every call makes a fresh instance with no open socket. int.Parse throws if TCPPort
             // is missing or not a number.
-            tcpClient = new WebTcpClient();
-            tcpClient.ip = configuration.GetSection("TCPServer").Value;
-            tcpClient.port = int.Parse(configuration.GetSection("TCPPort").Value);
-            return tcpClient;
+            var client = new WebTcpClient();
+            client.ip = configuration.GetSection("TCPServer").Value;
+            client.port = int.Parse(configuration.GetSection("TCPPort").Value);
+            return tcpClient = client;
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Web_Core.Models.TcpData
 {
     /// <summary>
@@ -38,6 +40,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// 序列号
         /// </summary>
+        [JsonProperty("序列号")]
         public string SN
         {
             // SN is copied into BaseInfo.IDN by HomeController.Index. Like every field here, it
@@ -57,6 +60,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// 硬件版本
         /// </summary>
+        [JsonProperty("硬件ID")]
         public string HDVer
         {
             // Shown to users as the BaseInfo Version.
@@ -75,6 +79,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// IP地址
         /// </summary>
+        [JsonProperty("IP地址")]
         public string IP
         {
             get { return _IP; }
@@ -92,6 +97,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// Mac地址
         /// </summary>
+        [JsonProperty("MAC地址")]
         public string MAC
         {
             get { return _MAC; }
@@ -109,10 +115,10 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// LXI地址
         /// </summary>
+        [JsonProperty("VISA地址")]
         public string LxiAddr
         {
-            // JsonDeserialize picks this type by looking for "lxiaddr" and "lxiVer" in the raw
-            // reply. Renaming LxiAddr or LxiVer changes which type replies are parsed into.
+            // JsonDeserialize picks this type by looking for "VISA地址" in the raw reply.
             get { return _LxiAddr; }
             set
             {
@@ -145,6 +151,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// 时间(字符串类型)
         /// </summary>
+        [JsonProperty("获取时间")]
         public string Time
         {
             get { return _Time; }
@@ -162,6 +169,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// 制造商
         /// </summary>
+        [JsonProperty("制造商")]
         public string Manufacturer
         {
             get { return _Manufacturer; }
@@ -179,6 +187,7 @@ namespace Web_Core.Models.TcpData
         /// <summary>
         /// 型号
         /// </summary>
+        [JsonProperty("型号")]
         public string ModelType
         {
             // An empty ModelType leaves the configured model in place in Index.

@@ -1,0 +1,84 @@
+using System.Collections.Concurrent;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace UserControls.Tests
+{
+    /// <summary>
+    /// Runs test bodies on one long-lived UI thread (Windows Forms wants one thread for its
+    /// windows) and drives controls the way a user's input reaches them.
+    /// </summary>
+    internal static class Ui
+    {
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (var action in Work.GetConsumingEnumerable()) action();
+            }) { IsBackground = true, Name = "UI" };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            // Files the program loads relative to the working directory (Style/...) ship next to it.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        public static void Run(Action body, int timeoutMs = 60000)
+        {
+            Exception error = null;
+            using var done = new ManualResetEventSlim();
+            Work.Add(() =>
+            {
+                try { body(); }
+                catch (Exception e) { error = e; }
+                finally { done.Set(); }
+            });
+            Assert.True(done.Wait(timeoutMs), "UI work timed out");
+            if (error != null) throw new Exception("UI work failed: " + error.Message, error);
+        }
+
+        /// <summary>
+        /// Runs step once the message loop of a modal dialog is running (after showing it).
+        /// </summary>
+        public static void WhenIdle(Action step)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (_, _) =>
+            {
+                timer.Stop();
+                timer.Dispose();
+                step();
+            };
+            timer.Start();
+        }
+
+        public static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.FlattenHierarchy)?.GetValue(owner)
+            ?? (T)FindField(owner.GetType().BaseType, name).GetValue(owner);
+
+        private static FieldInfo FindField(Type type, string name)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                var f = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f;
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>A click as the control gets it from the mouse.</summary>
+        public static void Click(Control control) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+        public static void MouseDown(Control control, Point p) =>
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+
+        public static void MouseUp(Control control, Point p) =>
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+
+        public static T OpenForm<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault();
+    }
+}
