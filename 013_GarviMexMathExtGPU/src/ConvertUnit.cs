@@ -19,18 +19,18 @@ namespace GarviMex.MathExtGPU
         private Veldrid.Pipeline? _Pipeline;
 
         /// <summary>
-        /// Additive dB offsets for each unit, with 50 as the reference impedance. For example, dBuV
-        /// is 120 - 20*log10(50) ≈ 86.02 and dBW is 30 - 10*log10(50) ≈ 13.01. A unit missing from
-        /// this table is passed through unchanged.
+        /// Additive dB offsets to 20*log10(volts) for each unit, with 50 as the reference
+        /// impedance. For example, dBuA is 120 - 20*log10(50) ≈ 86.02 and dBm is 30 - 10*log10(50)
+        /// ≈ 13.01. A unit missing from this table (Vrms) is passed through unchanged.
         /// </summary>
         private Dictionary<FFTCoordUnit, float> _OffsetTable = new Dictionary<FFTCoordUnit, float>()
         {
-            { FFTCoordUnit.V50_dB, 120 },
-            { FFTCoordUnit.V50_dBm,  60 },
-            { FFTCoordUnit.V50_dBuV, (float)(120 - 20 * Math.Log10(50)) },
-            { FFTCoordUnit.V50_dBmV, (float)(60 - 20 * Math.Log10(50)) },
-            { FFTCoordUnit.W_dBm, (float)(60 - 10 * Math.Log10(50)) },
-            { FFTCoordUnit.W_dBW, (float)(30 - 10 * Math.Log10(50)) },
+            { FFTCoordUnit.dBμV, 120 },
+            { FFTCoordUnit.dBmV,  60 },
+            { FFTCoordUnit.dBμA, (float)(120 - 20 * Math.Log10(50)) },
+            { FFTCoordUnit.dBmA, (float)(60 - 20 * Math.Log10(50)) },
+            { FFTCoordUnit.dBμW, (float)(60 - 10 * Math.Log10(50)) },
+            { FFTCoordUnit.dBm, (float)(30 - 10 * Math.Log10(50)) },
         };
 
         private Dictionary<ProductEnum, DeviceBuffer> _DeviceBufferTable = new Dictionary<ProductEnum, DeviceBuffer>();
@@ -72,7 +72,7 @@ namespace GarviMex.MathExtGPU
 
         internal bool Excute(DeviceBuffer sourceBuffer, int dataCnt, FFTCoordUnit coordUnit, out DeviceBuffer resultBuffer, bool bViewResult = false)
         {
-            // when unit is W 
+            // when unit is linear (Vrms)
             if(!_OffsetTable.ContainsKey(coordUnit))
             {
                 // No conversion is done: the caller's own buffer is returned as the result, not

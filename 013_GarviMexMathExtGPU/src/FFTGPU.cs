@@ -128,7 +128,7 @@ namespace GarviMex.MathExtGPU
                 return bRet;
 
             // 复数转单精度
-            bRet = _ComplexToSingle.Excute(butterflyBuff, resOpt, nfft, out DeviceBuffer singleBuff, bViewResult);
+            bRet = _ComplexToSingle.Excute(butterflyBuff, (ResultOpt)resOpt, nfft, out DeviceBuffer singleBuff, bViewResult);
             if (!bRet)
                 return bRet;
 

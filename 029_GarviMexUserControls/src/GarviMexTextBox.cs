@@ -384,7 +384,7 @@ namespace GarviMex.UserControls
             {
                 textBox.Font = value;
                 if (!Multiline)
-                    textBox.Height = TextRenderer.MeasureText("X", value).Height;
+                    textBox.Height = TextRenderer.MeasureText("X", textBox.Font).Height;
                 base.Font = value;
             }
         }

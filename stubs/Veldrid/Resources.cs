@@ -70,7 +70,7 @@ namespace Veldrid
             SizeInBytes = description.SizeInBytes;
             Usage = description.Usage;
             _Pointer = Marshal.AllocHGlobal((int)Math.Max(SizeInBytes, 1u));
-            unsafe { new Span<byte>((void*)_Pointer, (int)SizeInBytes).Clear(); }
+            unsafe { for (byte* p = (byte*)_Pointer, end = p + SizeInBytes; p < end; p++) *p = 0; }
         }
 
         public uint SizeInBytes { get; }

@@ -45,5 +45,19 @@ namespace MathExt.Tests
             Assert.Equal(20 * Math.Log10(2) + 120, row[50], 6);
             Assert.Equal("dBμV", fft.YUnit);
         }
+
+        [Fact]
+        public void FirLowPassKeepsLowToneOnly()
+        {
+            // 20 kHz at 1 V plus 250 kHz at 0.3 V; a 100 kHz windowed-FIR low-pass (cut-off given as f1).
+            var x = new Vector(Enumerable.Range(0, 400).Select(i => Math.Sin(2 * Math.PI * i / 50) + 0.3 * Math.Sin(2 * Math.PI * i / 4)), "s", "V", Dt);
+
+            var y = Execute.Filter(x, "", 100e3, 0, FilterResponseType.LowPass, 40);
+
+            Assert.Equal(400, y.Elements.GetLength(1));
+            var middle = y.Elements.ToEnumerable().Skip(50).Take(300).ToArray();
+            Assert.Equal(1, middle.Max(), 1);
+            Assert.Equal(-1, middle.Min(), 1);
+        }
     }
 }

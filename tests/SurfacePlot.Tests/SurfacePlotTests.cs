@@ -43,12 +43,15 @@ public class SurfacePlotTests
     {
         using var plot = CreatePlot();
         using var empty = Paint(plot);
+        int invalidated = 0;
+        plot.Invalidated += (_, _) => invalidated++; // frames are drawn on demand
 
         for (int frame = 0; frame < 10; frame++)
             plot.AddData(0, 0.5f, Enumerable.Range(0, 200).Select(i => (float)(-150 + 120 * Math.Exp(-Math.Pow((i - 80 - 4 * frame) / 15.0, 2)))).ToArray());
         using var drawn = Paint(plot);
 
         Assert.Equal(10, plot.GetPlotDatas().Count());
+        Assert.Equal(10, invalidated);
         Assert.True(CountPixels(drawn, (x, y) => drawn.GetPixel(x, y) != empty.GetPixel(x, y)) > 2000);
     }
 

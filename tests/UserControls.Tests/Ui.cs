@@ -26,9 +26,12 @@ namespace UserControls.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
         }
 
+        private static Exception StepError;
+
         public static void Run(Action body, int timeoutMs = 60000)
         {
             Exception error = null;
+            StepError = null;
             using var done = new ManualResetEventSlim();
             Work.Add(() =>
             {
@@ -37,7 +40,8 @@ namespace UserControls.Tests
                 finally { done.Set(); }
             });
             Assert.True(done.Wait(timeoutMs), "UI work timed out");
-            if (error != null) throw new Exception("UI work failed: " + error.Message, error);
+            error ??= StepError;
+            if (error != null) throw new Exception("UI work failed: " + error, error);
         }
 
         /// <summary>
@@ -50,7 +54,16 @@ namespace UserControls.Tests
             {
                 timer.Stop();
                 timer.Dispose();
-                step();
+                try
+                {
+                    step();
+                }
+                catch (Exception e)
+                {
+                    StepError ??= e;
+                    // Leaves the dialog the step was driving, so the test does not wait on it.
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) form.Close();
+                }
             };
             timer.Start();
         }

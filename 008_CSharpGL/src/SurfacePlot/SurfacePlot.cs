@@ -812,6 +812,7 @@ namespace CSharpGL.SurfacePlot
             // 0) and older series move down the stack.
             this.plotDatas.Insert(0, plotData);
             this.DrawPlot();
+            this.Invalidate();
         }
         /// <summary>
         /// 获取轴数据集合

@@ -125,7 +125,7 @@ namespace CSharpGL
         private readonly IBufferSource model;
         private readonly GLSwitch[] switches;
         private readonly string[] varyings;
-        private readonly Dictionary<Texture, (string Key, Bitmap Image, Bitmap Flipped)> shadedTextures = new Dictionary<Texture, (string, Bitmap, Bitmap)>();
+        private readonly Dictionary<Texture, (string Key, Bitmap Image)> shadedTextures = new Dictionary<Texture, (string, Bitmap)>();
 
         internal RenderMethod(ShaderProgram program, AttributeMap map, IBufferSource model, GLSwitch[] switches)
         {
@@ -301,13 +301,8 @@ namespace CSharpGL
                     return l == 0 ? new PointF(x.X, x.Y) : new PointF(x.X + ex / l * 0.5f, x.Y + ey / l * 0.5f);
                 }).ToArray());
                 g.SetClip(path, CombineMode.Intersect);
-                // Image pixel (x, y) is texture coordinate (x / width, y / height). GDI+ under Mono
-                // does not draw an image onto a mirrored parallelogram, so a mapping that mirrors
-                // draws the image upside down from coordinate 1 instead.
-                if (a00 * a11 - a01 * a10 > 0)
-                    g.DrawImage(image.Image, new[] { P(0, 0), P(1, 0), P(0, 1) });
-                else
-                    g.DrawImage(image.Flipped, new[] { P(0, 1), P(1, 1), P(0, 0) });
+                // Image pixel (x, y) is texture coordinate (x / width, y / height).
+                g.DrawImage(image, new[] { P(0, 0), P(1, 0), P(0, 1) });
             }
             finally
             {
@@ -319,13 +314,13 @@ namespace CSharpGL
         /// The texture run through the fragment shader texel by texel (row 0 = coordinate 0), kept
         /// until the texture or the values the fragment shader reads change.
         /// </summary>
-        private (Bitmap Image, Bitmap Flipped) ShadedTexture(Texture texture, int uvIndex, float[][] values)
+        private Bitmap ShadedTexture(Texture texture, int uvIndex, float[][] values)
         {
             var shader = Program.Fragment;
             var key = GlslShader.Describe(shader.UniformsRead.Select(x => Program.Uniforms.TryGetValue(x, out var u) ? u : null)
                 .Concat(values.Where((_, i) => i != uvIndex)));
             if (shadedTextures.TryGetValue(texture, out var cached) && cached.Key == key)
-                return (cached.Image, cached.Flipped);
+                return cached.Image;
 
             var frame = FragmentFrame();
             var pixels = new int[texture.Width * texture.Height];
@@ -343,22 +338,15 @@ namespace CSharpGL
                 Marshal.Copy(pixels, y * image.Width, data.Scan0 + y * data.Stride, image.Width);
             image.UnlockBits(data);
 
-            var flipped = (Bitmap)image.Clone();
-            flipped.RotateFlip(RotateFlipType.RotateNoneFlipY);
-
             cached.Image?.Dispose();
-            cached.Flipped?.Dispose();
-            shadedTextures[texture] = (key, image, flipped);
-            return (image, flipped);
+            shadedTextures[texture] = (key, image);
+            return image;
         }
 
         public void Dispose()
         {
             foreach (var item in shadedTextures.Values)
-            {
                 item.Image.Dispose();
-                item.Flipped.Dispose();
-            }
             shadedTextures.Clear();
         }
     }

@@ -1,0 +1,82 @@
+using GarviMex.UserControls;
+using Xunit;
+
+namespace UserControls.Tests
+{
+    public class FormTests
+    {
+        [Fact]
+        public void FloatFormShowsItsHeaderIconsAndEscOrTheCloseIconClosesIt()
+        {
+            Ui.Run(() =>
+            {
+                var form = new FloatForm { Title = "Tool" };
+                form.Show();
+                Application.DoEvents();
+                var strip = form.TopStrip;
+                Assert.Equal("Tool", strip.Title);
+                foreach (var shown in new[] { strip.RightToolBtn, strip.MiddleToolBtn, strip.LeftToolBtn })
+                {
+                    Assert.True(shown.Visible);
+                    Assert.NotNull(shown.Icon);
+                }
+                Assert.False(strip.ExtraToolBtn.Visible);
+                Assert.False(strip.FourToolBtn.Visible);
+
+                form.Activate();
+                SendKeys.SendWait("{ESC}");
+                for (int i = 0; i < 20 && !form.IsDisposed; i++) { Application.DoEvents(); Thread.Sleep(10); }
+                Assert.True(form.IsDisposed);
+
+                var second = new FloatForm();
+                bool closeRaised = false;
+                second.CloseClick += (_, _) => closeRaised = true;
+                second.Show();
+                Ui.Click(second.TopStrip.RightToolBtn);
+                Assert.True(closeRaised);
+                Assert.True(second.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void DirectoryBrowserListsTheFoldersOfADirectoryAndReturnsTheChosenOne()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "dirbrowser-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "alpha"));
+            Directory.CreateDirectory(Path.Combine(root, "beta"));
+            // The list starts at the desktop folder, which must exist.
+            var desktop = Path.Combine(root, "Desktop");
+            Directory.CreateDirectory(desktop);
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+            try
+            {
+                DialogResult result = DialogResult.None;
+                string chosen = null, chosenName = null;
+                List<string> listed = null;
+                Ui.Run(() =>
+                {
+                    using var form = new DirectoryBrowserForm(root);
+                    Ui.WhenIdle(() =>
+                    {
+                        var page = Ui.Field<DirectoryTlv>(form, "DirectoryPage");
+                        page.SynchronizeChildDir("beta");
+                        var selected = page.SelectedItems.Cast<TreeListViewItem>().Single();
+                        listed = selected.Parent.Items.Select(x => x.Text).ToList();
+                        Ui.Click(Ui.Field<Control>(form, "BtnYes"));
+                    });
+                    result = form.ShowDialog();
+                    chosen = form.ChoosedDirPath;
+                    chosenName = form.ChoosedDirName;
+                });
+                Assert.Equal(DialogResult.Yes, result);
+                Assert.Equal(new[] { "alpha", "beta", "Desktop" }, listed.OrderBy(x => x, StringComparer.Ordinal));
+                Assert.Equal(Path.Combine(root, "beta"), chosen);
+                Assert.Equal("beta", chosenName);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
