@@ -15,6 +15,8 @@ namespace GarviMex.Oscilloscope
         [STAThread]
         private static void Main(string[] args)
         {
+            // The style files (Style/...) are found relative to the working directory.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 

@@ -10,8 +10,10 @@ namespace GarviMex.UserControls.Utilities
         internal static GraphicsPath ToGraphicsPath(string pathData, RectangleF target, bool keepAspect = true)
         {
             var path = new GraphicsPath();
-            foreach (Svg.Pathing.SvgPathSegment segment in Svg.SvgPathBuilder.Parse(pathData))
-                segment.AddToPath(path);
+            var segments = Svg.SvgPathBuilder.Parse(pathData);
+            var point = PointF.Empty;
+            foreach (Svg.Pathing.SvgPathSegment segment in segments)
+                point = segment.AddToPath(path, point, segments);
             var bounds = path.GetBounds();
             if (bounds.Width <= 0 || bounds.Height <= 0 || target.Width <= 0 || target.Height <= 0)
                 return path;

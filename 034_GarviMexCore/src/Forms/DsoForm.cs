@@ -87,6 +87,7 @@ namespace GarviMex
                     badge.Text = chnl.Label;
                     badge.Tag = chnl.Id;
                     badge.Click += (s, e) => chnl.Active = !chnl.Active;
+                    DefaultStyleManager.Instance.RegisterControl(badge);
                     _ChannelBadges[chnl.Id] = badge;
                 }
                 UpdateView(value, string.Empty);
