@@ -299,6 +299,7 @@ public class Tmc
     {
         // The transfer thread is started before the endpoint checks below, so it runs even when
         // this loop returns at once.
+        UsbBridgeDevice.T("ReadThread start");
         var dataThread = new Thread(XferThread)
         {
             IsBackground = true,
@@ -321,6 +322,7 @@ public class Tmc
             if (_tmcRecives.Count <= 0) continue;
             _gotBuferCount++;
             var package = _tmcRecives.Dequeue();
+            UsbBridgeDevice.T($"Dequeued valid={package.IsMsgValid} size={package.TransferSize} id={package.MsgId}");
             if (!package.IsMsgValid || package.TransferSize == 0) continue;
             switch (package.MsgId)
             {
@@ -493,12 +495,15 @@ public class Tmc
         GCHandle oHnd = GCHandle.Alloc(oLaps[0], GCHandleType.Pinned);
         try
         {
+            UsbBridgeDevice.T("XferThread start");
             LockNLoad(cBufs, xBufs, oLaps, pktsInfo);
+            UsbBridgeDevice.T("XferThread end");
         }
         catch (NullReferenceException exc)
         {
             var stackTrace = exc.StackTrace;
             Debug.WriteLine($"Error:{exc.GetBaseException()},{stackTrace}");
+            UsbBridgeDevice.T("XferThread NRE " + exc);
             HandleException?.Invoke(exc,stackTrace);
 
         }
@@ -611,6 +616,7 @@ public class Tmc
                 // The packet is built from the slot buffer before that buffer is queued for
                 // reading again.
                 _tmcRecives.Enqueue(new TmcPacket(xBufs[k]));
+                UsbBridgeDevice.T($"Enqueued slot {k} ev={overLap.hEvent} count={_tmcRecives.Count}");
             }
             else
             {

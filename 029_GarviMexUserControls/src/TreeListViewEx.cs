@@ -12,6 +12,24 @@ namespace GarviMex.UserControls
     {
         private TreeListViewItemCollection.TreeListViewItemCollectionComparer _comparer = new TreeListViewItemCollection.TreeListViewItemCollectionComparer();
         private int _updating;
+        private int _suspended;
+
+        /// <summary>
+        /// Lays the tree out once after action, however many items it adds or removes.
+        /// </summary>
+        internal void Batch(Action action)
+        {
+            _suspended++;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                _suspended--;
+            }
+            RefreshView();
+        }
 
         public TreeListViewEx()
         {
@@ -67,7 +85,7 @@ namespace GarviMex.UserControls
         /// </summary>
         internal void RefreshView()
         {
-            if (_updating > 0) return;
+            if (_updating > 0 || _suspended > 0) return;
             _updating++;
             try
             {
@@ -163,7 +181,9 @@ namespace GarviMex.UserControls
             if (!_isExpanded)
             {
                 _isExpanded = true;
-                AfterExpand?.Invoke(this);
+                var view = TreeView;
+                if (view != null) view.Batch(() => AfterExpand?.Invoke(this));
+                else AfterExpand?.Invoke(this);
             }
             TreeView?.RefreshView();
         }

@@ -36,6 +36,8 @@ namespace CyUSB
         /// <summary>The firmware image in the I2C EEPROM, booted by request 0xE0.</summary>
         public byte[] Eeprom { get; private set; } = new byte[0];
 
+        public static readonly System.Collections.Concurrent.ConcurrentQueue<string> TraceLog = new();
+        public static void T(string m) => TraceLog.Enqueue($"{DateTime.Now:HH:mm:ss.fff} [{Thread.CurrentThread.ManagedThreadId}] {m}");
         internal string FriendlyName => Mode switch
         {
             DeviceMode.App => "GHzScope USB-TMC Device",
@@ -50,6 +52,7 @@ namespace CyUSB
         {
             lock (_lock)
             {
+                T($"ClientSend relaying={_relaying} reads={_reads.Count} toHost={_toHost.Count}");
                 for (var offset = 0; offset < packet.Length; offset += MaxPacketSize)
                     _toHost.Enqueue(packet.Skip(offset).Take(MaxPacketSize).ToArray());
                 MatchReads();
@@ -80,11 +83,13 @@ namespace CyUSB
                         BitConverter.GetBytes(_toHost.Sum(p => p.Length)).CopyTo(pending, 0);
                         return Reply(pending, buf, ref len);
                     case 0xC1 when app:
+                        T($"C1 reads={_reads.Count} toHost={_toHost.Count}");
                         _relaying = true;
                         MatchReads();
                         return true;
                     case 0xC0 when app:
                     case 0xC3 when app:
+                        T($"C0/C3 {reqCode:X}");
                         _relaying = false;
                         return true;
                     case 0xBC when app:
@@ -147,7 +152,7 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                if (_finished.Remove(ov, out var data)) return data;
+                if (_finished.Remove(ov, out var data)) { T("FinishRead data"); return data; }
                 var others = _reads.Where(r => r.Key != ov).ToList();
                 _reads.Clear();
                 others.ForEach(_reads.Enqueue);
@@ -159,6 +164,7 @@ namespace CyUSB
         {
             lock (_lock)
             {
+                T($"AbortReads reads={_reads.Count} toHost={_toHost.Count}");
                 foreach (var read in _reads) PInvoke.SetEvent(read.Value);
                 _reads.Clear();
             }
@@ -180,6 +186,7 @@ namespace CyUSB
             {
                 var read = _reads.Dequeue();
                 _finished[read.Key] = _toHost.Dequeue();
+                T($"Match ev={read.Value}");
                 PInvoke.SetEvent(read.Value);
             }
         }

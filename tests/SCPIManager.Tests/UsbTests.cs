@@ -35,6 +35,8 @@ namespace GarviMex.SCPIManager.Tests
                 Device.ClientSend(ClientPacket(2, 8, new byte[0], 1024));
 
                 var reply = Device.ClientReceive(5000);
+                UsbBridgeDevice.T("ClientReceive " + (reply == null ? "null" : "ok"));
+                File.WriteAllLines("/tmp/usbtrace_" + System.Diagnostics.Process.GetCurrentProcess().Id + ".log", UsbBridgeDevice.TraceLog);
                 Assert.NotNull(reply);
                 Assert.Equal(new byte[] { 2, 8, unchecked((byte)~8) }, reply.Take(3));
                 var length = BitConverter.ToInt32(reply, 4);

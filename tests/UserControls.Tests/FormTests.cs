@@ -10,31 +10,52 @@ namespace UserControls.Tests
         {
             Ui.Run(() =>
             {
-                var form = new FloatForm { Title = "Tool" };
-                form.Show();
-                Application.DoEvents();
-                var strip = form.TopStrip;
-                Assert.Equal("Tool", strip.Title);
-                foreach (var shown in new[] { strip.RightToolBtn, strip.MiddleToolBtn, strip.LeftToolBtn })
+                using var form = new FloatForm { Title = "Tool" };
+                Ui.WhenIdle(() =>
                 {
-                    Assert.True(shown.Visible);
-                    Assert.NotNull(shown.Icon);
-                }
-                Assert.False(strip.ExtraToolBtn.Visible);
-                Assert.False(strip.FourToolBtn.Visible);
+                    var strip = form.TopStrip;
+                    Assert.Equal("Tool", strip.Title);
+                    foreach (var shown in new[] { strip.RightToolBtn, strip.MiddleToolBtn, strip.LeftToolBtn })
+                    {
+                        Assert.True(shown.Visible);
+                        Assert.NotNull(shown.Icon);
+                    }
+                    Assert.False(strip.ExtraToolBtn.Visible);
+                    Assert.False(strip.FourToolBtn.Visible);
+                    Ui.PostKey(strip.RightToolBtn, Keys.Escape);
+                });
+                Assert.Equal(DialogResult.Cancel, form.ShowDialog());
 
-                form.Activate();
-                SendKeys.SendWait("{ESC}");
-                for (int i = 0; i < 20 && !form.IsDisposed; i++) { Application.DoEvents(); Thread.Sleep(10); }
-                Assert.True(form.IsDisposed);
-
-                var second = new FloatForm();
+                using var second = new FloatForm();
                 bool closeRaised = false;
                 second.CloseClick += (_, _) => closeRaised = true;
-                second.Show();
-                Ui.Click(second.TopStrip.RightToolBtn);
+                Ui.WhenIdle(() => Ui.Click(second.TopStrip.RightToolBtn));
+                second.ShowDialog();
                 Assert.True(closeRaised);
-                Assert.True(second.IsDisposed);
+                Assert.False(second.Visible);
+            });
+        }
+
+        [Fact]
+        public void PinnedFloatFormIgnoresEsc()
+        {
+            Ui.Run(() =>
+            {
+                using var form = new FloatForm();
+                bool stayedOpen = false;
+                Ui.WhenIdle(() =>
+                {
+                    Ui.Click(form.TopStrip.MiddleToolBtn); // pin
+                    Ui.PostKey(form.TopStrip.RightToolBtn, Keys.Escape);
+                    Ui.WhenIdle(() =>
+                    {
+                        stayedOpen = form.Visible;
+                        Ui.Click(form.TopStrip.RightToolBtn);
+                    });
+                });
+                form.ShowDialog();
+                Assert.True(form.IsFixed);
+                Assert.True(stayedOpen);
             });
         }
 
@@ -69,7 +90,7 @@ namespace UserControls.Tests
                     chosenName = form.ChoosedDirName;
                 });
                 Assert.Equal(DialogResult.Yes, result);
-                Assert.Equal(new[] { "alpha", "beta", "Desktop" }, listed.OrderBy(x => x, StringComparer.Ordinal));
+                Assert.Equal(new[] { "Desktop", "alpha", "beta" }, listed.OrderBy(x => x, StringComparer.Ordinal));
                 Assert.Equal(Path.Combine(root, "beta"), chosen);
                 Assert.Equal("beta", chosenName);
             }

@@ -92,6 +92,30 @@ namespace UserControls.Tests
         public static void MouseUp(Control control, Point p) =>
             typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
 
+        /// <summary>
+        /// Puts a key press (WM_KEYDOWN) into the window's message queue, as the keyboard does.
+        /// </summary>
+        public static void PostKey(Control target, Keys key)
+        {
+            const int WM_KEYDOWN = 0x100;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono's Windows Forms keep their own message queue (XplatUI).
+                var xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
+                var msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+                var post = xplat.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                    .First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4 && m.GetParameters()[0].ParameterType == typeof(IntPtr));
+                post.Invoke(null, new object[] { target.Handle, Enum.ToObject(msg, WM_KEYDOWN), (IntPtr)(int)key, IntPtr.Zero });
+            }
+            else
+            {
+                PostMessage(target.Handle, WM_KEYDOWN, (IntPtr)(int)key, IntPtr.Zero);
+            }
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
         public static T OpenForm<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault();
     }
 }

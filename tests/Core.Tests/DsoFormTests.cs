@@ -1,0 +1,124 @@
+using Acquisition;
+using GarviMex;
+using GarviMex.ComModel;
+using GarviMex.Controls.Language;
+using GarviMex.Core;
+using GarviMex.UserControls;
+using GarviMex.UserControls.Style;
+using Xunit;
+
+namespace Core.Tests
+{
+    /// <summary>
+    /// The main window, opened as the start opens it. The style manager and the language are
+    /// process-wide, so these tests run one after another.
+    /// </summary>
+    [Collection("MainWindow")]
+    public class DsoFormTests
+    {
+        public DsoFormTests()
+        {
+            // As the start does: the style files are found beside the program.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        private static DsoForm OpenMainWindow(out DsoPrsnt dso)
+        {
+            dso = new DsoPrsnt(new AcquisitionDevice(AcquisitionSettings.CreateDefault(ChannelIdExt.AnaChnlNum)));
+            var form = new DsoForm(dso);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => AllControls(c).Prepend(c));
+
+        [Fact]
+        public void MainWindowRunsTheAcquisitionLoopWhileOpen()
+        {
+            var form = OpenMainWindow(out var dso);
+            try
+            {
+                WaitFor(() => dso.FrameCount >= 3 && AllControls(form).OfType<GarviMexLabel>().Any(l => l.Text.EndsWith(dso.FrameCount.ToString())));
+
+                Assert.True(dso.Acquisition.IsRunning);
+                Assert.True(dso.FrameCount >= 3);
+                Assert.Same(form, dso.View);
+                Assert.True(form.MultiWindowManager.GetWindow(0).IsMainForm);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+            Assert.False(dso.Acquisition.IsRunning);
+            Assert.Null(dso.View);
+        }
+
+        [Fact]
+        public void StyleChosenInTheMainWindowRestylesIt()
+        {
+            var form = OpenMainWindow(out _);
+            try
+            {
+                var styles = form.GetStyles().ToList();
+                Assert.Equal(2, styles.Count);
+                var button = AllControls(form).OfType<GarviMexIconButton>().First();
+                var colours = new List<(Color Button, Color Back)>();
+                foreach (var style in styles)
+                {
+                    form.ChooseStyle(style.Config);
+                    Application.DoEvents();
+                    Assert.Equal(style.Config.GetStyleFiledValue(DefaultStyleFiled.GarviMexIconButton_BackColor.ToString()), button.BackColor);
+                    Assert.Equal(style.Config.GetStyleFiledValue(DefaultStyleFiled.FloatForm_ContentBackColor.ToString()), form.BackColor);
+                    colours.Add((button.BackColor, form.BackColor));
+                }
+                Assert.NotEqual(colours[0], colours[1]);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LanguageChosenInTheMainWindowRetranslatesIt()
+        {
+            var form = OpenMainWindow(out _);
+            var before = LanguageManger.Instance.Language;
+            try
+            {
+                var languages = form.GetLanguages().ToList();
+                Assert.True(languages.Count >= 2);
+                var titles = new List<string>();
+                foreach (var language in languages)
+                {
+                    form.ChooseLanguage(language.File);
+                    Application.DoEvents();
+                    var table = new XMLLanguage(language.File);
+                    Assert.Equal(table.Get("ShiBoQi"), form.Text);
+                    Assert.Contains(AllControls(form).OfType<GarviMexIconButton>(), b => b.Text == table.Get("YangShi"));
+                    titles.Add(form.Text);
+                }
+                Assert.Equal(titles.Count, titles.Distinct().Count());
+            }
+            finally
+            {
+                LanguageManger.Instance.Language = before;
+                form.Close();
+                form.Dispose();
+            }
+        }
+    }
+}
