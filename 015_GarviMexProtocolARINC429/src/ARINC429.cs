@@ -2,21 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GarviMex.ComModel;
-using GarviMex.ComModel.Events;
-using GarviMex.ComModel.ProtocolARINC429;
-using GarviMex.ComModel.Widget;
-using GarviMex.Controls.ChartView.UserControls.Edit;
+using static GarviMex.ComModel.ProtocolARINC429;
 using GarviMex.Controls.Common;
 using GarviMex.Controls.Common.Helper;
-using GarviMex.Controls.Common.Helper.ChartHelper;
-using GarviMex.Controls.Common.LimitView;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Driver.Events;
-using GarviMex.Core.Edit;
-using GarviMex.Core.Event;
-using GarviMex.Core.IDataProvider.Default;
-using GarviMex.Core.Setting;
 using GarviMex.UserControls;
 
 namespace GarviMex.Protocol.ARINC429
@@ -58,14 +48,13 @@ namespace GarviMex.Protocol.ARINC429
                 
                 str = $"{arinC429DecodePresent.Polarity}";
                 TextRenderer.DrawText(graphics, str, font, GetRowRectangle(2), ForeColor, TextFormatFlags.VerticalCenter);
-                // The label shown for each word format is not the enum's own bit count. For
-                // example, n32bit is shown as "23bit". Any enum value not listed falls back to
-                // "19bit".
+                // Each word format is shown by its data-field width, e.g. Hex23 as "23bit". Any
+                // enum value not listed falls back to "19bit".
                 str = arinC429DecodePresent.DecodeMode switch
                 {
-                     DecodeMode.n32bit =>"23bit",
-                     DecodeMode.n24bit=>"21bit",
-                     DecodeMode.n20bit=>"19bit",
+                     DecodeMode.Hex23 =>"23bit",
+                     DecodeMode.Hex21=>"21bit",
+                     DecodeMode.Hex19=>"19bit",
                      _=>"19bit"
                 };
                 // This is drawn right-aligned in the same row as the polarity text, so the two

@@ -5,14 +5,14 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolARINC429;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.UserControls;
 using Style = GarviMex.UserControls.Style;
 using LanguageDefinition = GarviMex.Controls.LanguageDefinition;
-using static KeyboardToolkit;
+using static GarviMex.Controls.Common.Helper.KeyboardToolkit;
 
 namespace GarviMex.Protocol.ARINC429
 {

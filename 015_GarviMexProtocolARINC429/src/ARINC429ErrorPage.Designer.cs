@@ -1,6 +1,4 @@
 using GarviMex.UserControls;
-using GarviMex.UserControls.Extension;
-using GarviMex.UserControls.Panel;
 using GarviMex.UserControls.Style;
 
 namespace GarviMex.Protocol.ARINC429

@@ -1,9 +1,8 @@
-using GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolARINC429;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.UserControls.Extension;
 using GarviMex.UserControls.Style;
 using System.ComponentModel;
 using System.Reflection;

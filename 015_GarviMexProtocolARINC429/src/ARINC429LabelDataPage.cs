@@ -1,10 +1,9 @@
-using GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolARINC429;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Event;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 using System;

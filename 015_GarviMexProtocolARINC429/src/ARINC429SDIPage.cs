@@ -1,4 +1,5 @@
-using GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolARINC429;
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;

@@ -1,13 +1,11 @@
 using System.ComponentModel;
-using System.Data;
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolARINC429;
 using System.Reflection;
-using GarviMex.Core.ComModel.Enum;
 using GarviMex.Protocol.ARINC429.Properties;
 using GarviMex.Controls.Common.Structs;
-using GarviMex.Core.ComModel.Struct;
 using GarviMex.Controls.Language;
 using GarviMex.UserControls.Style;
 

@@ -1,6 +1,6 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolARINC429;
-using GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolCommon;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolARINC429;
+using static GarviMex.ComModel.ProtocolARINC429;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Core;
 using GarviMex.Core.Decode;

@@ -1,6 +1,6 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolAudioBus;
-using GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolAudioBus;
+using static GarviMex.ComModel.ProtocolCommon;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;

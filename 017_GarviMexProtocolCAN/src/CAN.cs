@@ -2,7 +2,6 @@ using GarviMex.ComModel;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Trigger;
 
 using System.Drawing;
 using System.Drawing.Drawing2D;

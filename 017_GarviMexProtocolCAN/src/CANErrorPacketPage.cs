@@ -10,7 +10,7 @@ using GarviMex.Core.Decode;
 using GarviMex.Protocol.CAN;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.Common.Helper;
-using GarviMex.ComModel.ProtocolCAN;
+using static GarviMex.ComModel.ProtocolCAN;
 using GarviMex.UserControls.Style;
 
 namespace GarviMex.Protocol.CAN

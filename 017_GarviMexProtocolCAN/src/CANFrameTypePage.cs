@@ -9,7 +9,7 @@ using GarviMex.Core.Decode;
 using GarviMex.Controls.Common;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.Common.Helper;
-using GarviMex.ComModel.ProtocolCAN;
+using static GarviMex.ComModel.ProtocolCAN;
 using GarviMex.UserControls.Style;
 using GarviMex.Controls.LanguageDefinition;
 

@@ -1,5 +1,5 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolCAN;
+using static GarviMex.ComModel.ProtocolCAN;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolCAN;
+using static GarviMex.ComModel.ProtocolCAN;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Core;
 using GarviMex.Core.Decode;

@@ -1,4 +1,4 @@
-using GarviMex.ComModel.ProtocolCANFD;
+using static GarviMex.ComModel.ProtocolCANFD;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.LanguageDefinition;
 using System;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolCANFD;
+using static GarviMex.ComModel.ProtocolCANFD;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Core;
 using GarviMex.Core.Decode;

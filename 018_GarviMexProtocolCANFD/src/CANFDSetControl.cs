@@ -9,7 +9,7 @@ using GarviMex.UserControls.Style;
 
 namespace GarviMex.Protocol.CANFD
 {
-    using GarviMex.ComModel.ProtocolCANFD;
+    using static GarviMex.ComModel.ProtocolCANFD;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -8,7 +8,7 @@ using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.UserControls.Style;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolCANFD;
+using static GarviMex.ComModel.ProtocolCANFD;
 namespace GarviMex.Protocol.CANFD
 {
     [ToolboxItem(false)]

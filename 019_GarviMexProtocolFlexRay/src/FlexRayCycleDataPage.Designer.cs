@@ -5,7 +5,7 @@ using GarviMex.Controls.LanguageDefinition;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolFlexRay;
+using static GarviMex.ComModel.ProtocolFlexRay;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 using System;
@@ -76,7 +76,7 @@ namespace GarviMex.Protocol.FlexRay
         public void UpdateView(object presenter, string? propertyName)
         {
 
-            if (Presenter.Condition != Condition.StartPacketID) { return; }
+            if (Presenter.Condition != Condition.Cycl) { return; }
 
             if (InvokeRequired)
             {

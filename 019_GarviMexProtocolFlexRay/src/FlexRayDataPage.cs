@@ -165,9 +165,9 @@ namespace GarviMex.Protocol.FlexRay
 
         public void UpdateView(object presenter, string propertyName)
         {
-            // Only the Data and IdData trigger conditions use this panel, so notifications for
+            // Only the IDData and IDHeader trigger conditions use this panel, so notifications for
             // other conditions are dropped before any marshalling.
-            if (Presenter.Condition is not (ComModel.ProtocolFlexRay.Condition.Data or ComModel.ProtocolFlexRay.Condition.IdData))
+            if (Presenter.Condition is not (ComModel.ProtocolFlexRay.Condition.IDData or ComModel.ProtocolFlexRay.Condition.IDHeader))
                 return;
             if (this.InvokeRequired)
             {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolFlexRay;
+using static GarviMex.ComModel.ProtocolFlexRay;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;

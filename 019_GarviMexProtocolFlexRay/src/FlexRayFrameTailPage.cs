@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolFlexRay;
+using static GarviMex.ComModel.ProtocolFlexRay;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
@@ -143,7 +143,7 @@ public partial class FlexRayFrameTailPage : UserControl, ITriggerSerialView, ISt
     {
         // Only refreshes while the trigger condition is FrameTail, so this page ignores changes
         // made under other conditions.
-        if (Presenter.Condition is not Condition.FrameTail)
+        if (Presenter.Condition is not Condition.FTS)
             return;
 
         // Changes may be raised from a non-UI thread; they are marshalled onto the control's

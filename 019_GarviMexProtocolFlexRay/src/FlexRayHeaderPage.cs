@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using GarviMex.ComModel.ProtocolFlexRay;
+using static GarviMex.ComModel.ProtocolFlexRay;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.UserControls.Style;
 using static GarviMex.Controls.Language.LanguageManger;

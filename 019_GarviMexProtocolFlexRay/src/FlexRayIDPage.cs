@@ -5,10 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.View;
 using GarviMex.ComModel;
 using GarviMex.UserControls.Style;
-using GarviMex.UserControls.View;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
@@ -86,9 +84,9 @@ namespace GarviMex.Protocol.FlexRay
         public void UpdateView(object presenter, string propertyName)
         {
             // Views are notified for every presenter property change, so this page ignores changes
-            // unless the trigger condition is ID or IDORCycle; an update missed here is picked up
+            // unless the trigger condition is ID or IDHeader; an update missed here is picked up
             // by the full refresh in OnLoad.
-            if (Presenter.Condition != ComModel.ProtocolFlexRay.Condition.ID && Presenter.Condition != ComModel.ProtocolFlexRay.Condition.IDORCycle)
+            if (Presenter.Condition != ComModel.ProtocolFlexRay.Condition.ID && Presenter.Condition != ComModel.ProtocolFlexRay.Condition.IDHeader)
                 return;
 
             // Presenter notifications can arrive off the UI thread; BeginInvoke queues the update

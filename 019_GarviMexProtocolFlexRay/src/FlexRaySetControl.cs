@@ -1,5 +1,5 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolFlexRay;
+using static GarviMex.ComModel.ProtocolFlexRay;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;

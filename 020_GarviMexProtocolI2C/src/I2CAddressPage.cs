@@ -8,7 +8,6 @@ using GarviMex.UserControls.Style;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Reflection;
-using GarviMex.UserControls.BaseControl;
 using GarviMex.Controls.LanguageDefinition;
 
 namespace GarviMex.Protocol.I2C;

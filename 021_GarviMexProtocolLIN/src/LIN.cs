@@ -2,11 +2,11 @@ using GarviMex.Controls.Common.Helper;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolUART;
+using static GarviMex.ComModel.ProtocolUART;
 using System.Drawing;
 using System.Windows.Forms;
 using static GarviMex.ComModel.ProtocolLIN;
-using GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolCommon;
 
 namespace GarviMex.Protocol.LIN
 {
@@ -34,12 +34,12 @@ namespace GarviMex.Protocol.LIN
                 // overlapping.
                 TextRenderer.DrawText(graphics, lin.Polarity == Polarity.Positive ? "Positive" : "Negative", font,
                     GetRowRectangle(1), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
-                // Any Standard value not listed falls back to the same label as LIN1P3.
+                // Any Standard value not listed falls back to the same label as _1_0.
                 TextRenderer.DrawText(graphics, lin.Standard switch
                 {
-                    Standard.LIN1P3 => "LIN1.0",
-                    Standard.LIN2P1 => "LIN2.0",
-                    Standard.BOTH => "Both",
+                    Standard._1_0 => "LIN1.0",
+                    Standard._2_0 => "LIN2.0",
+                    Standard._1_0_and_2_0 => "Both",
                     _ => "LIN1.0",
                 }, font, GetRowRectangle(2), ForeColor, TextFormatFlags.VerticalCenter);
                 // Sits on row 2 opposite the version label. SamplePoint is printed as it stands

@@ -1,13 +1,11 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolCommon;
-using GarviMex.ComModel.ProtocolLIN;
+using static GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolLIN;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Enum;
-using GarviMex.Core.Protocol.UI.Tools;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 using System.ComponentModel;

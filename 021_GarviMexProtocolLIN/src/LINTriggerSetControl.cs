@@ -1,4 +1,4 @@
-using GarviMex.ComModel.ProtocolLIN;
+using static GarviMex.ComModel.ProtocolLIN;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;

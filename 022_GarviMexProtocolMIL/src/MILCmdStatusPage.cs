@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using GarviMex.Core.Decode;
 using GarviMex.Core;
-using GarviMex.Controls.Common.Enums;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;

@@ -7,7 +7,6 @@ using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Util;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 

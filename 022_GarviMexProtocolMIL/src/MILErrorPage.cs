@@ -5,13 +5,11 @@ using GarviMex.Controls.Common;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
-using GarviMex.ComModel.ProtocolMIL;
+using static GarviMex.ComModel.ProtocolMIL;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Util;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
-using GarviMex.Controls.Common.Command;
 
 namespace GarviMex.Protocol.MIL;
 

@@ -1,7 +1,5 @@
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Core.Helper;
-using GarviMex.UserControls.DynamicObject;
-using GarviMex.UserControls.SVG.Picture;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,7 +11,7 @@ using GarviMex.UserControls.Style;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolRS232;
+using static GarviMex.ComModel.ProtocolRS232;
 using GarviMex.Controls.Language;
 
 namespace GarviMex.Protocol.RS232

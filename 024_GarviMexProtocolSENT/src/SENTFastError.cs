@@ -1,7 +1,7 @@
 namespace GarviMex.Protocol.SENT;
 
 using System.ComponentModel;
-using GarviMex.ComModel.ProtocolSENT;
+using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.Controls.Language;

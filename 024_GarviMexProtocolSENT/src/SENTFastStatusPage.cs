@@ -2,7 +2,7 @@ namespace GarviMex.Protocol.SENT;
 
 using System.ComponentModel;
 using System.Reflection;
-using GarviMex.ComModel.ProtocolSENT;
+using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
 using GarviMex.Core;

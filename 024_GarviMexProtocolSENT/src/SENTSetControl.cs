@@ -1,6 +1,6 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolCommon;
-using GarviMex.ComModel.ProtocolSENT;
+using static GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.ComModel.UI;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;

@@ -8,7 +8,7 @@ using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.ScopeXUIControl;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolSENT;
+using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.UserControls;

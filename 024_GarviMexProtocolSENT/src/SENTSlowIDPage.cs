@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolSENT;
+using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.LanguageDefinition;
 using GarviMex.Controls.Language;

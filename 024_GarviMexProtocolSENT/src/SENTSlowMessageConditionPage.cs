@@ -1,4 +1,4 @@
-using GarviMex.ComModel.ProtocolSENT;
+using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;

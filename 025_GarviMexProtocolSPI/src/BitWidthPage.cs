@@ -11,7 +11,7 @@ using GarviMex.Protocol.Properties;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolSPI;
+using static GarviMex.ComModel.ProtocolSPI;
 using GarviMex.Controls.Common.Helper;
 
 namespace GarviMex.Protocol.SPI;

@@ -7,7 +7,7 @@ using GarviMex.UserControls.Style;
 using System.ComponentModel;
 using System.Reflection;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolCommon;
 using GarviMex.Controls.Language;
 
 namespace GarviMex.Protocol.SPI

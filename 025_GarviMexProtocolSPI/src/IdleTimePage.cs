@@ -1,7 +1,7 @@
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolSPI;
+using static GarviMex.ComModel.ProtocolSPI;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.Model;

@@ -1,5 +1,5 @@
 using GarviMex.ComModel;
-using GarviMex.ComModel.ProtocolCommon;
+using static GarviMex.ComModel.ProtocolCommon;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;

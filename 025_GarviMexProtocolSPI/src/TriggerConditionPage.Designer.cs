@@ -1,4 +1,4 @@
-using GarviMex.ComModel.ProtocolSPI;
+using static GarviMex.ComModel.ProtocolSPI;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Data;

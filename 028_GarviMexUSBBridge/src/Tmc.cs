@@ -108,6 +108,7 @@ public class Tmc
 
         // Only one session may run at a time. Open is refused while a reader task exists or the
         // working flag is still set.
+        UsbBridgeDevice.T("Open");
         if (_workTask != null || _working) return false;
         _responseWrite = responseWriteIn;
         _responseRead = getSendPackageIn;
@@ -160,6 +161,7 @@ public class Tmc
     /// </summary>
     public void UsbtmcBridge_StartWork()
     {
+        UsbBridgeDevice.T("StartWork connected/ep0", DeviceConnected ? 1 : 0, _curEndpt0 == null ? 0 : 1);
         if (!DeviceConnected || _curEndpt0 == null) return;
         _curEndpt0.Target = TargetDevice;
         _curEndpt0.ReqType = ReqTypeVendor;
@@ -316,13 +318,14 @@ public class Tmc
         }
 
         _curEndptOut.TimeOut = 50;
+        UsbBridgeDevice.T("ReadThread loop");
         while (!_updating && _working)
         {
             Thread.Sleep(1);
             if (_tmcRecives.Count <= 0) continue;
             _gotBuferCount++;
             var package = _tmcRecives.Dequeue();
-            UsbBridgeDevice.T($"Dequeued valid={package.IsMsgValid} size={package.TransferSize} id={package.MsgId}");
+            UsbBridgeDevice.T("Dequeued size/id", package.TransferSize, (long)package.MsgId);
             if (!package.IsMsgValid || package.TransferSize == 0) continue;
             switch (package.MsgId)
             {
@@ -335,7 +338,9 @@ public class Tmc
                     // Keeps the length of the previous packet when this one reports zero. Packets
                     // with zero size are already skipped above, though.
                     if (package.TransferSize != 0) len = (int)package.TransferSize;
+                    UsbBridgeDevice.T("ResponseWrite in");
                     _responseWrite.Invoke(BytesToIntptr(package.Datas), len);
+                    UsbBridgeDevice.T("ResponseWrite out");
                     Console.WriteLine(
                         $"Time:{DateTime.Now}, [OUT] TAGID:0x{package.TagId:X2} , MSGID:0x{(byte)package.MsgId:X2} ,DataSize:{package.TransferSize}");
                     break;
@@ -359,6 +364,7 @@ public class Tmc
                         // into _getBackBuffer and returns the byte count. A zero return ends the
                         // whole dispatch loop, not just this request.
                         var upBack = _responseRead.Invoke(BytesToIntptr(_getBackBuffer), ref isLast, 1024 * 1024);
+                        UsbBridgeDevice.T("ResponseRead", upBack);
                         if (upBack == 0) return;
                         // The reply is split when it is larger than the device asked for or larger
                         // than 248 bytes. For example, a 1000-byte reply goes out as 248 bytes now
@@ -604,6 +610,7 @@ public class Tmc
             // 500 ms more for the abort to signal before the read is finished out.
             if (!_curEndptIn.WaitForXfer(overLap.hEvent, 500))
             {
+                UsbBridgeDevice.T("Wait timeout slot/ev", k, (long)overLap.hEvent);
                 if (_curEndptIn == null) return;
                 _curEndptIn?.Abort();
                 PInvoke.WaitForSingleObject(overLap.hEvent, 500);
@@ -616,7 +623,7 @@ public class Tmc
                 // The packet is built from the slot buffer before that buffer is queued for
                 // reading again.
                 _tmcRecives.Enqueue(new TmcPacket(xBufs[k]));
-                UsbBridgeDevice.T($"Enqueued slot {k} ev={overLap.hEvent} count={_tmcRecives.Count}");
+                UsbBridgeDevice.T("Enqueued slot/count", k, _tmcRecives.Count);
             }
             else
             {

@@ -52,5 +52,15 @@ namespace GarviMex.ComModel
         public static IEnumerable<ChannelId> GetTriggerSources() => GetTriggerSourcesWithoutDigital().Concat(GetDigitals());
 
         public static IEnumerable<ChannelId> GetTriggerSourcesWithoutDigital() => GetAnalogs().Append(ChannelId.CHAN_EXT);
+
+        /// <summary>
+        /// The channels a decoder can take its signals from, as (label, channel) items of a source
+        /// list: the analog ones ("CH1"...) and, with <paramref name="includeDigital"/>, the digital
+        /// bits ("D0"...).
+        /// </summary>
+        public static List<KeyValuePair<string, object>> GetDecodeChannels(this IEnumerable<ChannelId> channels, bool includeDigital = false) =>
+            channels.Where(x => x.IsAnalog() || includeDigital && x.IsDigital())
+                    .Select(x => new KeyValuePair<string, object>(x.IsAnalog() ? $"CH{x - MinAChId + 1}" : $"D{x - ChannelId.C500}", x))
+                    .ToList();
     }
 }

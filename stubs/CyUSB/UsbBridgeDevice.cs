@@ -36,8 +36,9 @@ namespace CyUSB
         /// <summary>The firmware image in the I2C EEPROM, booted by request 0xE0.</summary>
         public byte[] Eeprom { get; private set; } = new byte[0];
 
-        public static readonly System.Collections.Concurrent.ConcurrentQueue<string> TraceLog = new();
-        public static void T(string m) => TraceLog.Enqueue($"{DateTime.Now:HH:mm:ss.fff} [{Thread.CurrentThread.ManagedThreadId}] {m}");
+        public static readonly System.Collections.Concurrent.ConcurrentQueue<(long, int, string, long, long)> TraceLog = new();
+        public static void T(string m, long a = 0, long b = 0) => TraceLog.Enqueue((System.Diagnostics.Stopwatch.GetTimestamp(), Thread.CurrentThread.ManagedThreadId, m, a, b));
+        public static void Dump(string path) => File.WriteAllLines(path, TraceLog.Select(t => $"{t.Item1 / 10000 % 100000000} [{t.Item2}] {t.Item3} {t.Item4} {t.Item5}"));
         internal string FriendlyName => Mode switch
         {
             DeviceMode.App => "GHzScope USB-TMC Device",
@@ -52,7 +53,7 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                T($"ClientSend relaying={_relaying} reads={_reads.Count} toHost={_toHost.Count}");
+                T("ClientSend relaying/reads", _relaying ? 1 : 0, _reads.Count);
                 for (var offset = 0; offset < packet.Length; offset += MaxPacketSize)
                     _toHost.Enqueue(packet.Skip(offset).Take(MaxPacketSize).ToArray());
                 MatchReads();
@@ -68,6 +69,7 @@ namespace CyUSB
             lock (_lock)
             {
                 var app = Mode == DeviceMode.App;
+                T("ControlRequest code/mode", reqCode, (long)Mode);
                 switch (reqCode)
                 {
                     case 0xBA when app && toHost:
@@ -83,13 +85,13 @@ namespace CyUSB
                         BitConverter.GetBytes(_toHost.Sum(p => p.Length)).CopyTo(pending, 0);
                         return Reply(pending, buf, ref len);
                     case 0xC1 when app:
-                        T($"C1 reads={_reads.Count} toHost={_toHost.Count}");
+                        T("C1 reads/toHost", _reads.Count, _toHost.Count);
                         _relaying = true;
                         MatchReads();
                         return true;
                     case 0xC0 when app:
                     case 0xC3 when app:
-                        T($"C0/C3 {reqCode:X}");
+                        T("C0/C3", reqCode);
                         _relaying = false;
                         return true;
                     case 0xBC when app:
@@ -143,6 +145,7 @@ namespace CyUSB
             lock (_lock)
             {
                 _reads.Enqueue(new KeyValuePair<byte[], IntPtr>(ov, hEvent));
+                T("BeginRead ev/reads", (long)hEvent, _reads.Count);
                 MatchReads();
             }
         }
@@ -152,7 +155,8 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                if (_finished.Remove(ov, out var data)) { T("FinishRead data"); return data; }
+                if (_finished.Remove(ov, out var data)) { T("FinishRead data", data.Length); return data; }
+                T("FinishRead none");
                 var others = _reads.Where(r => r.Key != ov).ToList();
                 _reads.Clear();
                 others.ForEach(_reads.Enqueue);
@@ -164,7 +168,7 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                T($"AbortReads reads={_reads.Count} toHost={_toHost.Count}");
+                T("AbortReads reads/toHost", _reads.Count, _toHost.Count);
                 foreach (var read in _reads) PInvoke.SetEvent(read.Value);
                 _reads.Clear();
             }
@@ -186,7 +190,7 @@ namespace CyUSB
             {
                 var read = _reads.Dequeue();
                 _finished[read.Key] = _toHost.Dequeue();
-                T($"Match ev={read.Value}");
+                T("Match ev", (long)read.Value);
                 PInvoke.SetEvent(read.Value);
             }
         }

@@ -74,14 +74,15 @@ namespace Core.Tests
                 var styles = form.GetStyles().ToList();
                 Assert.Equal(2, styles.Count);
                 var button = AllControls(form).OfType<GarviMexIconButton>().First();
-                var colours = new List<(Color Button, Color Back)>();
+                var bar = button.Parent;
+                var colours = new List<(Color Button, Color Bar)>();
                 foreach (var style in styles)
                 {
                     form.ChooseStyle(style.Config);
                     Application.DoEvents();
                     Assert.Equal(style.Config.GetStyleFiledValue(DefaultStyleFiled.GarviMexIconButton_BackColor.ToString()), button.BackColor);
-                    Assert.Equal(style.Config.GetStyleFiledValue(DefaultStyleFiled.FloatForm_ContentBackColor.ToString()), form.BackColor);
-                    colours.Add((button.BackColor, form.BackColor));
+                    Assert.Equal(style.Config.GetStyleFiledValue(DefaultStyleFiled.FloatForm_HeadBackColor.ToString()), bar.BackColor);
+                    colours.Add((button.BackColor, bar.BackColor));
                 }
                 Assert.NotEqual(colours[0], colours[1]);
             }

@@ -10,7 +10,7 @@ using GarviMex.UserControls.Style;
 using GarviMex.Controls.Common;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;
-using GarviMex.ComModel.ProtocolAudioBus;
+using static GarviMex.ComModel.ProtocolAudioBus;
 
 namespace GarviMex.Protocol.AudioBus.ConditionPage;
 

@@ -176,13 +176,12 @@ namespace GarviMex
         }
 
         /// <summary>
-        /// The parts of the window the style engine does not map take the colours of the floating
-        /// windows' content and header from the current style.
+        /// The bars, which the style engine does not map, take the header colour of the floating
+        /// windows from the current style.
         /// </summary>
         private void ApplyStyle()
         {
             var config = DefaultStyleManager.Instance.StyleConfig;
-            if (config?.GetStyleFiledValue(DefaultStyleFiled.FloatForm_ContentBackColor.ToString()) is Color back) BackColor = back;
             if (config?.GetStyleFiledValue(DefaultStyleFiled.FloatForm_HeadBackColor.ToString()) is Color head) _TopBar.BackColor = _BottomBar.BackColor = head;
             // A restyle clears the buttons' chosen state; the badges show their channels again.
             ShowChannels();

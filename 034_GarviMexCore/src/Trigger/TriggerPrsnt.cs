@@ -80,6 +80,13 @@ namespace GarviMex.Core
     /// </summary>
     public abstract class TriggerPrsnt : MulticastPrsnt<ITriggerView>, ITriggerPrsnt
     {
+        /// <summary>Active level of a qualifying signal (e.g. an SPI chip select).</summary>
+        public enum LevelState
+        {
+            High,
+            Low,
+        }
+
         public static TriggerType Type { get; set; } = TriggerType.Edge;
 
         public static TriggerMode Mode { get; set; } = TriggerMode.Auto;
