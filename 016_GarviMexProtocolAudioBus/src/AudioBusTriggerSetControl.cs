@@ -87,7 +87,7 @@ public class AudioBusTriggerSetControl : UserControl, ITriggerSerialView, IStyli
             Presenter.PublisherChanged += Presenter_PublisherChanged;
         }
 
-        if (_AudioBusPrsnt!.SubType == ProtocolAudioBus.SubType.TDM)
+        if (_AudioBusPrsnt!.SubType == ProtocolAudioBus.SubType.Tdm)
         {
             Presenter!.ConditionName = "ConditionTDM";
         }
@@ -120,7 +120,7 @@ public class AudioBusTriggerSetControl : UserControl, ITriggerSerialView, IStyli
         {
             case "SubType":
                 if (Presenter is null || _AudioBusPrsnt is null) return;
-                if (_AudioBusPrsnt.SubType == ProtocolAudioBus.SubType.TDM)
+                if (_AudioBusPrsnt.SubType == ProtocolAudioBus.SubType.Tdm)
                 {
                     Presenter.ConditionName = "ConditionTDM";
                 }

@@ -1,3 +1,4 @@
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
 using GarviMex.ComModel;

@@ -5,11 +5,11 @@ using System.Reflection;
 using System.Windows.Forms;
 using GarviMex.ComModel;
 using static GarviMex.ComModel.ProtocolI2C;
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.Core.Tools;
-using GarviMex.Protocol.I2C.Models;
 using GarviMex.UserControls.Style;
 
 namespace GarviMex.Protocol.I2C
@@ -163,7 +163,7 @@ namespace GarviMex.Protocol.I2C
         {
             // Buttons are built in enum order, with the value kept in Tag. The index search below
             // relies on that same order. If BitWidth is not among the values, FindIndex gives -1.
-            CbxAddressBitWidth.ButtonItems = Enum.GetValues<AddrBitWidth>().Select(x => { var bt = new UserControls.RadioButtonItem { Text = x switch { AddrBitWidth.SevenBit => "7bit", AddrBitWidth.TenBit => "10bit", _ => "7bit" }, Tag = x }; return bt; }).ToArray();
+            CbxAddressBitWidth.ButtonItems = Enum.GetValues<AddrBitWidth>().Select(x => { var bt = new UserControls.RadioButtonItem { Text = x switch { AddrBitWidth.SevenBits => "7bit", AddrBitWidth.TenBits => "10bit", _ => "7bit" }, Tag = x }; return bt; }).ToArray();
 
             // Init runs again on each Reload, so the handler is attached only on the first pass. A
             // second handler would apply each choice twice.

@@ -1,9 +1,8 @@
 using System.ComponentModel;
-using System.Data;
+using static GarviMex.ComModel.ProtocolSENT;
 using KeyboardToolkit = GarviMex.Controls.Common.Helper.KeyboardToolkit;
 using FontToolkit = GarviMex.Controls.Common.Helper.FontToolkit;
 using GarviMex.Controls.Common.Helper;
-using GarviMex.Controls.Common.Interfaces;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.ComModel;
 using GarviMex.Controls.Language;

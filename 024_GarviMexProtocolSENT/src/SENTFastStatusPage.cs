@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Reflection;
 using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Controls.Common.Structs;
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;

@@ -1,7 +1,6 @@
 using GarviMex.ComModel;
 using static GarviMex.ComModel.ProtocolCommon;
 using static GarviMex.ComModel.ProtocolSENT;
-using GarviMex.ComModel.UI;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
@@ -701,7 +700,7 @@ namespace GarviMex.Protocol.SENT
             // A cast index needs ChannelMode values 0, 1, … in the same order as the radio items.
             // The data length and fast format rows show only in Fast mode.
             RbgMode.ChoosedButtonIndex = (int)SENTDecodePrsnt.ChannelMode;
-            LblDataLength.Visible = CbxDataLength.Visible = LblFastMode.Visible = RbgFastMode.Visible = SENTDecodePrsnt.ChannelMode == ChannelMode.Fast;
+            LblDataLength.Visible = CbxDataLength.Visible = LblFastMode.Visible = RbgFastMode.Visible = SENTDecodePrsnt.ChannelMode == ChannelMode.FastChannel;
         }
 
 
@@ -709,7 +708,7 @@ namespace GarviMex.Protocol.SENT
         private void UpdateFastChannelMode()
         {
             RbgFastMode.ChoosedButtonIndex = (int)SENTDecodePrsnt.FastChannelMode;
-            if (SENTDecodePrsnt.ChannelMode == ChannelMode.Fast)
+            if (SENTDecodePrsnt.ChannelMode == ChannelMode.FastChannel)
             {
                 // In Fast mode, data length is shown only while the fast format is None.
                 CbxDataLength.Visible = LblDataLength.Visible = SENTDecodePrsnt.FastChannelMode == FastChannelMode.None;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Common.Structs;
 using GarviMex.Controls.Language;
-using GarviMex.Controls.ScopeXUIControl;
 using GarviMex.ComModel;
 using static GarviMex.ComModel.ProtocolSENT;
 using GarviMex.Core;

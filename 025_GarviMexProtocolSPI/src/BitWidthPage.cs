@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
-using GarviMex.Core.Helpers;
 using GarviMex.Controls.Language;
 using GarviMex.Protocol.Properties;
 using GarviMex.UserControls;

@@ -2,7 +2,6 @@ using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.UserControls;
-using GarviMex.UserControls.Infrastructure;
 using GarviMex.UserControls.Style;
 using System.ComponentModel;
 using System.Reflection;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+using GarviMex.ComModel;
 using static GarviMex.ComModel.ProtocolSPI;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
@@ -14,7 +15,7 @@ using GarviMex.Core.Decode;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 
-using static GarviMex.Core.Trigger.TriggerPrsnt;
+using static GarviMex.Core.TriggerPrsnt;
 
 namespace GarviMex.Protocol.SPI
 {

@@ -33,7 +33,7 @@ namespace GarviMex.Protocol.SPI
 
                 // The timeout value only has meaning for timeout framing, so it shares row 0
                 // right-aligned and is omitted otherwise.
-                if (spi.FramingMode == ComModel.ProtocolSPI.FramingMode.ByTimeOut)
+                if (spi.FramingMode == ComModel.ProtocolSPI.FramingMode.IdleTime)
                 {
                     // Formats OutTime with SI prefixes and unit "s", for example 0.0015 becomes
                     // roughly "1.50ms".

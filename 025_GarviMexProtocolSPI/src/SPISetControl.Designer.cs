@@ -6,7 +6,6 @@ using GarviMex.Core.Decode;
 using GarviMex.ComModel;
 using GarviMex.UserControls.Style;
 using System.Reflection;
-using GarviMex.UserControls.CommonComponent;
 using GarviMex.UserControls;
 
 namespace GarviMex.Protocol.SPI

@@ -1,7 +1,7 @@
 using static GarviMex.ComModel.ProtocolSPI;
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
-using GarviMex.Core.Data;
 using GarviMex.Core.Decode;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;

@@ -55,6 +55,8 @@ public class Tmc
     private Task _tickTask;
 
     private bool _working;
+    /// <summary>Endpoint 0 is set up by properties before each request, so one request at a time.</summary>
+    private readonly object _endpt0Lock = new();
     public Action<Exception,string> HandleException;
     public static Tmc Default;
     private bool _updating;
@@ -108,7 +110,6 @@ public class Tmc
 
         // Only one session may run at a time. Open is refused while a reader task exists or the
         // working flag is still set.
-        UsbBridgeDevice.T("Open");
         if (_workTask != null || _working) return false;
         _responseWrite = responseWriteIn;
         _responseRead = getSendPackageIn;
@@ -161,32 +162,37 @@ public class Tmc
     /// </summary>
     public void UsbtmcBridge_StartWork()
     {
-        UsbBridgeDevice.T("StartWork connected/ep0", DeviceConnected ? 1 : 0, _curEndpt0 == null ? 0 : 1);
         if (!DeviceConnected || _curEndpt0 == null) return;
-        _curEndpt0.Target = TargetDevice;
-        _curEndpt0.ReqType = ReqTypeVendor;
-        _curEndpt0.Direction = DirToDevice;
-        _curEndpt0.ReqCode = 0xc1;
-        _curEndpt0.Value = 0;
-        _curEndpt0.Index = 0;
-        var bytes = 8;
-        var data = new byte[bytes];
-        _curEndpt0.Write(ref data, ref bytes);
+        lock (_endpt0Lock)
+        {
+            _curEndpt0.Target = TargetDevice;
+            _curEndpt0.ReqType = ReqTypeVendor;
+            _curEndpt0.Direction = DirToDevice;
+            _curEndpt0.ReqCode = 0xc1;
+            _curEndpt0.Value = 0;
+            _curEndpt0.Index = 0;
+            var bytes = 8;
+            var data = new byte[bytes];
+            _curEndpt0.Write(ref data, ref bytes);
+        }
     }
 
     public void UsbtmcBridge_StopWork()
     {
         if (!DeviceConnected || _curEndpt0 == null) return;
-        _curEndpt0.Target = TargetDevice;
-        _curEndpt0.ReqType = ReqTypeVendor;
-        _curEndpt0.Direction = DirToDevice;
-        _curEndpt0.ReqCode = 0xc0;
-        _curEndpt0.Value = 0;
-        _curEndpt0.Index = 0;
+        lock (_endpt0Lock)
+        {
+            _curEndpt0.Target = TargetDevice;
+            _curEndpt0.ReqType = ReqTypeVendor;
+            _curEndpt0.Direction = DirToDevice;
+            _curEndpt0.ReqCode = 0xc0;
+            _curEndpt0.Value = 0;
+            _curEndpt0.Index = 0;
 
-        var bytes = 8;
-        var data = new byte[bytes];
-        _curEndpt0.Write(ref data, ref bytes);
+            var bytes = 8;
+            var data = new byte[bytes];
+            _curEndpt0.Write(ref data, ref bytes);
+        }
     }
 
     /// <summary>
@@ -268,15 +274,18 @@ public class Tmc
         }
         while (!_updating && _working && _curEndpt0 != null)
         {
-            _curEndpt0.Target = TargetDevice;
-            _curEndpt0.ReqType = ReqTypeVendor;
-            _curEndpt0.Direction = DirToDevice;
-            _curEndpt0.ReqCode = 0xff;
-            _curEndpt0.Value = 0;
-            _curEndpt0.Index = 0;
             var bytes = 8;
             var data = new byte[bytes];
-            _curEndpt0.Read(ref data, ref bytes);
+            lock (_endpt0Lock)
+            {
+                _curEndpt0.Target = TargetDevice;
+                _curEndpt0.ReqType = ReqTypeVendor;
+                _curEndpt0.Direction = DirToDevice;
+                _curEndpt0.ReqCode = 0xff;
+                _curEndpt0.Value = 0;
+                _curEndpt0.Index = 0;
+                _curEndpt0.Read(ref data, ref bytes);
+            }
             _usbOutSize = data[0];
             _usbOutSize += ((uint)data[1]) << 8;
             _usbOutSize += ((uint)data[2]) << 16;
@@ -301,7 +310,6 @@ public class Tmc
     {
         // The transfer thread is started before the endpoint checks below, so it runs even when
         // this loop returns at once.
-        UsbBridgeDevice.T("ReadThread start");
         var dataThread = new Thread(XferThread)
         {
             IsBackground = true,
@@ -318,14 +326,12 @@ public class Tmc
         }
 
         _curEndptOut.TimeOut = 50;
-        UsbBridgeDevice.T("ReadThread loop");
         while (!_updating && _working)
         {
             Thread.Sleep(1);
             if (_tmcRecives.Count <= 0) continue;
             _gotBuferCount++;
             var package = _tmcRecives.Dequeue();
-            UsbBridgeDevice.T("Dequeued size/id", package.TransferSize, (long)package.MsgId);
             if (!package.IsMsgValid || package.TransferSize == 0) continue;
             switch (package.MsgId)
             {
@@ -338,9 +344,7 @@ public class Tmc
                     // Keeps the length of the previous packet when this one reports zero. Packets
                     // with zero size are already skipped above, though.
                     if (package.TransferSize != 0) len = (int)package.TransferSize;
-                    UsbBridgeDevice.T("ResponseWrite in");
                     _responseWrite.Invoke(BytesToIntptr(package.Datas), len);
-                    UsbBridgeDevice.T("ResponseWrite out");
                     Console.WriteLine(
                         $"Time:{DateTime.Now}, [OUT] TAGID:0x{package.TagId:X2} , MSGID:0x{(byte)package.MsgId:X2} ,DataSize:{package.TransferSize}");
                     break;
@@ -364,7 +368,6 @@ public class Tmc
                         // into _getBackBuffer and returns the byte count. A zero return ends the
                         // whole dispatch loop, not just this request.
                         var upBack = _responseRead.Invoke(BytesToIntptr(_getBackBuffer), ref isLast, 1024 * 1024);
-                        UsbBridgeDevice.T("ResponseRead", upBack);
                         if (upBack == 0) return;
                         // The reply is split when it is larger than the device asked for or larger
                         // than 248 bytes. For example, a 1000-byte reply goes out as 248 bytes now
@@ -501,15 +504,12 @@ public class Tmc
         GCHandle oHnd = GCHandle.Alloc(oLaps[0], GCHandleType.Pinned);
         try
         {
-            UsbBridgeDevice.T("XferThread start");
             LockNLoad(cBufs, xBufs, oLaps, pktsInfo);
-            UsbBridgeDevice.T("XferThread end");
         }
         catch (NullReferenceException exc)
         {
             var stackTrace = exc.StackTrace;
             Debug.WriteLine($"Error:{exc.GetBaseException()},{stackTrace}");
-            UsbBridgeDevice.T("XferThread NRE " + exc);
             HandleException?.Invoke(exc,stackTrace);
 
         }
@@ -610,7 +610,6 @@ public class Tmc
             // 500 ms more for the abort to signal before the read is finished out.
             if (!_curEndptIn.WaitForXfer(overLap.hEvent, 500))
             {
-                UsbBridgeDevice.T("Wait timeout slot/ev", k, (long)overLap.hEvent);
                 if (_curEndptIn == null) return;
                 _curEndptIn?.Abort();
                 PInvoke.WaitForSingleObject(overLap.hEvent, 500);
@@ -623,7 +622,6 @@ public class Tmc
                 // The packet is built from the slot buffer before that buffer is queued for
                 // reading again.
                 _tmcRecives.Enqueue(new TmcPacket(xBufs[k]));
-                UsbBridgeDevice.T("Enqueued slot/count", k, _tmcRecives.Count);
             }
             else
             {

@@ -36,9 +36,6 @@ namespace CyUSB
         /// <summary>The firmware image in the I2C EEPROM, booted by request 0xE0.</summary>
         public byte[] Eeprom { get; private set; } = new byte[0];
 
-        public static readonly System.Collections.Concurrent.ConcurrentQueue<(long, int, string, long, long)> TraceLog = new();
-        public static void T(string m, long a = 0, long b = 0) => TraceLog.Enqueue((System.Diagnostics.Stopwatch.GetTimestamp(), Thread.CurrentThread.ManagedThreadId, m, a, b));
-        public static void Dump(string path) => File.WriteAllLines(path, TraceLog.Select(t => $"{t.Item1 / 10000 % 100000000} [{t.Item2}] {t.Item3} {t.Item4} {t.Item5}"));
         internal string FriendlyName => Mode switch
         {
             DeviceMode.App => "GHzScope USB-TMC Device",
@@ -53,7 +50,6 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                T("ClientSend relaying/reads", _relaying ? 1 : 0, _reads.Count);
                 for (var offset = 0; offset < packet.Length; offset += MaxPacketSize)
                     _toHost.Enqueue(packet.Skip(offset).Take(MaxPacketSize).ToArray());
                 MatchReads();
@@ -69,7 +65,6 @@ namespace CyUSB
             lock (_lock)
             {
                 var app = Mode == DeviceMode.App;
-                T("ControlRequest code/mode", reqCode, (long)Mode);
                 switch (reqCode)
                 {
                     case 0xBA when app && toHost:
@@ -85,13 +80,11 @@ namespace CyUSB
                         BitConverter.GetBytes(_toHost.Sum(p => p.Length)).CopyTo(pending, 0);
                         return Reply(pending, buf, ref len);
                     case 0xC1 when app:
-                        T("C1 reads/toHost", _reads.Count, _toHost.Count);
                         _relaying = true;
                         MatchReads();
                         return true;
                     case 0xC0 when app:
                     case 0xC3 when app:
-                        T("C0/C3", reqCode);
                         _relaying = false;
                         return true;
                     case 0xBC when app:
@@ -145,7 +138,6 @@ namespace CyUSB
             lock (_lock)
             {
                 _reads.Enqueue(new KeyValuePair<byte[], IntPtr>(ov, hEvent));
-                T("BeginRead ev/reads", (long)hEvent, _reads.Count);
                 MatchReads();
             }
         }
@@ -155,8 +147,7 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                if (_finished.Remove(ov, out var data)) { T("FinishRead data", data.Length); return data; }
-                T("FinishRead none");
+                if (_finished.Remove(ov, out var data)) return data;
                 var others = _reads.Where(r => r.Key != ov).ToList();
                 _reads.Clear();
                 others.ForEach(_reads.Enqueue);
@@ -168,7 +159,6 @@ namespace CyUSB
         {
             lock (_lock)
             {
-                T("AbortReads reads/toHost", _reads.Count, _toHost.Count);
                 foreach (var read in _reads) PInvoke.SetEvent(read.Value);
                 _reads.Clear();
             }
@@ -190,7 +180,6 @@ namespace CyUSB
             {
                 var read = _reads.Dequeue();
                 _finished[read.Key] = _toHost.Dequeue();
-                T("Match ev", (long)read.Value);
                 PInvoke.SetEvent(read.Value);
             }
         }

@@ -34,10 +34,7 @@ namespace GarviMex.SCPIManager.Tests
                 Device.ClientSend(ClientPacket(1, 7, command, (uint)command.Length));
                 Device.ClientSend(ClientPacket(2, 8, new byte[0], 1024));
 
-                UsbBridgeDevice.T("test sent");
                 var reply = Device.ClientReceive(5000);
-                UsbBridgeDevice.T("ClientReceive null?", reply == null ? 1 : 0);
-                UsbBridgeDevice.Dump("/tmp/usbtrace_" + System.Diagnostics.Process.GetCurrentProcess().Id + (reply == null ? "_FAIL" : "") + ".log");
                 Assert.NotNull(reply);
                 Assert.Equal(new byte[] { 2, 8, unchecked((byte)~8) }, reply.Take(3));
                 var length = BitConverter.ToInt32(reply, 4);

@@ -8,6 +8,7 @@ using GarviMex.Core.Decode;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 using GarviMex.Controls.Common;
+using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.LanguageDefinition;
 using static GarviMex.ComModel.ProtocolAudioBus;

@@ -16,6 +16,12 @@ namespace GarviMex.Core.Decode
         private AddrBitWidth _BitWidth = AddrBitWidth.SevenBits;
         private DataDirection _Direction = DataDirection.Write;
         private DataRelation _Relation = DataRelation.Eq;
+        private ulong _Data = 0;
+        private ulong _MaxData = long.MaxValue;
+        private ulong _MinData = 0;
+        private int _ByteCount = 1;
+        private int _MaxByteCount = 8;
+        private int _MinByteCount = 1;
 
         public Condition Condition { get => _Condition; set => SetProperty(ref _Condition, value); }
 
@@ -30,5 +36,17 @@ namespace GarviMex.Core.Decode
         public DataDirection Direction { get => _Direction; set => SetProperty(ref _Direction, value); }
 
         public DataRelation Relation { get => _Relation; set => SetProperty(ref _Relation, value); }
+
+        public ulong Data { get => _Data; set => SetProperty(ref _Data, value); }
+
+        public ulong MaxData { get => _MaxData; set => SetProperty(ref _MaxData, value); }
+
+        public ulong MinData { get => _MinData; set => SetProperty(ref _MinData, value); }
+
+        public int ByteCount { get => _ByteCount; set => SetProperty(ref _ByteCount, value); }
+
+        public int MaxByteCount { get => _MaxByteCount; set => SetProperty(ref _MaxByteCount, value); }
+
+        public int MinByteCount { get => _MinByteCount; set => SetProperty(ref _MinByteCount, value); }
     }
 }
