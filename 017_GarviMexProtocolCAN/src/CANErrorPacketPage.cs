@@ -150,7 +150,7 @@ namespace GarviMex.Protocol.CAN
                     text = x.ToString();
                 }
 
-                return new KeyValuePair<string, ErrorPacketType>(text, x);
+                return new KeyValuePair<string, object>(text, x);
             }).ToList();
             CbxErrorPacketType.SelectedIndexChanged += CbxErrorPacketType_SelectedValueChanged;
         }

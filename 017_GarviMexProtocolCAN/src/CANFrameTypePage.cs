@@ -174,7 +174,7 @@ namespace GarviMex.Protocol.CAN
                 {
                     text = x.ToString();
                 }
-                return new KeyValuePair<string, FrameType>(text, x);
+                return new KeyValuePair<string, object>(text, x);
             }).ToList();
             CbxFrameType.SelectedIndexChanged += CbxFrameType_SelectedValueChanged;
         }

@@ -65,6 +65,7 @@ namespace GarviMex.Protocol.RS232
             // source list therefore does not write a channel back into Source1.
             _ReLoadSource = true;
             CbxSource.DataSource = DecodePrsnt.ActivedChannels.GetDecodeChannels(true);
+            _ReLoadSource = false;
             CbxBitRate.DataSource = Enum.GetValues<BPSList>().Select(x => new KeyValuePair<string, object>(x switch
             {
                 BPSList.ADAPTED => LanguageManger.Instance.GetIDMessage(ProtocolLanguageHelper.GetEnumDescription(x)),

@@ -98,9 +98,7 @@ namespace Protocols.Tests
             {
                 Decodes.SetProtocolType(ChannelId.D1, type);
                 var prsnt = Decodes.GetChannelPrsnt(ChannelId.D1);
-                var view = DecodeView.GetDecodeView(type).ProtocolView;
-                view.Id = ChannelId.D1;
-                view.Presenter = prsnt;
+                var view = Decodes.CreateProtocolView(ChannelId.D1);
                 using var form = Ui.Show((Control)view);
                 var box = Ui.Field<Control>(view, control);
 
@@ -123,7 +121,7 @@ namespace Protocols.Tests
             { SerialProtocolType.CANFD, "Condition", ProtocolCANFD.Condition.FrameType, "_FrameTypePage.CbxFrameType", "FrameType", ProtocolCANFD.FrameType.Remote, ProtocolCANFD.FrameType.Remote, ProtocolCANFD.FrameType.Overload, ProtocolCANFD.FrameType.Overload },
             { SerialProtocolType.FlexRay, null, null, "_IndicatorPage.CbxIndicatorRelation", "Indicator", ProtocolFlexRay.Indicator.Sync, ProtocolFlexRay.Indicator.Sync, ProtocolFlexRay.Indicator.Startup, ProtocolFlexRay.Indicator.Startup },
             { SerialProtocolType.I2C, null, null, "_AddressPage.CbxRelation", "Relation", ProtocolI2C.DataRelation.Gt, ProtocolI2C.DataRelation.Gt, ProtocolI2C.DataRelation.Lt, ProtocolI2C.DataRelation.Lt },
-            { SerialProtocolType.LIN, null, null, "CbxDataRelation", "DataRelation", ProtocolLIN.DataRelation.Gt, ProtocolLIN.DataRelation.Gt, ProtocolLIN.DataRelation.Lt, ProtocolLIN.DataRelation.Lt },
+            { SerialProtocolType.LIN, null, null, "BtnID", "ID", "1A", (byte)0x1A, (byte)0x1B, "0x1B" },
             { SerialProtocolType.MIL, null, null, "_CmdStatusPage.BtnRTA", "RTA", "1A", 0x1A, 0x1B, "1B" },
             { SerialProtocolType.RS232, "Conditions", ProtocolRS232.Conditions.数据, "CbxCompare", "Compare", ProtocolRS232.PulseCondition.Gt, ProtocolRS232.PulseCondition.Gt, ProtocolRS232.PulseCondition.Lt, ProtocolRS232.PulseCondition.Lt },
             { SerialProtocolType.SENT, "FastCondition", ProtocolSENT.FastCondition.Fast_Error, "_FastError.CbxFastyError", "FastError", ProtocolSENT.FastError.PulseError, ProtocolSENT.FastError.PulseError, ProtocolSENT.FastError.PauseError, ProtocolSENT.FastError.PauseError },
@@ -139,8 +137,7 @@ namespace Protocols.Tests
             {
                 var prsnt = Decodes.GetTrigSerialPrsnt(type);
                 if (condition != null) Set(prsnt, condition, conditionValue);
-                var view = DecodeView.GetDecodeView(type).TriggerSerialView;
-                view.Presenter = prsnt;
+                var view = Decodes.CreateTriggerSerialView(type);
                 using var form = Ui.Show((Control)view);
                 var box = Ui.Field<Control>(view, control);
 
@@ -211,8 +208,7 @@ namespace Protocols.Tests
             int before = prsnt.RTA;
             Ui.Run(() =>
             {
-                var view = DecodeView.GetDecodeView(SerialProtocolType.MIL).TriggerSerialView;
-                view.Presenter = prsnt;
+                var view = Decodes.CreateTriggerSerialView(SerialProtocolType.MIL);
                 using var form = Ui.Show((Control)view);
                 Ui.WhenIdle(() =>
                 {
@@ -234,9 +230,7 @@ namespace Protocols.Tests
             {
                 Decodes.SetProtocolType(ChannelId.D3, SerialProtocolType.LIN);
                 var prsnt = (LINDecodePrsnt)Decodes.GetChannelPrsnt(ChannelId.D3);
-                var view = DecodeView.GetDecodeView(SerialProtocolType.LIN).ProtocolView;
-                view.Id = ChannelId.D3;
-                view.Presenter = prsnt;
+                var view = Decodes.CreateProtocolView(ChannelId.D3);
                 using var form = Ui.Show((Control)view);
                 var button = Ui.Field<Control>(view, "BtnThreshold");
                 prsnt.Threshold = 6;
@@ -260,8 +254,7 @@ namespace Protocols.Tests
                 Decodes.SetProtocolType(ChannelId.D0, SerialProtocolType.LIN);
                 var channel = (LINDecodePrsnt)Decodes.GetChannelPrsnt(ChannelId.D0);
                 var trigger = (LINDecodePrsnt)ProtocolPrsnt.GetTrigSerialDecodePrsnt(Dso, SerialProtocolType.LIN);
-                var view = DecodeView.GetDecodeView(SerialProtocolType.LIN).ProtocolView;
-                view.Presenter = trigger;
+                var view = Decodes.CreateTriggerDecodeView(SerialProtocolType.LIN);
                 using var form = Ui.Show((Control)view);
 
                 Pick(Ui.Field<Control>(view, "CbxSource"), ChannelId.CH2);

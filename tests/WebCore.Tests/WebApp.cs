@@ -14,6 +14,12 @@ public sealed class WebApp(int tcpPort) : WebApplicationFactory<Program>
         builder.UseSetting("TCPPort", tcpPort.ToString());
         builder.UseWebRoot(WebRoot);
     }
+
+    public override async ValueTask DisposeAsync()
+    {
+        await base.DisposeAsync();
+        Directory.Delete(WebRoot, true);
+    }
 }
 
 public sealed class WebCoreFixture : IAsyncLifetime

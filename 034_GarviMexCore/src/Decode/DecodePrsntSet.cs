@@ -137,6 +137,55 @@ namespace GarviMex.Core.Decode
             }
         }
 
+        /// <summary>
+        /// A new decode-settings panel of the protocol decode channel <paramref name="id"/>
+        /// decodes, bound to its presenter (it joins the presenter's views when it loads); null if
+        /// no protocol part serves the protocol.
+        /// </summary>
+        public IProtocolView CreateProtocolView(ChannelId id)
+        {
+            var view = DecodeView.GetDecodeView(GetProtocolType(id))?.ProtocolView;
+            if (view == null) return null;
+            view.Id = id;
+            view.Presenter = GetChannelPrsnt(id);
+            return view;
+        }
+
+        /// <summary>
+        /// A new decode-settings panel of the decoder the serial trigger of <paramref name="type"/>
+        /// uses; it mirrors its settings into the channel decoder of the same protocol.
+        /// </summary>
+        public IProtocolView CreateTriggerDecodeView(SerialProtocolType type)
+        {
+            var view = DecodeView.GetDecodeView(type)?.ProtocolView;
+            if (view == null) return null;
+            view.Presenter = GetTriggerDecodePrsnt(type);
+            return view;
+        }
+
+        /// <summary>
+        /// A new serial-trigger panel of <paramref name="type"/> bound to its trigger presenter and
+        /// told of its changes until the panel is disposed (the panel registers its condition
+        /// pages itself).
+        /// </summary>
+        public ITriggerSerialView CreateTriggerSerialView(SerialProtocolType type)
+        {
+            var view = DecodeView.GetDecodeView(type)?.TriggerSerialView;
+            if (view == null) return null;
+            var prsnt = GetTrigSerialPrsnt(type);
+            view.Presenter = prsnt;
+            prsnt.TryAddView(view);
+            if (view is Control control) control.Disposed += (_, _) => prsnt.TryRemoveView(view);
+            return view;
+        }
+
+        /// <summary>
+        /// Paints the summary of decode channel <paramref name="id"/>'s settings into its tile
+        /// <paramref name="rectangle"/>.
+        /// </summary>
+        public void DrawDecodeInfo(ChannelId id, Graphics graphics, Rectangle rectangle, Color foreColor, Font font) =>
+            DecodeView.GetDecodeView(GetProtocolType(id))?.Draw(graphics, rectangle, GetChannelPrsnt(id), foreColor, font);
+
         private ProtocolPrsnt Create(Func<ProtocolPrsnt> factory)
         {
             var prsnt = factory();

@@ -28,9 +28,9 @@ namespace GarviMex
         private readonly GarviMexLabel _LblTimebase;
         private readonly GarviMexLabel _LblFrames;
         private readonly Dictionary<ChannelId, GarviMexIconButton> _ChannelBadges = new Dictionary<ChannelId, GarviMexIconButton>();
-        private readonly GarviMexContextMenuStrip _StyleMenu = new GarviMexContextMenuStrip();
-        private readonly GarviMexContextMenuStrip _LanguageMenu = new GarviMexContextMenuStrip();
-        private readonly GarviMexContextMenuStrip _KeyboardMenu = new GarviMexContextMenuStrip();
+        private readonly ContextMenuStrip _StyleMenu = new ContextMenuStrip();
+        private readonly ContextMenuStrip _LanguageMenu = new ContextMenuStrip();
+        private readonly ContextMenuStrip _KeyboardMenu = new ContextMenuStrip();
         private DsoPrsnt _Presenter;
 
         public DsoForm(DsoPrsnt presenter)
@@ -228,7 +228,7 @@ namespace GarviMex
 
         #region Menus
 
-        private void FillStyleMenu(GarviMexContextMenuStrip menu)
+        private void FillStyleMenu(ContextMenuStrip menu)
         {
             foreach (var style in GetStyles())
             {
@@ -239,7 +239,7 @@ namespace GarviMex
             }
         }
 
-        private void FillLanguageMenu(GarviMexContextMenuStrip menu)
+        private void FillLanguageMenu(ContextMenuStrip menu)
         {
             var current = (LanguageManger.Instance.Language as XMLLanguage)?.XmlFileName;
             foreach (var language in GetLanguages())
@@ -251,7 +251,7 @@ namespace GarviMex
             }
         }
 
-        private void FillKeyboardMenu(GarviMexContextMenuStrip menu)
+        private void FillKeyboardMenu(ContextMenuStrip menu)
         {
             var lang = LanguageManger.Instance;
             menu.Items.Add(lang.GetIDMessage("ShiLiuJinZhiJianPan"), null, (s, e) =>
@@ -271,7 +271,7 @@ namespace GarviMex
             browser.ShowDialog(this);
         }
 
-        private static void ShowMenu(GarviMexContextMenuStrip menu, Control owner, Action<GarviMexContextMenuStrip> fill)
+        private static void ShowMenu(ContextMenuStrip menu, Control owner, Action<ContextMenuStrip> fill)
         {
             menu.Items.Clear();
             fill(menu);
