@@ -1,6 +1,6 @@
-// Resources of GarviMex.Protocol (the part shipped no Resources.resx): the texts the panels fall back to when
-// the language table has no entry. The embedded table (Resources.resx) is empty: every lookup
-// gives null and the panels show the enum member's name.
+// Resources of GarviMex.Protocol (the part shipped no Resources.resx): the texts the
+// panels fall back to when the language table has no entry. The embedded table
+// (Resources.resx) is empty: every lookup gives null and the panels show the enum member's name.
 namespace GarviMex.Protocol.Properties
 {
     internal static class Resources

@@ -51,8 +51,8 @@ namespace GarviMex.Core.Decode
         private readonly List<ChannelId> _Sources;
 
         /// <summary>
-        /// A set whose decoders take their signals from <paramref name="sources"/> (all analog and
-        /// digital channels when null).
+        /// A set whose decoders take their signals from <paramref name="sources"/> (the analog
+        /// channels when null) and the digital bits.
         /// </summary>
         public DecodePrsntSet(IEnumerable<ChannelId> sources = null)
         {
@@ -66,8 +66,8 @@ namespace GarviMex.Core.Decode
         public static DecodePrsntSet Of(DsoPrsnt dso) =>
             _Sets.GetValue(dso, d => new DecodePrsntSet(d.GetAllChnls().Select(x => x.Id).Where(x => x.IsAnalog())));
 
-        /// <summary>Raised after a decode channel switched protocol; the argument's Message is the channel.</summary>
-        public event EventHandler<CustomEventArg> ProtocolChanged;
+        /// <summary>Raised after a decode channel (the argument) switched protocol.</summary>
+        public event EventHandler<ChannelId> ProtocolChanged;
 
         /// <summary>The protocol decode channel <paramref name="id"/> decodes (RS232 until set).</summary>
         public SerialProtocolType GetProtocolType(ChannelId id)
@@ -84,7 +84,7 @@ namespace GarviMex.Core.Decode
                 if (_ChannelTypes.TryGetValue(id, out var old) && old == type) return;
                 _ChannelTypes[id] = type;
             }
-            ProtocolChanged?.Invoke(this, new CustomEventArg(id.ToString()));
+            ProtocolChanged?.Invoke(this, id);
         }
 
         /// <summary>The decode presenter of <paramref name="type"/> on decode channel <paramref name="id"/>.</summary>

@@ -267,7 +267,7 @@ namespace GarviMex
 
         private void ShowDirectoryBrowser()
         {
-            using var browser = new DirectoryBrowserForm();
+            using var browser = new DirectoryBrowserForm(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
             browser.ShowDialog(this);
         }
 
