@@ -16,7 +16,7 @@ namespace GarviMex
     /// with the timebase and frame count below. It runs the presenter's acquisition loop while open
     /// and shows the presenter's channels, timebase and frames as their views.
     /// </summary>
-    public class DsoForm : Form, IView<DsoPrsnt>, IChnlView
+    public partial class DsoForm : Form, IView<DsoPrsnt>, IChnlView
     {
         private readonly Panel _TopBar;
         private readonly Panel _BottomBar;
@@ -25,12 +25,15 @@ namespace GarviMex
         private readonly GarviMexIconButton _BtnLanguage;
         private readonly GarviMexIconButton _BtnKeyboard;
         private readonly GarviMexIconButton _BtnDirectory;
+        private readonly GarviMexIconButton _BtnTools;
         private readonly GarviMexLabel _LblTimebase;
         private readonly GarviMexLabel _LblFrames;
         private readonly Dictionary<ChannelId, GarviMexIconButton> _ChannelBadges = new Dictionary<ChannelId, GarviMexIconButton>();
         private readonly ContextMenuStrip _StyleMenu = new ContextMenuStrip();
         private readonly ContextMenuStrip _LanguageMenu = new ContextMenuStrip();
         private readonly ContextMenuStrip _KeyboardMenu = new ContextMenuStrip();
+        private readonly ContextMenuStrip _ToolMenu = new ContextMenuStrip();
+        private readonly List<(string Key, Action Open)> _Tools = new List<(string, Action)>();
         private DsoPrsnt _Presenter;
 
         public DsoForm(DsoPrsnt presenter)
@@ -55,6 +58,8 @@ namespace GarviMex
             _BtnLanguage.Click += (s, e) => ShowMenu(_LanguageMenu, _BtnLanguage, FillLanguageMenu);
             _BtnKeyboard.Click += (s, e) => ShowMenu(_KeyboardMenu, _BtnKeyboard, FillKeyboardMenu);
             _BtnDirectory.Click += (s, e) => ShowDirectoryBrowser();
+            _BtnTools = CreateButton(_TopBar, 120);
+            _BtnTools.Click += (s, e) => ShowMenu(_ToolMenu, _BtnTools, FillToolMenu);
 
             _LblFrames = new GarviMexLabel { Dock = DockStyle.Right, Width = 200, StylizeFlag = true, TextAlign = ContentAlignment.MiddleRight };
             _LblTimebase = new GarviMexLabel { Dock = DockStyle.Right, Width = 160, StylizeFlag = true, TextAlign = ContentAlignment.MiddleCenter };
@@ -195,6 +200,7 @@ namespace GarviMex
             _BtnLanguage.Text = lang.GetIDMessage("YuYan");
             _BtnKeyboard.Text = lang.GetIDMessage("JianPan");
             _BtnDirectory.Text = lang.GetIDMessage("WenJianJiaLiuLan");
+            _BtnTools.Text = lang.GetIDMessage("GongJu");
             ShowFrameCount();
         }
 
@@ -263,6 +269,21 @@ namespace GarviMex
                 using var keyboard = KeyboardForm.CreateInstance("", null, _BtnKeyboard);
                 keyboard.ShowDialog(this);
             });
+        }
+
+        /// <summary>
+        /// Adds a window of a part above this one (which this part cannot reference) to the tools
+        /// menu: its title is the text of the language key, a click opens it.
+        /// </summary>
+        public void AddTool(string languageKey, Action open) => _Tools.Add((languageKey, open));
+
+        private void FillToolMenu(ContextMenuStrip menu)
+        {
+            foreach (var tool in _Tools)
+            {
+                var open = tool.Open;
+                menu.Items.Add(LanguageManger.Instance.GetIDMessage(tool.Key), null, (s, e) => open());
+            }
         }
 
         private void ShowDirectoryBrowser()
