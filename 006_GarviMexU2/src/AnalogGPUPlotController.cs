@@ -9,7 +9,6 @@ using Veldrid.Common.VeldridRender;
 using Veldrid.Windows.Winform;
 using GarviMex.U2.Search;
 using System.Drawing;
-using GarviMex.U2.Utility;
 using System.Linq;
 using Veldrid.Common.Plot;
 using System.Collections.Concurrent;

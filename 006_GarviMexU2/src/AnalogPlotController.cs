@@ -7,6 +7,7 @@ using GarviMex.UserControls;
 using ScottPlot;
 using ScottPlot.Control;
 using ScottPlot.Plottable;
+using Prefix = GarviMex.Core.Tools.Prefix;
 using System;
 using System.CodeDom;
 using System.Collections.Concurrent;

@@ -5,6 +5,8 @@ using GarviMex.Core.Tools;
 using GarviMex.UserControls;
 using ScottPlot;
 using ScottPlot.Plottable;
+using ScottPlot.Renderable;
+using Prefix = GarviMex.Core.Tools.Prefix;
 using System;
 using System.Collections.Generic;
 using System.Linq;

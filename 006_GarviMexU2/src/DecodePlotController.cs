@@ -3,7 +3,6 @@ using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.MathExt;
 using GarviMex.UserControls;
-using GarviMex.Utility;
 using ScottPlot;
 using ScottPlot.Plottable;
 using System;

@@ -1,4 +1,3 @@
-using GHzGarviMex;
 using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.UserControls;

@@ -9,7 +9,6 @@ using Veldrid.Common.VeldridRender.LineRender;
 using Veldrid.Windows.Winform;
 using GarviMex.ComModel;
 using GarviMex.Core;
-using GarviMex.Core.Table;
 using GarviMex.MathExt;
 using WeifenLuo.WinFormsUI.Docking;
 

@@ -1,6 +1,7 @@
 using GarviMex.ComModel;
 using GarviMex.Controls.Common;
 using GarviMex.Core;
+using GarviMex.UserControls;
 using ScottPlot;
 using ScottPlot.Control;
 using ScottPlot.Plottable;

@@ -501,7 +501,7 @@ namespace GarviMex.U2
                 {
                     // Each result is formatted as a value with its unit, showing up to three
                     // decimal places.
-                    textArray[i] = (measResults[i].Item1, new Quantity(measResults[i].Item2, Prefix.None, measResults[i].Item3).ToString("#0.###", true));
+                    textArray[i] = (measResults[i].Item1, new GarviMex.Core.Tools.Quantity(measResults[i].Item2, GarviMex.Core.Tools.Prefix.None, measResults[i].Item3).ToString("#0.###", true));
                 }
                 return textArray;
             }

@@ -1,4 +1,5 @@
 using GarviMex.Core;
+using GarviMex.ComModel;
 using GarviMex.UserControls;
 using ScottPlot;
 using ScottPlot.Plottable;

@@ -6,6 +6,8 @@ using GarviMex.UserControls;
 
 using ScottPlot;
 using ScottPlot.Plottable;
+using ScottPlot.Renderable;
+using Prefix = GarviMex.Core.Tools.Prefix;
 
 using System.Collections.Concurrent;
 using System.Numerics;

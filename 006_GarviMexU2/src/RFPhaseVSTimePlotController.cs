@@ -1,5 +1,4 @@
 using GarviMex.ComModel;
-using GarviMex.Controls.Common.Extension;
 using GarviMex.Core;
 using GarviMex.UserControls;
 using ScottPlot;

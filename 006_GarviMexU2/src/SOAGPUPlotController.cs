@@ -1,4 +1,5 @@
 using GarviMex.Controls.Language;
+using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.Core.PowerAnalysis;
 using GarviMex.MathExt;

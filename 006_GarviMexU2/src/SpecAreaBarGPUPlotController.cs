@@ -4,7 +4,6 @@ using Veldrid.Common.Message;
 using Veldrid.Windows.Winform;
 using Veldrid.Common.Plot;
 using GarviMex.Core;
-using GarviMex.Core.Domain;
 using GarviMex.ComModel;
 using System.Drawing;
 using System;

@@ -1,5 +1,6 @@
 using ScottPlot;
 using ScottPlot.Plottable;
+using GarviMex.ComModel;
 
 namespace GarviMex.U2
 {

@@ -12,12 +12,8 @@ using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Tools;
 using GarviMex.U2.BaseControl;
-using GarviMex.UILibrary.Containers;
-using GarviMex.UILibrary.Event;
-using GarviMex.UILibrary.Style;  
 using GarviMex.UserControls;
 using GarviMex.UserControls.Forms;  
-using GarviMex.UserControls.Base;  
 using GarviMex.UserControls.Style;  
  
 

@@ -4,7 +4,6 @@ using Veldrid.Common;
 using Veldrid.Windows.Winform;
 using Veldrid.Common.Message;
 using GarviMex.Core;
-using GarviMex.Core.Domain;
 using System.Collections.Concurrent;
 using GarviMex.Core.Tools;
 using GarviMex.ComModel;

@@ -1,6 +1,7 @@
 using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.U2.Figure.GPU;
+using GarviMex.UserControls;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

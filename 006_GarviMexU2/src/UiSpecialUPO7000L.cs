@@ -1,16 +1,11 @@
 using GarviMex.Controls.Common.Controls;
-using GarviMex.Controls.Common.Controls.SliderFlexDataBind;
 using GarviMex.Controls.Language;
-using GarviMex.DCM.MessageResponser;
 using GarviMex.Core;
 using System;
 using System.Collections.Generic;
 using GarviMex.Core.Tools;
-using KeyboardLed;
-using GarviMex.Controls.UserControls.Menus;
 using GarviMex.ComModel;
 using GarviMex.Core.Model;
-using GarviMex.Controls.Common.Controls.KeyBoards;
 
 namespace GarviMex.U2
 {

@@ -1,6 +1,4 @@
-using GHzGarviMex.Controls.Common;
 using GarviMex.ComModel;
-using GarviMex.Controls.Draw;
 using GarviMex.Core;
 using GarviMex.Core.Tools;
 using GarviMex.UserControls;

@@ -5,15 +5,10 @@ using ScottPlot.Plottable;
 using ScottPlot.Renderable;
 using System;
 using System.Drawing;
-using GarviMex.Core.Events;
 using GarviMex.ComModel;
-using EventBroker;
-using GarviMex.Scpi;
 using GarviMex.Protocol;
 using GarviMex.Touch;
 using GarviMex.Controls.Language;
-using GarviMex.Protocol.Value;
-using IEventBroker;
 
 namespace GarviMex.U2
 {

@@ -343,12 +343,10 @@ namespace GarviMex.U2
         /// </summary>
         public bool IsExitZoomWaveByChannelId(ChannelId channelId)
         {
-            MathZoomPlotController mathZoomPlotController = null;
+            MathZoomGPUPlotController mathZoomPlotController = null;
             lock (this._LockerObj)
             {
-                // Casts each MathZoom entry to MathZoomPlotController; an entry of another class
-                // throws an InvalidCastException here.
-                mathZoomPlotController = _ControllerList.Where(x => x.DrawType == PlotDrawType.MathZoom).Select(x => (MathZoomPlotController)x).FirstOrDefault();
+                mathZoomPlotController = _ControllerList.Where(x => x.DrawType == PlotDrawType.MathZoom).Select(x => (MathZoomGPUPlotController)x).FirstOrDefault();
             }
             if (mathZoomPlotController == null)
             {

@@ -1,9 +1,6 @@
-using GarviMex.GSets;
-using GarviMex.Interface;
-using GarviMex.UserControls.Plot;
 using ScottPlot;
+using GarviMex.ComModel;
 using ScottPlot.Plottables;
-using SPXFormControls;
 using System;
 using System.Drawing;
 using System.Windows;
@@ -17,11 +14,7 @@ using ScottPlotControl = ScottPlot.WinForms.FormsPlot;
 using ConstsComModel = GarviMex.ComModel.Constants;
 using ComModel = GarviMex.ComModel;
 
-using static GarviMex.GSets.PlotSetting;
-using static GarviMex.GSets.ColorSetting;
 
-using static GarviMex.GSets.InternalUtilitySetting;
-using static GarviMex.PlatformSettings.GroupsSetting.Time.TimebaseSetting;
 
 namespace GarviMex.U2
 {

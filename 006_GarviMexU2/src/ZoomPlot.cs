@@ -5,7 +5,6 @@ using System.Linq;
 using EventBus;
 using GarviMex.Core;
 using GarviMex.Touch;
-using static GarviMex.ComModel.EnumComm;
 using ScottPlot;
 using ScottPlot.Plottable;
 using GarviMex.ComModel;

@@ -3,14 +3,10 @@ using System.Drawing;
 using ScottPlot;
 using ScottPlot.Plottable;
 using ScottPlot.Renderable;
-using GarviMex.Core.Events;
 using GarviMex.ComModel;
 using GarviMex.Core;
-using GarviMex.Scpi;
 using GarviMex.Protocol;
 using GarviMex.Touch;
-using GarviMex.Protocol.Value;
-using IEventBroker;
 
 namespace GarviMex.U2
 {

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using DevCon;
 using HidSharp;
 
 namespace GarviMex.Touch;
 
 /// <summary>
-/// One HID device of this computer, listed through HidSharp. Enable tells whether the device is
+/// One HID device of this computer, listed through HidSharp (with the stand-in touch screens, stubs/DevCon). Enable tells whether the device is
 /// present (a disabled device drops out of the HID list); setting it runs the devcon tool at
 /// DevConPath on the device's instance id.
 /// </summary>
@@ -35,7 +36,7 @@ public class HIDDevice
 
     public bool Enable
     {
-        get => DeviceList.Local.GetHidDevices().Any(x => x.DevicePath == _DevicePath);
+        get => Devices.Local.GetHidDevices().Any(x => x.DevicePath == _DevicePath);
         set
         {
             var info = new ProcessStartInfo(DevConPath, $"{(value ? "enable" : "disable")} \"@{GetInstanceId(_DevicePath)}\"")
@@ -52,7 +53,7 @@ public class HIDDevice
 
     public static IEnumerable<HIDDevice> GetHIDDevices()
     {
-        return DeviceList.Local.GetHidDevices().Select(x => new HIDDevice(x)).ToList();
+        return Devices.Local.GetHidDevices().Select(x => new HIDDevice(x)).ToList();
     }
 
     private static string GetDescription(HidDevice device)

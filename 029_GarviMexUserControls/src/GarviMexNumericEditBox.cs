@@ -345,5 +345,16 @@ namespace GarviMex.UserControls
     /// </summary>
     public class TouchNeb : GarviMexNumericEditBox
     {
+        public TouchNeb()
+        {
+            base.AddClicked += (s, e) => AddClicked?.Invoke(s, e);
+            base.SubClicked += (s, e) => SubClicked?.Invoke(s, e);
+        }
+
+        /// <summary>What the + button does; the touch panels bind one action, assigning replaces it.</summary>
+        public new EventHandler<NumericButtonEventData> AddClicked { get; set; }
+
+        /// <summary>What the - button does; assigning replaces it.</summary>
+        public new EventHandler<NumericButtonEventData> SubClicked { get; set; }
     }
 }

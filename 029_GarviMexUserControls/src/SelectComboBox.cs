@@ -59,12 +59,12 @@ namespace GarviMex.UserControls
             }
         }
 
-        /// <summary>The entry texts; setting them makes each text its own value.</summary>
+        /// <summary>The entry texts; setting them makes each entry's index its value (SelectValue 0 is the first).</summary>
         [Category("RalvoDor")]
         public string[] Items
         {
             get => _items.Select(x => x.Key).ToArray();
-            set => DataSource = value?.Select(x => new KeyValuePair<string, object>(x, x)).ToList();
+            set => DataSource = value?.Select((x, i) => new KeyValuePair<string, object>(x, i)).ToList();
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -3,8 +3,8 @@ namespace GarviMex.ComModel
     /// <summary>
     /// Identifies every channel the oscilloscope shows: analog inputs (0..), the external trigger
     /// input (100..), math (200..), reference (300..), decode (400..), digital (500..) and the
-    /// analysis result channels (1000..). The parts of the program name the same channel in more
-    /// than one spelling; each alias has the value of the channel it stands for.
+    /// analysis result channels (1000..). The other spellings of a channel the parts of the program
+    /// use are in <see cref="ChannelIdAliases"/>: one name per value, so a channel prints as its own.
     /// </summary>
     public enum ChannelId
     {
@@ -15,27 +15,6 @@ namespace GarviMex.ComModel
         CH2 = 1,
         CH3 = 2,
         CH4 = 3,
-        C1 = CH1,
-        CHANNEL1 = CH1,
-        Analog1 = CH1,
-        Cha = CH1,
-        Chb = CH2,
-        CHAN_1 = CH1,
-        CHAN_2 = CH2,
-        CHAN_3 = CH3,
-        CHAN_4 = CH4,
-        /// <summary>Inputs 1 and 2 as trigger sources.</summary>
-        RSRC_CH1 = CH1,
-        RSRC_CH2 = CH2,
-        /// <summary>First and last of the analog colour/indicator range.</summary>
-        M1 = CH1,
-        M8 = CH1 + 7,
-        /// <summary>Last analog channel (end of the analog indicator range).</summary>
-        PreC1 = CH4,
-        /// <summary>Channel of the cursor indicators.</summary>
-        F1 = CH1,
-        /// <summary>Y source of the XY display (end of the XY indicator range).</summary>
-        Y1Waveform = CH2,
 
         // External trigger input.
         CHAN_EXT = 100,
@@ -71,26 +50,15 @@ namespace GarviMex.ComModel
         Ref14,
         Ref15,
         Ref16,
-        REF_1 = Ref1,
-        REF_2 = Ref2,
-        REF_3 = Ref3,
-        REF_4 = Ref4,
-        REF_5 = Ref5,
-        REF_6 = Ref6,
-        REF_7 = Ref7,
-        REF_8 = Ref8,
 
         // Protocol decode channels.
         D0 = 400,
         D1,
         D2,
         D3,
-        XScope = D0,
-        __XScope = D1,
 
         // Digital (logic) channel: bit n is keyed C500 + n.
         C500 = 500,
-        Dx = C500,
 
         // Analysis results: RF spectrum traces, amplitude/phase/frequency vs time, spectrogram,
         // power analysis.

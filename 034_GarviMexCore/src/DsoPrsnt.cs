@@ -10,7 +10,7 @@ namespace GarviMex.Core
     /// (<see cref="Acquisition"/>) that fills the channels frame after frame. Its first view is the
     /// main window (<see cref="View"/>).
     /// </summary>
-    public class DsoPrsnt : MulticastPrsnt<IView>
+    public partial class DsoPrsnt : MulticastPrsnt<IView>
     {
         private static readonly object _FocusLock = new object();
         private static ChannelId _FocusId = ChannelId.CH1;
@@ -71,6 +71,7 @@ namespace GarviMex.Core
             _Triggers[TriggerType.Edge] = edge;
 
             Acquisition = new UpdateVuTask(this);
+            InitU2Functions();
             DefaultDsoPrsnt = this;
         }
 

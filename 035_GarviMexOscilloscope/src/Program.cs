@@ -24,7 +24,9 @@ namespace GarviMex.Oscilloscope
             var device = new AcquisitionDevice(AcquisitionSettings.Load(file, ChannelIdExt.AnaChnlNum));
             GarviMex.Program.Oscilloscope = new DsoPrsnt(device);
 
-            Application.Run(new DsoForm(GarviMex.Program.Oscilloscope));
+            var form = new DsoForm(GarviMex.Program.Oscilloscope);
+            ToolsEntry.Register(form);
+            Application.Run(form);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace GarviMex.Core
     /// Presenter of one analog input: its vertical scale (1-2-5 steps from 1 mV/div to 10 V/div,
     /// finer in 1 mV steps), position, coupling and bandwidth limit, and the frames recorded on it.
     /// </summary>
-    public class AnalogPrsnt : ChnlPrsnt
+    public partial class AnalogPrsnt : ChannelPrsnt
     {
         /// <summary>Vertical scales in mV per division.</summary>
         public static readonly double[] ScaleTable = { 1, 2, 5, 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000 };
@@ -96,7 +96,7 @@ namespace GarviMex.Core
 
         /// <summary>
         /// Takes one recorded frame (volts, null when the input was not recorded): keeps it in mV
-        /// as <see cref="ChnlPrsnt.Pack"/> and in Y indices of the current scale as the views' block.
+        /// as <see cref="ChannelPrsnt.Pack"/> and in Y indices of the current scale as the views' block.
         /// </summary>
         internal void SetFrame(double[] volts, double sampleInterval, TimebasePrsnt timebase)
         {
@@ -114,7 +114,7 @@ namespace GarviMex.Core
             for (int i = 0; i < n; i++)
             {
                 pack[0, i] = volts[i] * 1000;
-                block[0, i] = volts[i] * indexPerVolt;
+                block[0, i] = volts[i] * indexPerVolt + PosIndexBymDiv;
             }
 
             Pack = new WfmPack
@@ -130,6 +130,7 @@ namespace GarviMex.Core
                 },
             };
             VuDatabase.Current = new WfmVuBlock { Buffer = block, Start = 0, ZoomRatio = n / Constants.MAX_XPOS_IDX };
+            BlockMadeAt(PosIndexBymDiv);
         }
     }
 }

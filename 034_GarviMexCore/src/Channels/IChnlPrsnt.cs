@@ -31,7 +31,7 @@ namespace GarviMex.Core
     /// Common part of the channel presenters: the properties of <see cref="IChnlPrsnt"/>, each
     /// telling the channel's views when set.
     /// </summary>
-    public abstract class ChnlPrsnt : MulticastPrsnt<IChnlView>, IChnlPrsnt, IBadge
+    public abstract class ChannelPrsnt : MulticastPrsnt<IChnlView>, IChnlPrsnt, IBadge
     {
         private bool _Active;
         private string _Label;
@@ -39,7 +39,7 @@ namespace GarviMex.Core
         private double _PosIndexBymDiv;
         private int _WindowId;
 
-        protected ChnlPrsnt(ChannelId id, SamplingPrsnt sampling)
+        protected ChannelPrsnt(ChannelId id, SamplingPrsnt sampling)
         {
             Id = id;
             Sampling = sampling;

@@ -4,10 +4,10 @@ namespace GarviMex.Core
 {
     /// <summary>
     /// One channel's frame as the waveform views draw it: rows of Y indices (<see cref="Constants.IDX_PER_YDIV"/>
-    /// per division, 0 at the channel's zero line), starting at X index <see cref="Start"/>, with
+    /// per division, screen heights: the channel's position included), starting at X index <see cref="Start"/>, with
     /// <see cref="ZoomRatio"/> samples per X index.
     /// </summary>
-    public class WfmVuBlock
+    public partial class WfmVuBlock
     {
         public double[,] Buffer { get; set; } = new double[0, 0];
         public double Start { get; set; }

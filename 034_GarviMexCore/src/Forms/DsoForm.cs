@@ -67,6 +67,7 @@ namespace GarviMex
             _BottomBar.Controls.Add(_LblFrames);
 
             Presenter = presenter;
+            InitDecode();
         }
 
         public MultiWindowManager MultiWindowManager { get; } = new MultiWindowManager();

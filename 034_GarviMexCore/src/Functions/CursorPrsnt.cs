@@ -5,7 +5,7 @@ namespace GarviMex.Core
     /// <summary>
     /// The cursors: the cursor pair in use and whether the two lines move together.
     /// </summary>
-    public class CursorPrsnt : MulticastPrsnt<IView>
+    public partial class CursorPrsnt : MulticastPrsnt<IView>
     {
         private bool _IsSyncMove;
 
@@ -17,7 +17,7 @@ namespace GarviMex.Core
     /// <summary>
     /// One cursor pair: the channel it measures and the selected line (0 = A, 1 = B, -1 = none).
     /// </summary>
-    public class CursorBarPrsnt : MulticastPrsnt<IView>
+    public partial class CursorBarPrsnt : MulticastPrsnt<IView>
     {
         private ChannelId _Source = ChannelId.CH1;
         private int _SelectedIndex = -1;

@@ -13,7 +13,7 @@ namespace GarviMex.Core
     /// <summary>
     /// Pass/fail test: where a screen copy of a failed test goes.
     /// </summary>
-    public class PassFailPrsnt : MulticastPrsnt<IView>
+    public partial class PassFailPrsnt : MulticastPrsnt<IView>
     {
         private bool _HardCopy;
 
@@ -34,7 +34,7 @@ namespace GarviMex.Core
     /// <summary>
     /// Results of the pass/fail test.
     /// </summary>
-    public class PassFailResults
+    public partial class PassFailResults
     {
         /// <summary>Time (ticks) of the last failed test.</summary>
         public long FailedTimestamp { get; set; }
@@ -43,7 +43,7 @@ namespace GarviMex.Core
     /// <summary>
     /// Files the program writes.
     /// </summary>
-    public class FilePrsnt : MulticastPrsnt<IView>
+    public partial class FilePrsnt : MulticastPrsnt<IView>
     {
         /// <summary>
         /// A file name not yet used in <paramref name="directory"/>: <paramref name="prefix"/> (or

@@ -15,7 +15,7 @@ namespace GarviMex.Core
     /// <summary>
     /// The visual trigger: a fixed set of areas, each on one source.
     /// </summary>
-    public class VisualTriggerPrsnt : MulticastPrsnt<IView>
+    public partial class VisualTriggerPrsnt : MulticastPrsnt<IView>
     {
         public const int ItemCount = 4;
 
@@ -35,7 +35,7 @@ namespace GarviMex.Core
     /// <summary>
     /// One visual trigger area.
     /// </summary>
-    public class VisualTriggerItemPrsnt : MulticastPrsnt<IView>
+    public partial class VisualTriggerItemPrsnt : MulticastPrsnt<IView>
     {
         private ChannelId _Source = ChannelId.CH1;
         private bool _Enabled;
@@ -48,7 +48,7 @@ namespace GarviMex.Core
     /// <summary>
     /// The area histogram (spectrum area bars) on or off.
     /// </summary>
-    public class AreaHistogramPrsnt : MulticastPrsnt<IView>
+    public partial class AreaHistogramPrsnt : MulticastPrsnt<IView>
     {
         private bool _Enabled;
 

@@ -43,6 +43,7 @@ namespace GarviMex.Core
     public interface IBadge
     {
         GarviMex.ComModel.ChannelId Id { get; }
+        Color DrawColor { get; }
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ namespace GarviMex.Core
     /// window, and the acquisition modes. Each frame spans the screen with
     /// <see cref="Constants.CHNL_DATA_NUM"/> samples, which sets <see cref="SampleRate"/>.
     /// </summary>
-    public class TimebasePrsnt : SamplingPrsnt
+    public partial class TimebasePrsnt : SamplingPrsnt
     {
         /// <summary>From this scale up (s/div) the timebase scans (rolls) instead of triggering.</summary>
         public const double ScanScale = 0.1;

@@ -30,7 +30,7 @@ namespace GarviMex.Core.Tools
     /// <summary>
     /// A value with an SI prefix and a unit.
     /// </summary>
-    public class Quantity
+    public partial class Quantity
     {
         public Quantity(double value, Prefix prefix, string unit)
         {

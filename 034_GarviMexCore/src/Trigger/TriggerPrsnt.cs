@@ -131,6 +131,13 @@ namespace GarviMex.Core
                 }
                 return 0;
             }
+            set
+            {
+                if (Source is ChannelId id && Dso.TryGetChannel(id, out var chnl) && chnl is AnalogPrsnt analog)
+                {
+                    Level = (value - analog.PosIndexBymDiv) / Constants.IDX_PER_YDIV * analog.ScaleBymV / 1000;
+                }
+            }
         }
     }
 

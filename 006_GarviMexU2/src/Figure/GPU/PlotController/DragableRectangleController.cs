@@ -3,10 +3,6 @@ using Veldrid.Common;
 using Veldrid.Common.Plot;
 using Veldrid.Windows.Winform;
 using GarviMex.ComModel;
-using GarviMex.Core.Functional.Wave;
-using GarviMex.Core.Functional.Wave.Advance;
-using GarviMex.Core.Math.WaveAnalysis;
-using GarviMex.Core.Protocol;
 using GarviMex.Core.Tools;
 
 namespace GarviMex.U2.Figure.GPU.PlotController

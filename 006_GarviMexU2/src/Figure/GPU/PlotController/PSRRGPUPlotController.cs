@@ -10,8 +10,6 @@ using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.Core.PowerAnalysis;
 using GarviMex.Core.Tools;
-using GarviMex.Manager;
-using GarviMex.Manager.Properties;
 
 namespace GarviMex.U2.Figure.GPU.PlotController
 {
