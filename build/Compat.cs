@@ -67,6 +67,8 @@ namespace System
         extension<TKey, TValue>(ConcurrentDictionary<TKey, TValue> dict)
         {
             public bool Remove(TKey key, out TValue value) => dict.TryRemove(key, out value);
+            // Removes the entry only while the key still holds that value.
+            public bool TryRemove(KeyValuePair<TKey, TValue> item) => ((ICollection<KeyValuePair<TKey, TValue>>)dict).Remove(item);
         }
         extension<T>(ConcurrentQueue<T> queue)
         {

@@ -461,7 +461,7 @@ namespace GarviMex.U2
                             if (channelPresenter.VuDatabase?.Current != null)
                                 if (item.Value.SearchTypePrsnt.ResultPack != null)
                                 {
-                                    _SearchMarkerPlotDictionary[item.Key].YTs = item.Value.SearchTypePrsnt.ResultPack.Value.excursions;
+                                    _SearchMarkerPlotDictionary[item.Key].YTs = item.Value.SearchTypePrsnt.ResultPack.Value.Item1;
                                     _SearchMarkerPlotDictionary[item.Key].SampleRate = (double)channelPresenter.VuDatabase.Current.ZoomRatio;
                                     _SearchMarkerPlotDictionary[item.Key].OffsetX = channelPresenter.VuDatabase.Current.Start;
                                 }

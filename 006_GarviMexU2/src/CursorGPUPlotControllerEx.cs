@@ -913,10 +913,9 @@ namespace GarviMex.U2
 
                 string dxtext = new Quantity(Math.Abs(x2.Value - x1.Value), x1.Prefix, x1.Unit).ToString("##0.###", true);
                 string dytext = new Quantity(Math.Abs(y2.Value - y1.Value), y1.Prefix, y1.Unit).ToString("##0.###", true);
-                // Δx is converted to the nano prefix before dividing, so the slope uses a fixed
-                // time scale regardless of x1's prefix. Δx = 0 gives an infinite double, not an
-                // exception.
-                string dytextXdx = new Quantity(Math.Abs(y2.Value - y1.Value) / Quantity.ConvertByPrefix(Math.Abs(x2.Value - x1.Value), x1.Prefix, Prefix.Nano),
+                // Δx is converted to base units (s) before dividing, so the slope is per second
+                // whatever x1's prefix. Δx = 0 gives an infinite double, not an exception.
+                string dytextXdx = new Quantity(Math.Abs(y2.Value - y1.Value) / Quantity.ConvertByPrefix(Math.Abs(x2.Value - x1.Value), x1.Prefix, Prefix.None),
                     y1.Prefix, y1.Unit + "/" + x1.Unit).ToString("##0.###", true);
 
                 // XY and NonePos leave the middle readout empty while its titles keep their
@@ -926,10 +925,9 @@ namespace GarviMex.U2
                 {
                     case CursorPosFormat.x1_x2:
                         {
-                            // The reciprocal is likewise taken on Δx in nano units and shown with
-                            // the nano prefix.
-                            string dxReversetext = new Quantity(1 / Quantity.ConvertByPrefix(Math.Abs(x2.Value - x1.Value), x1.Prefix, Prefix.Nano),
-                                    Prefix.Nano, "Hz").ToString("##0.###", true);
+                            // The reciprocal is likewise taken on Δx in seconds, giving hertz.
+                            string dxReversetext = new Quantity(1 / Quantity.ConvertByPrefix(Math.Abs(x2.Value - x1.Value), x1.Prefix, Prefix.None),
+                                    Prefix.None, "Hz").ToString("##0.###", true);
                             if (_VertCursorPlot != null)
                             {
                                 _VertCursorPlot.MiddleText.Titles = new[] { $"Δx：", "Δy：", "1/Δx：", "Δy/Δx：" };

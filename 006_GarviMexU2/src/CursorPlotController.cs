@@ -872,7 +872,7 @@ namespace GarviMex.U2
 
                                         break;
                                     }
-                                case CursorPosFormat.Off:
+                                case CursorPosFormat.NonePos:
                                     {
                                         // With Off, labels stays empty while the names keep their
                                         // previous values.

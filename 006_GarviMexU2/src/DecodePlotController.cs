@@ -155,7 +155,7 @@ namespace GarviMex.U2
                     if (vl != null)
                     {
                         vl.Color = dc.DrawColor;
-                        vl.Name = dc.Name;
+                        vl.Name = dc.Label;
                         // The marker is placed in pixels: the channel position is truncated to an
                         // int unit and then mapped through the Y axis, so fractional positions
                         // snap down to a whole unit.
@@ -194,7 +194,7 @@ namespace GarviMex.U2
                             BorderColor = x.BorderColor,
                             BorderWidth = 1,
                             Color = x.ForeColor,
-                            Data = x.Data,
+                            Data = Enumerable.Reverse(BitConverter.GetBytes(x.Data)).Skip(8 - Math.Clamp((x.BitCount + 7) / 8, 1, 8)).ToArray(),
                             IsInfoPacket = x.IsInfoPacket,
                             Title = x.Title,
                             DisPlayFormat = dc.Format switch

@@ -29,7 +29,7 @@ namespace GarviMex.U2
                 {
                     ConfigTickLabelVisible(_Prsnt.AxisTickVisible);
                     ConfigDrawMode(_Prsnt.DrawMode);
-                    ConfigWavePlotRenderType(_Prsnt.RenderType);
+                    ConfigWavePlotRenderType(Program.Oscilloscope.Timebase.RenderType);
                     ConfigWfmIntensity(_Prsnt.WfmIntensity);
                     ConfigGridStyle(_Prsnt.GridStyle);
                     ConfigGridIntensity(_Prsnt.GridIntensity);
@@ -72,7 +72,7 @@ namespace GarviMex.U2
         {
             ConfigTickLabelVisible(_Prsnt.AxisTickVisible);
             ConfigDrawMode(_Prsnt.DrawMode);
-            ConfigWavePlotRenderType(_Prsnt.RenderType);
+            ConfigWavePlotRenderType(Program.Oscilloscope.Timebase.RenderType);
             ConfigWfmIntensity(_Prsnt.WfmIntensity);
             ConfigGridStyle(_Prsnt.GridStyle);
             ConfigGridIntensity(_Prsnt.GridIntensity);

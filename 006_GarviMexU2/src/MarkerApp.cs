@@ -60,13 +60,14 @@ namespace GarviMex.U2
                         {
                             _MarkerInfoFormDictionary.TryAdd(prsnt.Id, form);
 
-                            // Closing the window directly turns the table flag off and detaches
-                            // the view, but leaves the dictionary entry, so a later
-                            // ShowDataTableForm for this Id only activates the old form.
+                            // Closing the window directly turns the table flag off, detaches
+                            // the view and forgets the form, so a later ShowDataTableForm for
+                            // this Id makes a new one.
                             form.FormClosed += (a, b) =>
                             {
                                 prsnt.MarkerResultsTableEnable = false;
                                 prsnt.TryRemoveView(form);
+                                _MarkerInfoFormDictionary.TryRemove(prsnt.Id, out _);
                             };
 
                             prsnt.TryAddView(form);

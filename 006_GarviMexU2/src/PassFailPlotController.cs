@@ -86,7 +86,7 @@ namespace GarviMex.U2
             {
                 if(_PlotBaseDictionary.ContainsKey(_Prsnt.Source) )
                 {
-                    if(_Prsnt.Mode == PFTestMode.MaskTest)
+                    if(_Prsnt.Mode == PFTestMode.UnderLinux)
                     {
                         // The mask is rebuilt on every update in mask mode, so it follows the
                         // source's current settings.
@@ -194,7 +194,7 @@ namespace GarviMex.U2
             // Any earlier shape is removed first, which keeps exactly one pass/fail plottable on
             // the plot.
             Remove();
-            if (_Prsnt.Mode == PFTestMode.LimitTest)
+            if (_Prsnt.Mode == PFTestMode.Limit)
             {
                 _LimitPolygon = ScottPlotFormControl.Plot.AddWavePlotPolygon(_PassFailColor);
             }

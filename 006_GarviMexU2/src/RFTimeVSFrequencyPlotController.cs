@@ -140,8 +140,8 @@ namespace GarviMex.U2
         }
 
         /// <summary>
-        /// Skips channels whose current view record is null, leaving their previous bitmap and
-        /// position unchanged.
+        /// Hides the image of a switched-off channel. Skips channels whose current view record is
+        /// null, leaving their previous bitmap and position unchanged.
         /// </summary>
         public void Update(ChannelId curFigureFocusId)
         {
@@ -155,7 +155,8 @@ namespace GarviMex.U2
                 if (Program.Oscilloscope.TryGetChannel(kvp.Key, out IChnlPrsnt channelPrst))
                 {
                     var timeVSFppt = channelPrst as TimeVSFrequencyPrsnt;
-                    if (timeVSFppt.VuDatabaseTimeVSFrequency.Current is null)
+                    kvp.Value.IsVisible = channelPrst.Active;
+                    if (!channelPrst.Active || timeVSFppt.VuDatabaseTimeVSFrequency.Current is null)
                     {
                         continue;
                     }
@@ -188,18 +189,26 @@ namespace GarviMex.U2
                         }
                     }
 
-                    // The height of 300 matches the 300-row window used above. A zero width
-                    // results when Start already lies past the visible width.
+                    // The height of 300 matches the 300-row window used above. When Start already
+                    // lies past the visible width no column is visible and the image stays as it was.
+                    if (forward_end == 0) continue;
                     Bitmap bmpSecond = new Bitmap(forward_end, 300);
-                    Graphics shinzo = Graphics.FromImage(bmpSecond);
-                    BitmapData bmpData = new BitmapData();
+                    using Graphics shinzo = Graphics.FromImage(bmpSecond);
+                    BitmapData bmpData = bmpSecond.LockBits(new Rectangle(0, 0, forward_end, 300), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+                    // The newest spectrum is the bottom row; the count1 rows above the history stay empty.
+                    var pixels = new int[forward_end * 300];
+                    for (int r = count2; r < wfmData.GetLength(0); r++)
+                        for (int x = 0; x < forward_end; x++)
+                            pixels[(count1 + r - count2) * forward_end + x] = timeVSFppt.ToColor(wfmData[r, x]).ToArgb();
+                    System.Runtime.InteropServices.Marshal.Copy(pixels, 0, bmpData.Scan0, pixels.Length);
+                    bmpSecond.UnlockBits(bmpData);
 
                     #endregion
 
                     // 创建新的标签图像再赋值
-                    kvp.Value.Alignment = Alignment.LowerCenter;// 默认是是UpperLeft，此处绑定到下方边线，Y轴坐标需要重新调整
+                    kvp.Value.Alignment = Alignment.LowerLeft;// 默认是是UpperLeft，此处绑定到下方边线，Y轴坐标需要重新调整
                     kvp.Value.IsVisible = true;
-                    // With LowerCenter alignment, X is the image's anchor point, so the start
+                    // With LowerLeft alignment, X is the image's left edge, so the start
                     // offset is written here directly.
                     kvp.Value.X = wfmXStart;  // 默认根据Alignment处于图形中点,需要矫正
                     // This is half the vertical divisions times the indexes per division, which

@@ -5,6 +5,7 @@ using GarviMex.Core.Tools;
 using GarviMex.MathExt;
 using GarviMex.U2.LanguageSupoort;
 using ScottPlot.Plottable;
+using AppStyleConfig = GarviMex.UserControls.Style.DefaultStyleConfig;
 
 namespace GarviMex.U2
 {

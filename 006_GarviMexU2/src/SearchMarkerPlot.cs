@@ -18,7 +18,7 @@ namespace GarviMex.U2
 
         private ScottPlot.Plottable.MarkerTrianglesPlot _SearchMarkerPlot;
         private ConcurrentDictionary<ChannelId, IPlotBase> _PlotBaseDictionary = null;
-        private readonly IndicatorImgFactory indicatorImgFactory = new IndicatorImgFactory(0, 0);
+        private readonly IndicatorImgFactory indicatorImgFactory = new IndicatorImgFactory((ChannelId)0, (ChannelId)0);
         private GarviMex.Core.SearchPrsnt _Prsnt;
         private ScottPlot.FormsPlot _ScottPlotFormControl;
 

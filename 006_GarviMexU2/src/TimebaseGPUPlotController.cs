@@ -71,7 +71,7 @@ public class TimebaseGPUPlotController : IGPUPlotController, IDisposable
                 var x = _PlotBaseDictionary.Keys;
                 var list = x.Where(x => x.IsMath()).ToList();
 
-                if (e.Message == "SamplingScale" || e.Message == "SamplingPosition")
+                if (e.Message == nameof(SamplingPrsnt.Scale) || e.Message == nameof(SamplingPrsnt.PosIndexBymDiv))
                 {
                     foreach (var item in list)
                     {
@@ -199,7 +199,7 @@ public class TimebaseGPUPlotController : IGPUPlotController, IDisposable
             }
 
             _HorizontalAxis.Unit = _TimebasePrsnt.Unit;
-            _HorizontalAxis.LableStep = Quantity.ConvertByPrefix(_TimebasePrsnt.ScaleByus, _TimebasePrsnt.Prefix, Prefix.µ);
+            _HorizontalAxis.LableStep = Quantity.ConvertByPrefix(_TimebasePrsnt.ScaleByus, _TimebasePrsnt.Prefix, Prefix.None);
             _HorizontalAxis.Decimal = 2;
             if (Program.Oscilloscope.TryGetChannel(curFigureFocusId, out var ch))
             {
@@ -223,7 +223,7 @@ public class TimebaseGPUPlotController : IGPUPlotController, IDisposable
                     }
 
                     _HorizontalAxis.Unit = tmb.Unit;
-                    _HorizontalAxis.LableStep = Quantity.ConvertByPrefix(tmb.ScaleByus, tmb.Prefix, Prefix.µ);
+                    _HorizontalAxis.LableStep = Quantity.ConvertByPrefix(tmb.ScaleByus, tmb.Prefix, Prefix.None);
                     _HorizontalAxis.Decimal = 2;
                     _HorizontalAxis.Color = channel.DrawColor;
                     _HTIndicationArea!.Visibily = isAutoScan;

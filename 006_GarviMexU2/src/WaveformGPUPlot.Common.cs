@@ -11,6 +11,7 @@ using EventBus;
 using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.Core.Tools;
+using GarviMex.Measure;
 using GarviMex.Touch;
 using GarviMex.U2.Figure.GPU.PlotController;
 using GarviMex.Core.Presenter.RadioFrequency;

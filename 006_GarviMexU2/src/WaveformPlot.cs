@@ -2,6 +2,7 @@ using EventBus;
 using GarviMex.Core;
 using GarviMex.ComModel;
 using GarviMex.Core.Presenter.RadioFrequency;
+using GarviMex.Measure;
 using GarviMex.Touch;
 using ScottPlot;
 using ScottPlot.Plottable;

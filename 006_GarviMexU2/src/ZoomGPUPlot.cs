@@ -12,6 +12,7 @@ using EventBus;
 using Veldrid.Common;
 using System.Drawing.Imaging;
 using GarviMex.Core.Tools;
+using GarviMex.Measure;
 using GarviMex.Core;
 using ScottPlot.Plottable;
 using ScottPlot.Control;

@@ -7,7 +7,7 @@ namespace GarviMex.MathExt
     /*
      用于计算动态表达式的类。目前使用了一个开源的CS-Script库，
      此库允许C#代码正被解释执行。*/
-    internal class DynamicCode
+    public class DynamicCode
     {
         string _DynExpression;
         public string DynExpression

@@ -6,7 +6,7 @@ namespace GarviMex.Measure
     /// Keeps a ring of the last average_size histograms plus a running result, so that counts from
     /// successive acquisitions can be combined.
     /// </summary>
-    internal class HistAverage : IDisposable
+    public class HistAverage : IDisposable
     {
         /// <summary>
         /// 平均 開始からの臨時データ
@@ -50,7 +50,7 @@ namespace GarviMex.Measure
                 _Lastvectordata = data;
                 _Averaged_Count = 1;
                 _Sofar = 1;
-                _VectorData = Enumerable.Repeat(new int[data.Length], average_size).ToList();
+                _VectorData = Enumerable.Range(0, average_size).Select(_ => new int[data.Length]).ToList();
                 Array.Copy(data, 0, _VectorData[0], 0, data.Length);
                 _Average_Size = average_size;
                 return data;
@@ -64,13 +64,14 @@ namespace GarviMex.Measure
                 _Lastvectordata = data;
                 _Averaged_Count = 1;
                 _Sofar = 1;
-                _VectorData = Enumerable.Repeat(new int[data.Length], average_size).ToList();
+                _VectorData = Enumerable.Range(0, average_size).Select(_ => new int[data.Length]).ToList();
                 Array.Copy(data, 0, _VectorData[0], 0, data.Length);
                 _Average_Size = average_size;
                 return data;
             }
 
-            var tmpdata = _VectorData[_Sofar];
+            // The slot's old histogram, taken out of the running sum below.
+            var tmpdata = (int[])_VectorData[_Sofar].Clone();
             // Copies data into ring slot _Sofar as raw bytes (length times four). data must hold
             // at least one element, since data[0] is referenced.
             Unsafe.CopyBlock(
@@ -89,7 +90,7 @@ namespace GarviMex.Measure
             {
                 for (int x = 0; x < data.Length; ++x)
                 {
-                    _Lastvectordata[x] = (data[x] - tmpdata[x]) / _Averaged_Count;
+                    _Lastvectordata[x] += data[x] - tmpdata[x];
                 }
             }
 

@@ -49,9 +49,9 @@ namespace GarviMex.SCPIManager
                 }
             }
             _WebSocket = new WebSocket.WebSocketServer();
-            // Throws if the SocketPort resource is not an integer. GetWaveDataFile may still be
+            // The port the host set (SCPIManager.SocketPort). GetWaveDataFile may still be
             // null here; the console line only reports that.
-            _WebSocket.Start(GetWaveDataFile, int.Parse(Properties.Resources.SocketPort));
+            _WebSocket.Start(GetWaveDataFile, SCPIManager.SocketPort);
             Console.WriteLine($"WebSocket Start:{GetWaveDataFile != null}");
             string _ProjectFolderPath = System.IO.Path.Combine(Environment.CurrentDirectory, "WebServer");
             string _WebCore_out_path = System.IO.Path.Combine(_ProjectFolderPath, Environment.OSVersion.Platform == PlatformID.Unix ? "Web_Core" : "Web_Core.exe");

@@ -17,6 +17,8 @@ namespace GarviMex.SCPIManager
         public Action<string,string > SysLogger;
         public  static Func<WaveSaveRequest, bool> GetWaveDataFile;
         public static Func<bool> GetKeyBoardLocked;
+        /// <summary>Port of the WebSocket server: the SocketPort resource unless the host sets its own before Start.</summary>
+        public static int SocketPort = int.Parse(Properties.Resources.SocketPort);
         private (Func<Action<byte, int>>, Func<Action<int, int>>, Func<Action<uint, int>>, Func<Func<string>>) _actions;
         public static bool IsWebRunning => IsWebModelRunning();
 

@@ -16,6 +16,13 @@ namespace GarviMex.ComModel
         public string PRODUCT { get; set; } = "";
         public bool ENABLE_AWG2 { get; set; } = true;
         public bool ENABLE_LA { get; set; } = true;
+        /// <summary>Maker and serial number the instrument reports (*IDN?, :SYST:INFO?); the serial-number tool writes the latter.</summary>
+        public string MANUFACTURER { get; set; } = "GarviMex";
+        public string SERIAL_NUMBER { get; set; } = "";
+        /// <summary>Port of the SCPI WebSocket server the web panel connects to.</summary>
+        public int SCPI_PORT { get; set; } = 8081;
+        /// <summary>Settings file (JSON) of another maker's command map; empty for none.</summary>
+        public string SCPI_ADAPTER_FILE { get; set; } = "";
 
         /// <summary>
         /// The settings of the file at <paramref name="path"/>; an empty path means the default file

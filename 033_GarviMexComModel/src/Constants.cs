@@ -31,11 +31,11 @@ namespace GarviMex.ComModel
 
         public const int SEGMENT_FRAME_SPAN_COUNT_DEFAULT = 10;
 
-        /// <summary>Limits of the zoom window's scale (fraction of the main window).</summary>
-        public const double MIN_ZOOMSCALE_H = 0.001;
-        public const double MAX_ZOOMSCALE_H = 1;
-        public const double MIN_ZOOMSCALE_V = 0.125;
-        public const double MAX_ZOOMSCALE_V = 1;
+        /// <summary>Limits of the zoom window's magnification (the main window's width or height over the zoom window's).</summary>
+        public const double MIN_ZOOMSCALE_H = 1;
+        public const double MAX_ZOOMSCALE_H = 1000;
+        public const double MIN_ZOOMSCALE_V = 1;
+        public const double MAX_ZOOMSCALE_V = 8;
 
         public const ProductType PRODUCT = ProductType.SCOPE_K;
         public const bool ENABLE_DEBUG = false;

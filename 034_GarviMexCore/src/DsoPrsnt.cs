@@ -72,6 +72,7 @@ namespace GarviMex.Core
 
             Acquisition = new UpdateVuTask(this);
             InitU2Functions();
+            InitMath();
             DefaultDsoPrsnt = this;
         }
 

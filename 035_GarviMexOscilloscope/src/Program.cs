@@ -26,6 +26,8 @@ namespace GarviMex.Oscilloscope
 
             var form = new DsoForm(GarviMex.Program.Oscilloscope);
             ToolsEntry.Register(form);
+            RemoteEntry.Register(form);
+            SurfaceEntry.Register(form);
             Application.Run(form);
         }
     }

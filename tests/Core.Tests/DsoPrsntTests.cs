@@ -53,7 +53,7 @@ namespace Core.Tests
             dso.Acquisition.Acquire();
             Assert.False(dso.GetAllChnls().First(c => c.Id == ChannelId.CH2).Active);
             Assert.Null(ch2.VuDatabase.Current);
-            Assert.False(dso.TryGetChannel(ChannelId.Math1, out _));
+            Assert.False(dso.TryGetChannel(ChannelId.Invalid, out _));
         }
 
         [Fact]

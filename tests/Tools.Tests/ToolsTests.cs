@@ -211,6 +211,13 @@ namespace Tools.Tests
             WaitFor(() => strip.Page == 2);
             Assert.Equal(1, viewer.PageIndex);
             Assert.Equal("2", box.Text);
+
+            // The help icon in the waveform tool's header opens the document too.
+            OpenWaveformTool();
+            var tool = Application.OpenForms.OfType<WfmTool>().Single();
+            tool.FixedToolIconInfos[2].ClickHandler(tool, EventArgs.Empty);
+            Assert.Equal(ToolsEntry.HelpDocument, Application.OpenForms.OfType<ViewerForm>().Last().FileName);
+            Assert.Equal(2, Application.OpenForms.OfType<ViewerForm>().Count());
         }
 
         [Fact]

@@ -102,6 +102,7 @@ namespace GarviMex.Core
                     int input = analog.Id - ChannelIdExt.MinAChId;
                     analog.SetFrame(input < frame.Samples.Length ? frame.Samples[input] : null, frame.SampleInterval, timebase);
                 }
+                _Dso.CalculateMath();
             }
 
             TriggerPrsnt.State = !frame.Triggered ? TriggerState.Auto : TriggerPrsnt.Mode == TriggerMode.Single ? TriggerState.Stop : TriggerState.Trig;

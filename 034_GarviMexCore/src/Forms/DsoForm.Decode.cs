@@ -169,6 +169,8 @@ namespace GarviMex
                 BackColor = DefaultStyleConfig.DefaultAreaBackColor;
                 Controls.Add(_Host);
                 Controls.Add(_Head);
+                // The head row takes the header colour of the main window's bars.
+                if (DefaultStyleManager.Instance.StyleConfig?.GetStyleFiledValue(DefaultStyleFiled.FloatForm_HeadBackColor.ToString()) is Color head) _Head.BackColor = head;
                 LanguageManger.Instance.LanguageChanged += LanguageChanged;
                 _Chnls = owner.Presenter.GetAllChnls().OfType<MulticastPrsnt<IChnlView>>().ToList();
                 foreach (var chnl in _Chnls) chnl.PublisherChanged += ChnlChanged;

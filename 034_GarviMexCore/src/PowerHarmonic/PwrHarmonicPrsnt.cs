@@ -8,8 +8,8 @@ namespace GarviMex.Core.PowerAnalysis
     /// <summary>
     /// Power harmonics: after every acquired frame the RMS magnitude of the fundamental (the
     /// strongest component of the source channel) and of its harmonics up to
-    /// <see cref="HarmonicCount"/> (those below half the sample rate), read from a flat-top
-    /// windowed spectrum.
+    /// <see cref="HarmonicCount"/> (those below half the sample rate), read from the spectrum of the
+    /// frame's whole periods of the fundamental.
     /// </summary>
     public class PwrHarmonicPrsnt : MulticastPrsnt<IView>
     {
@@ -59,19 +59,17 @@ namespace GarviMex.Core.PowerAnalysis
         private void Analyse(double[] volts, double dt, string unit)
         {
             double fundamental = RfAnalysis.Carrier(volts, dt);
-            if (fundamental <= 0) return;
-            var spectrum = new GarviMex.MathExt.Vector(volts, "s", unit, dt).FFT(WindowType.Flattop, FFTResultOpt.Ampltd, volts.Length, FFTCoordUnit.Vrms);
-            double freqRes = spectrum.SampInterval;
+            int periods = (int)Math.Floor(volts.Length * dt * fundamental);
+            if (periods < 1) return;
+            // Over whole periods of the fundamental (no window) harmonic h falls on bin h × periods.
+            int length = Math.Min(volts.Length, (int)Math.Round(periods / (fundamental * dt)));
+            var spectrum = new GarviMex.MathExt.Vector(volts.Take(length), "s", unit, dt).FFT(WindowType.Rectangle, FFTResultOpt.Ampltd, length, FFTCoordUnit.Vrms);
             int bins = spectrum.Elements.GetLength(1);
-            int count = Math.Min(HarmonicCount, (int)((bins - 1) * freqRes / fundamental));
+            int count = Math.Min(HarmonicCount, (bins - 1) / periods);
             var mags = new double[count];
             for (int h = 1; h <= count; h++)
             {
-                // The flat-top window reads a component's peak at its nearest bins, whatever its offset.
-                int k = (int)Math.Round(h * fundamental / freqRes);
-                double peak = 0;
-                for (int j = Math.Max(0, k - 1); j <= Math.Min(bins - 1, k + 1); j++) peak = Math.Max(peak, spectrum.Elements[0, j]);
-                mags[h - 1] = peak / Math.Sqrt(2);
+                mags[h - 1] = spectrum.Elements[0, h * periods] / Math.Sqrt(2);
             }
             _MagRMS = mags;
             Fundamental = fundamental;

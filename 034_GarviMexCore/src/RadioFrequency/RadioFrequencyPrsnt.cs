@@ -17,8 +17,8 @@ namespace GarviMex.Core
         private readonly double[][] _Traces = new double[4][];
         private int _Count;
         private double _FreqRes;
-        private double _AmpScale = 10;
-        private double _FigureCenterAmplitude = -20;
+        private double _AmpScale = 15;
+        private double _FigureCenterAmplitude = -40;
         private double _RefLevelValue = 20;
         private int _AverageCount = 16;
         private Color _NormalLineColor, _AverageLineColor = Color.White, _MaxHoldLineColor = Color.OrangeRed, _MinHoldLineColor = Color.LimeGreen;

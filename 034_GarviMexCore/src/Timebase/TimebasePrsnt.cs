@@ -59,9 +59,9 @@ namespace GarviMex.Core
         public bool IsScan => Scale >= ScanScale;
 
         /// <summary>Width of the zoom window as a share of the screen.</summary>
-        public double ZoomScaleX { get => _ZoomScaleX; set => SetProperty(ref _ZoomScaleX, Math.Clamp(value, Constants.MIN_ZOOMSCALE_H, Constants.MAX_ZOOMSCALE_H)); }
+        public double ZoomScaleX { get => _ZoomScaleX; set => SetProperty(ref _ZoomScaleX, Math.Clamp(value, 1 / Constants.MAX_ZOOMSCALE_H, 1 / Constants.MIN_ZOOMSCALE_H)); }
 
-        public double ZoomScaleY { get => _ZoomScaleY; set => SetProperty(ref _ZoomScaleY, Math.Clamp(value, Constants.MIN_ZOOMSCALE_V, Constants.MAX_ZOOMSCALE_V)); }
+        public double ZoomScaleY { get => _ZoomScaleY; set => SetProperty(ref _ZoomScaleY, Math.Clamp(value, 1 / Constants.MAX_ZOOMSCALE_V, 1 / Constants.MIN_ZOOMSCALE_V)); }
 
         public double ZoomCenterX { get => _ZoomCenterX; set => SetProperty(ref _ZoomCenterX, value); }
 

@@ -1,0 +1,170 @@
+using GarviMex.ComModel;
+using GarviMex.Controls.Language;
+using GarviMex.Core;
+using GarviMex.Oscilloscope;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace GarviMex.Scpi.Tests
+{
+    /// <summary>The program's remote control as a WebSocket client on 127.0.0.1 reaches it (the SCPI_PORT setting).</summary>
+    [Collection("Program")]
+    public class WebScpiTests
+    {
+        private readonly RemoteProgram _Program;
+
+        public WebScpiTests(RemoteProgram program) => _Program = program;
+
+        private AnalogPrsnt Analog(ChannelId id) => _Program.Dso.TryGetChannel(id, out var chnl) ? (AnalogPrsnt)chnl : null;
+
+        [Fact]
+        public void IdnAnswersWithTheProgramsIdentity()
+        {
+            var idn = _Program.Query("*IDN?").Split(',');
+            Assert.Equal(new[] { _Program.Config.MANUFACTURER, RemoteProgram.Model }, idn.Take(2));
+            Assert.Equal(4, idn.Length);
+        }
+
+        [Fact]
+        public void ChannelScaleWrittenChangesThePresenterInLongAndShortForms()
+        {
+            var replies = _Program.Exchange("/WebSCPI", 2,
+                RemoteProgram.Scpi(":CHANnel1:SCALe 0.5"), RemoteProgram.Scpi(":CHAN1:SCAL?"),
+                RemoteProgram.Scpi(":CHAN2:SCAL 0.2"), RemoteProgram.Scpi(":CHANnel2:SCALe?"));
+
+            Assert.Equal(500, Analog(ChannelId.CH1).ScaleBymV);
+            Assert.Equal(200, Analog(ChannelId.CH2).ScaleBymV);
+            Assert.Equal(new[] { "5.00000E-001", "2.00000E-001" }, replies.Select(r => (string)r["Msg"]));
+        }
+
+        [Fact]
+        public void DeviceInfoReadsSystemInformationAndSwitchesTheLanguage()
+        {
+            var info = _Program.Query(":SYST:INFO?").Split(',');
+            Assert.True(info.Length >= 13);
+
+            // The web panel's device page: its language, then :SYST:INFO? and :FACT:WEB:MAN?.
+            var reply = Assert.Single(_Program.Exchange("/BaseInfo", 1, new { Code = "200", Msg = "en-US" }));
+            try
+            {
+                Assert.Equal("en_US.xml", ((XMLLanguage)LanguageManger.Instance.Language).XmlFileName);
+                var msg = (JObject)reply["Msg"];
+                Assert.Equal(RemoteProgram.Model, (string)msg["型号"]);
+                Assert.Equal(_Program.Config.SERIAL_NUMBER, (string)msg["序列号"]);
+                Assert.Equal(CyUSB.UsbBridgeDevice.Default.FirmwareVersion, (string)msg["硬件ID"]);
+                Assert.Equal(_Program.Config.MANUFACTURER, (string)msg["制造商信息"]);
+            }
+            finally
+            {
+                _Program.Exchange("/BaseInfo", 1, new { Code = "200", Msg = "zh-CN" });
+            }
+        }
+
+        [Fact]
+        public void UnboundCommandGetsTheCoresEmptyAnswer()
+        {
+            // Documented, but the program has no measurement presenter to bind it to.
+            var reply = Assert.Single(_Program.Exchange("/WebSCPI", 1, RemoteProgram.Scpi(":MEASure:SOURce?")));
+            Assert.Equal("200", (string)reply["Code"]);
+            Assert.Equal("", (string)reply["Msg"]);
+        }
+
+        [Fact]
+        public void ScreenCaptureIsTheMainWindow()
+        {
+            var reply = Assert.Single(_Program.Exchange("/GetScreen", 1, new { Code = "200", Msg = "" }));
+            using var image = new Bitmap(new MemoryStream(Convert.FromBase64String((string)reply["Msg"])));
+
+            Assert.Equal(_Program.OnUi(() => _Program.Form.ClientSize), image.Size);
+            var badge = _Program.OnUi(() => Centre(Badge(ChannelId.CH1)));
+            var wave = _Program.OnUi(() => _Program.Form.PointToClient(_Program.Form.MultiWindowManager.GetWindow(0).Area.PointToScreen(new Point(5, 5))));
+            Assert.NotEqual(image.GetPixel(badge.X, badge.Y - 8), image.GetPixel(wave.X, wave.Y));
+        }
+
+        [Fact]
+        public void MouseClickAndKeyReachTheMainWindow()
+        {
+            var keys = new List<(Keys Key, bool Down)>();
+            _Program.OnUi(() =>
+            {
+                _Program.Form.KeyPreview = true;
+                _Program.Form.KeyDown += (s, e) => keys.Add((e.KeyCode, true));
+                _Program.Form.KeyUp += (s, e) => keys.Add((e.KeyCode, false));
+                return 0;
+            });
+            var ch3 = Analog(ChannelId.CH3);
+            var wasActive = ch3.Active;
+            var at = _Program.OnUi(() => Centre(Badge(ChannelId.CH3)));
+
+            using (var ws = new WebSocketSharp.WebSocket($"ws://127.0.0.1:{_Program.Port}/MouseKeyBoard"))
+            {
+                ws.Connect();
+                foreach (var message in new[] { new { Code = "1", Msg = $"{at.X},{at.Y}" }, new { Code = "2", Msg = "" }, new { Code = "4", Msg = "" },
+                                                new { Code = "FFFF", Msg = "65" }, new { Code = "FFFE", Msg = "65" } })
+                    ws.Send(JsonConvert.SerializeObject(message));
+                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => keys.Count) == 2));
+            }
+
+            Assert.NotEqual(wasActive, ch3.Active);
+            Assert.Equal(new[] { (Keys.A, true), (Keys.A, false) }, _Program.OnUi(() => keys.ToArray()));
+        }
+
+        [Fact]
+        public void WaveExportWritesFilesTheWaveformToolReads()
+        {
+            var ch1 = Analog(ChannelId.CH1);
+            _Program.Query(":CHAN1:DISP ON;:CHAN1:DISP?");
+            Assert.True(RemoteProgram.WaitFor(() => ch1.Pack != null));
+            var replies = _Program.Exchange("/SaveWaveData", 3,
+                new { Code = "wave.csv", Msg = "{\"ChannelID\":1,\"Format\":0,\"FileName\":\"wave.csv\"}" },
+                new { Code = "wave.bin", Msg = "{\"ChannelID\":1,\"Format\":1,\"FileName\":\"wave.bin\"}" },
+                new { Code = "wave.csv", Msg = "{\"ChannelID\":9,\"Format\":0,\"FileName\":\"wave.csv\"}" });
+            Assert.Equal(new[] { "200", "200", "600" }, replies.Select(r => (string)r["Code"]));
+
+            // The tool's CSV reading: header lines skipped, then time (µs), value (mV) rows.
+            var rows = File.ReadAllLines(Path.Combine(RemoteEntry.WebRoot, "wave.csv")).Skip(WaveFileExport.CsvHeaderLines)
+                .Select(line => line.Split(',').Select(double.Parse).ToArray()).ToList();
+            Assert.Equal(Constants.CHNL_DATA_NUM, rows.Count);
+            Assert.True(rows.Zip(rows.Skip(1), (a, b) => b[0] > a[0]).All(x => x));
+            Assert.InRange(rows.Max(r => r[1]), 500, 1500);
+
+            using var bin = File.OpenRead(Path.Combine(RemoteEntry.WebRoot, "wave.bin"));
+            var pack = BinaryConvert.Deserialize<WfmPack>(bin);
+            Assert.Equal(Constants.CHNL_DATA_NUM, pack.Length);
+        }
+
+        [Fact]
+        public void AdapterOfTheSettingsFileTranslatesForeignCommands()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, JsonConvert.SerializeObject(new
+            {
+                Manufacturer = "Generic",
+                ProductModel = "Foreign",
+                SoftwareVersion = "1.0.0",
+                CmdTable = new[] { new { Cmd = ":VOLT", ScopxCmd = ":CHAN:SCAL" } },
+            }));
+            _Program.Config.SCPI_ADAPTER_FILE = file;
+            try
+            {
+                Assert.True(RemoteEntry.LoadAdapter(_Program.Config));
+                var reply = Assert.Single(_Program.Exchange("/WebSCPI", 1, RemoteProgram.Scpi(":VOLT4 0.05"), RemoteProgram.Scpi(":VOLT4?")));
+                Assert.Equal(50, Analog(ChannelId.CH4).ScaleBymV);
+                Assert.Equal("5.00000E-002", (string)reply["Msg"]);
+            }
+            finally
+            {
+                SCPIManager.SCPIManager.Default.SetAdapter(null);
+                _Program.Config.SCPI_ADAPTER_FILE = "";
+                File.Delete(file);
+            }
+        }
+
+        private Control Badge(ChannelId id) => All(_Program.Form).First(c => c is UserControls.GarviMexIconButton && Equals(c.Tag, id));
+
+        private Point Centre(Control control) => _Program.Form.PointToClient(control.PointToScreen(new Point(control.Width / 2, control.Height / 2)));
+
+        private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
+    }
+}

@@ -1,0 +1,52 @@
+using Acquisition;
+using CSharpGL.SurfacePlot;
+using GarviMex;
+using GarviMex.ComModel;
+using GarviMex.Core;
+using GarviMex.Oscilloscope;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SurfaceJoin.Tests
+{
+    /// <summary>The windows the program's start joins to the main window, opened from it.</summary>
+    public class SurfaceEntryTests
+    {
+        private static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void SurfacePlotDrawsTheSpectraOfTheSpectrogramFrameByFrame()
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // Input 1 of the acquisition stand-in: a 1 kHz sine.
+            var dso = new DsoPrsnt(new AcquisitionDevice(AcquisitionSettings.CreateDefault(ChannelIdExt.AnaChnlNum)));
+            using var form = new DsoForm(dso);
+            form.Show();
+            Assert.True(dso.TryGetChannel(ChannelId.CH1, out var ch1));
+            ch1.Active = true;
+
+            var window = SurfaceEntry.OpenSurfacePlot(form);
+            var plot = window.Controls.OfType<SurfacePlot>().Single();
+            WaitFor(() => plot.GetPlotDatas().Count() >= 3);
+
+            var newest = plot.GetPlotDatas().First();
+            int peak = Array.IndexOf(newest.Data, newest.Data.Max());
+            Assert.True(plot.GetPlotDatas().Count() >= 3);
+            Assert.Equal(1000, newest.Start + peak * newest.Interval, 0);
+            Assert.True(dso.TryGetChannel(ChannelId.TimeVSFrequency_01, out var spectrogram) && spectrogram.Active);
+
+            window.Close();
+            Assert.False(spectrogram.Active);
+            form.Close();
+        }
+    }
+}
