@@ -28,6 +28,7 @@ namespace GarviMex.Oscilloscope
             ToolsEntry.Register(form);
             RemoteEntry.Register(form);
             SurfaceEntry.Register(form);
+            WaveformEntry.Register(form);
             Application.Run(form);
         }
     }

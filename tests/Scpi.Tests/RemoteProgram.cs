@@ -49,9 +49,11 @@ namespace GarviMex.Scpi.Tests
             _Ui.Start();
             Assert.True(shown.Wait(30000));
             Assert.True(WaitFor(() => Dso.FrameCount > 0));
+            Assert.Equal(Config.SCPI_PORT, Port);
         }
 
-        public int Port => Config.SCPI_PORT;
+        /// <summary>The port the server listens on, as it writes it for the web panel (the setting's, unless that was taken).</summary>
+        public int Port => int.Parse(File.ReadAllText("WebServerPort.txt").Trim());
 
         /// <summary>Runs <paramref name="action"/> on the window's thread.</summary>
         public T OnUi<T>(Func<T> action) => (T)Form.Invoke(action);
