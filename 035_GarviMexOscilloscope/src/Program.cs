@@ -28,7 +28,9 @@ namespace GarviMex.Oscilloscope
             ToolsEntry.Register(form);
             RemoteEntry.Register(form);
             SurfaceEntry.Register(form);
+            VisualTriggerEntry.Register(form);
             WaveformEntry.Register(form);
+            RfEntry.Register(form);
             Application.Run(form);
         }
     }

@@ -35,20 +35,27 @@ namespace GarviMex.Oscilloscope
             var window = new Form { Text = $"{GarviMex.Controls.Language.LanguageManger.Instance.GetIDMessage("SanWeiPinPuTu")} {spectrogram.Label}", Size = new Size(900, 640) };
             window.Controls.Add(plot);
 
-            // Frames arrive on the acquisition thread, after the spectrogram took its spectrum of them.
+            // Frames arrive on the acquisition thread, after the spectrogram took its spectrum of
+            // them; while the plot still draws one spectrum, later ones are passed over.
+            int drawing = 0;
             EventHandler<CustomEventArg> frame = (s, e) =>
             {
-                if (e.Message != nameof(DsoPrsnt.FrameCount) || !plot.IsHandleCreated || plot.IsDisposed) return;
+                if (e.Message != nameof(DsoPrsnt.FrameCount) || !plot.IsHandleCreated || plot.IsDisposed || drawing != 0) return;
                 var rows = spectrogram.HistoryData.GetData();
                 int count = rows.GetLength(0), bins = rows.GetLength(1);
                 if (count == 0 || bins < 2 || !dso.TryGetChannel(spectrogram.Source, out var src) || src.Pack is not WfmPack p) return;
                 var spectrum = new float[bins];
                 for (int k = 0; k < bins; k++) spectrum[k] = (float)rows[count - 1, k];
                 float nyquist = (float)(0.5 / p.Properties.SampInterval);
+                // Bin k lies at k / (frame length × sample interval), as the spectrogram takes its FFT.
+                float step = (float)(1 / (p.Length * p.Properties.SampInterval));
+                drawing = 1;
                 plot.BeginInvoke(new Action(() =>
                 {
                     if (plot.MaxX != nyquist) plot.MaxX = nyquist;
-                    plot.AddData(0, nyquist / (bins - 1), spectrum);
+                    plot.AddData(0, step, spectrum);
+                    plot.Update();
+                    drawing = 0;
                 }));
             };
             dso.PublisherChanged += frame;

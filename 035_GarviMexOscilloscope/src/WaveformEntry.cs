@@ -202,15 +202,19 @@ namespace GarviMex.Oscilloscope
         }
 
         /// <summary>
-        /// Renders a plot on its control's thread: after every frame (at most one queued) and, when
-        /// no frame came for a while, by itself, so changed settings show while stopped.
+        /// Renders a plot on its control's thread, at most once per <see cref="FrameMs"/>: after a
+        /// frame arrived (the acquisition loop waits until the frame is drawn) and, when no frame
+        /// came for <see cref="IdleRenderMs"/>, by itself, so changed settings show while stopped.
+        /// The rendering runs from a timer, so the windows still get their paint messages between frames.
         /// </summary>
         private sealed class Renderer
         {
+            private const int FrameMs = 40;
             private readonly Control _Control;
             private readonly Action _Render;
-            private readonly System.Windows.Forms.Timer _Idle = new System.Windows.Forms.Timer { Interval = IdleRenderMs };
-            private int _Queued;
+            private readonly System.Windows.Forms.Timer _Timer = new System.Windows.Forms.Timer { Interval = FrameMs };
+            private int _Pending;
+            private DateTime _LastRender = DateTime.MinValue;
 
             public Renderer(Control control, WaveformGPUPlot plot) : this(control, plot.Render)
             {
@@ -220,24 +224,21 @@ namespace GarviMex.Oscilloscope
             {
                 _Control = control;
                 _Render = render;
-                _Idle.Tick += (s, e) => Render();
-                _Idle.Start();
-                control.Disposed += (s, e) => _Idle.Dispose();
+                _Timer.Tick += (s, e) =>
+                {
+                    if (Interlocked.Exchange(ref _Pending, 0) == 1 || (DateTime.Now - _LastRender).TotalMilliseconds >= IdleRenderMs) Render();
+                };
+                _Timer.Start();
+                control.Disposed += (s, e) => _Timer.Dispose();
             }
 
-            public void RequestRender()
-            {
-                if (_Control.IsDisposed || !_Control.IsHandleCreated) return;
-                if (Interlocked.Exchange(ref _Queued, 1) == 1) return;
-                _Control.BeginInvoke(new Action(Render));
-            }
+            /// <summary>A frame arrived (from any thread): it is drawn at the next tick.</summary>
+            public void RequestRender() => Interlocked.Exchange(ref _Pending, 1);
 
             private void Render()
             {
-                Interlocked.Exchange(ref _Queued, 0);
-                _Idle.Stop();
-                _Idle.Start();
-                if (!_Control.IsDisposed) _Render();
+                _LastRender = DateTime.Now;
+                if (!_Control.IsDisposed && _Control.IsHandleCreated) _Render();
             }
         }
     }

@@ -85,29 +85,21 @@ namespace GarviMex.Scpi.Tests
         [Fact]
         public void MouseClickAndKeyReachTheMainWindow()
         {
-            var keys = new List<(Keys Key, bool Down)>();
-            _Program.OnUi(() =>
-            {
-                _Program.Form.KeyPreview = true;
-                _Program.Form.KeyDown += (s, e) => keys.Add((e.KeyCode, true));
-                _Program.Form.KeyUp += (s, e) => keys.Add((e.KeyCode, false));
-                return 0;
-            });
             var ch3 = Analog(ChannelId.CH3);
             var wasActive = ch3.Active;
             var at = _Program.OnUi(() => Centre(Badge(ChannelId.CH3)));
 
+            // A click on the CH3 badge switches the channel; Space on the badge (now focused) switches it back.
             using (var ws = new WebSocketSharp.WebSocket($"ws://127.0.0.1:{_Program.Port}/MouseKeyBoard"))
             {
                 ws.Connect();
-                foreach (var message in new[] { new { Code = "1", Msg = $"{at.X},{at.Y}" }, new { Code = "2", Msg = "" }, new { Code = "4", Msg = "" },
-                                                new { Code = "FFFF", Msg = "65" }, new { Code = "FFFE", Msg = "65" } })
+                foreach (var message in new[] { new { Code = "1", Msg = $"{at.X},{at.Y}" }, new { Code = "2", Msg = "" }, new { Code = "4", Msg = "" } })
                     ws.Send(JsonConvert.SerializeObject(message));
-                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => keys.Count) == 2));
+                Assert.True(RemoteProgram.WaitFor(() => ch3.Active != wasActive));
+                foreach (var message in new[] { new { Code = "FFFF", Msg = "32" }, new { Code = "FFFE", Msg = "32" } })
+                    ws.Send(JsonConvert.SerializeObject(message));
+                Assert.True(RemoteProgram.WaitFor(() => ch3.Active == wasActive));
             }
-
-            Assert.NotEqual(wasActive, ch3.Active);
-            Assert.Equal(new[] { (Keys.A, true), (Keys.A, false) }, _Program.OnUi(() => keys.ToArray()));
         }
 
         [Fact]

@@ -151,6 +151,24 @@ namespace U2.Tests
         }
 
         [Fact]
+        public void MathLaneDrawsTheComputedChannel()
+        {
+            using var scope = new Scope();
+            var math = scope.Dso.Maths[0];
+            math.Args = new MathCustomArg();
+            math.Formula = "C1+C1";
+            math.Active = true;
+            scope.Plot.AddWave(PlotDrawType.Math, math);
+            scope.Frame(2);
+
+            var lane = scope.Shown<MathPlot>().Single(x => Equals(x.Tag, ChannelId.Math1));
+            Assert.True(lane.Visibily);
+            Assert.Equal("", math.ErrMessage);
+            Assert.NotNull(math.VuDatabase.Current);
+            Assert.Empty(scope.Errors);
+        }
+
+        [Fact]
         public void XYWindowDrawsOneChannelAgainstTheOther()
         {
             using var scope = new Scope();

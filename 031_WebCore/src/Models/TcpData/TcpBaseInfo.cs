@@ -167,9 +167,9 @@ namespace Web_Core.Models.TcpData
         private string _Manufacturer = "";
 
         /// <summary>
-        /// 制造商
+        /// 制造商 (the program's answer to :FACT:WEB:MAN?; the reply's 制造商 is always "-")
         /// </summary>
-        [JsonProperty("制造商")]
+        [JsonProperty("制造商信息")]
         public string Manufacturer
         {
             get { return _Manufacturer; }

@@ -1,0 +1,70 @@
+using GarviMex.ComModel;
+using GarviMex.Core;
+using Xunit;
+
+namespace GarviMex.Scpi.Tests
+{
+    /// <summary>The rules of the program's command dictionary: what a setting becomes in its presenter, and what it refuses.</summary>
+    [Collection("Program")]
+    public class DictionaryTests
+    {
+        private readonly RemoteProgram _Program;
+
+        public DictionaryTests(RemoteProgram program) => _Program = program;
+
+        [Fact]
+        public void TimebaseAndTriggerSettingsReachTheirPresenters()
+        {
+            var edge = (TrigEdgePrsnt)_Program.Dso.GetTrigger(TriggerType.Edge);
+            // A timebase between two steps takes the step below it; a trigger type without a
+            // presenter (pulse width) is refused, one with a presenter (runt) taken.
+            Assert.Equal("2.00000E-004;3.00000E-001;NORM",
+                _Program.Query(":TIM:SCAL 3E-4;:TIMebase:SCALe?;:TRIG:EDG:LEV 0.3;:TRIG:EDG:LEV?;:TRIG:MODE NORMal;:TRIG:MODE?"));
+            Assert.Equal("", _Program.Query(":TRIG:TYP PWID;:TRIG:TYP?"));
+            Assert.Equal("UND", _Program.Query(":TRIG:TYPe UNDerthrow;:TRIG:TYP?"));
+            Assert.Equal(2e-4, _Program.Dso.Timebase.Scale);
+            Assert.Equal(0.3, edge.Level);
+            Assert.Equal(TriggerMode.Normal, TriggerPrsnt.Mode);
+            Assert.Equal(TriggerType.Runt, TriggerPrsnt.Type);
+            _Program.Query(":TRIG:TYP EDG;:TRIG:MODE AUTO;:TRIG:MODE?");
+        }
+
+        [Fact]
+        public void ChannelSettingsOutsideTheInputsChoicesAreRefused()
+        {
+            var ch2 = (AnalogPrsnt)(_Program.Dso.TryGetChannel(ChannelId.CH2, out var chnl) ? chnl : null);
+            Assert.Equal("AC;20M", _Program.Query(":CHAN2:COUP AC;:CHAN2:BWL 20M;:CHAN2:COUP?;:CHAN2:BWL?"));
+            // No 50 ohm input: the line is refused from there on.
+            Assert.Equal("", _Program.Query(":CHAN2:COUP DC50;:CHAN2:BWL OFF;:CHAN2:BWL?"));
+            Assert.Equal(AnaChnlCoupling.AC, ch2.Coupling);
+            Assert.Equal(20, ch2.Bandwidth);
+        }
+
+        [Fact]
+        public void WaveformDataIsTheLatestFrameOfTheSource()
+        {
+            var ch2 = (AnalogPrsnt)(_Program.Dso.TryGetChannel(ChannelId.CH2, out var chnl) ? chnl : null);
+            _Program.Query(":CHAN2:DISP ON;:CHAN2:DISP?");
+            Assert.True(RemoteProgram.WaitFor(() => ch2.Pack != null));
+
+            var ascii = _Program.Query(":WAV:SOUR CHANnel2;:WAV:FORM ASCii;:WAV:POIN 16;:WAV:DATA?").Split(',');
+            Assert.Equal(16, ascii.Length);
+            Assert.All(ascii, v => Assert.InRange(double.Parse(v), -1.5, 1.5));
+            // BYTE: one byte per point in a #9 block.
+            Assert.StartsWith("#9000000016", _Program.Query(":WAV:FORM BYTE;:WAV:DATA?"));
+        }
+
+        [Fact]
+        public void StopHoldsTheAcquisitionAndRunResumesIt()
+        {
+            _Program.Query(":STOP;*OPC?");
+            Thread.Sleep(200);
+            var frames = _Program.Dso.FrameCount;
+            Thread.Sleep(300);
+            Assert.Equal(frames, _Program.Dso.FrameCount);
+
+            _Program.Query(":RUN;*OPC?");
+            Assert.True(RemoteProgram.WaitFor(() => _Program.Dso.FrameCount > frames));
+        }
+    }
+}
