@@ -28,6 +28,8 @@ namespace GarviMex.Scpi
             AddTimebaseCommands();
             AddTriggerCommands();
             AddWaveformCommands();
+            AddMeasureCommands();
+            AddMathCommands();
         }
 
         public DsoPrsnt Dso { get; }

@@ -55,6 +55,27 @@ namespace GarviMex.Scpi.Tests
         }
 
         [Fact]
+        public void MeasurementItemAndMathChannelReachTheirPresenters()
+        {
+            var ch1 = (AnalogPrsnt)(_Program.Dso.TryGetChannel(ChannelId.CH1, out var chnl) ? chnl : null);
+            _Program.Query(":CHAN1:DISP ON;:CHAN1:SCAL 0.5;:CHAN1:DISP?");
+            // An item just past the last is added: CH1's peak-to-peak of the 1 V sine.
+            int n = _Program.Dso.Measure.Presenter.Count + 1;
+            Assert.Equal("PKPK;CHAN1", _Program.Query($":MEAS:ITEM{n}:TYPe PKPK;:MEAS:ITEM{n}:SOURce CHANnel1;:MEAS:ITEM{n}:TYP?;:MEAS:ITEM{n}:SOUR?"));
+            var item = _Program.Dso.Measure.Presenter[n - 1];
+            Assert.True(RemoteProgram.WaitFor(() => item.Statistic.Count > 2));
+            Assert.InRange(double.Parse(_Program.Query($":MEAS:ITEM{n}:VAL?")), 1.8, 2.3);
+            Assert.NotEqual("0", _Program.Query($":MEAS:ITEM{n}:COUN:POP?"));
+
+            var math = _Program.Dso.Maths.First(x => !x.Active);
+            var name = $"M{math.Id - ChannelId.Math1 + 1}";
+            Assert.Contains(name, _Program.Query(":MATH:ADDN;:MATH:LIST?").Split(','));
+            Assert.Equal("2.00000E+000", _Program.Query($":MATH:MATH{name.Substring(1)}:SCAL 2;:MATH:MATH{name.Substring(1)}:SCAL?"));
+            Assert.DoesNotContain(name, _Program.Query($":MATH:MATH{name.Substring(1)}:DEL;:MATH:LIST?").Split(','));
+            Assert.False(math.Active);
+        }
+
+        [Fact]
         public void StopHoldsTheAcquisitionAndRunResumesIt()
         {
             _Program.Query(":STOP;*OPC?");

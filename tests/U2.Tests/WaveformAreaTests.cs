@@ -225,11 +225,13 @@ namespace U2.Tests
             var soa = scope.Dso.PowerAnalysis.SOAPrsnt.Value;
             Assert.True(soa.AcqWfms >= 2);
             var mask = soaWindow.Controls.OfType<Veldrid.Windows.Winform.VeldridControl>().Single().Series.OfType<PolygonPlot>().Single();
-            Scope.WaitFor(() => mask.TextConfig.Infos.Length == 3);
+            Scope.WaitFor(() => mask.TextConfig.Infos.Length == 3 && mask.TextConfig.Infos[1] == soa.AcqWfms.ToString());
             Assert.Equal(soa.AcqWfms.ToString(), mask.TextConfig.Infos[1]);
-            // CH1 (1 kHz) against CH3 (3 kHz): at 1 kHz the input ripple is far above the output's.
+            // CH1 (1 kHz sine) against CH3 (3 kHz triangle): at 1 kHz the input ripple is far above the output's.
             var psrr = scope.Dso.PowerAnalysis.PSRRPrsnt.Value;
-            Assert.InRange(psrr.MaxFre, 0.9, 1.1);
+            var at1kHz = psrr.Data.OrderBy(x => Math.Abs(Math.Log10(x.Freq / 1000))).First();
+            Assert.InRange(at1kHz.Freq, 990, 1010);
+            Assert.True(at1kHz.PSRR > 20, $"PSRR at 1 kHz: {at1kHz.PSRR} dB");
             Scope.WaitFor(() => psrrWindow.Controls.OfType<Veldrid.Windows.Winform.VeldridControl>().Single().Series.OfType<PolygonPlot>().Any(x => x.TextConfig.Infos.Any(i => i.Contains("dB"))));
             soaWindow.Close();
             psrrWindow.Close();

@@ -7,7 +7,7 @@ namespace GarviMex.Core.Decode
     /// <summary>
     /// Serial-trigger settings of CAN: the frame field compared and its value.
     /// </summary>
-    public partial class CANTrigSerialPrsnt : TrigSerialPrsnt
+    public partial class CANTrigSerialPrsnt : TrigSerialPrsnt, ITriggerDataPrsnt
     {
         private Condition _Condition = Condition.Start;
         private FrameType _FrameType = FrameType.Data;

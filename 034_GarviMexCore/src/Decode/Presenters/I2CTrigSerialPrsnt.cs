@@ -7,7 +7,7 @@ namespace GarviMex.Core.Decode
     /// <summary>
     /// Serial-trigger settings of I2C: address and/or data, direction and comparison.
     /// </summary>
-    public partial class I2CTrigSerialPrsnt : TrigSerialPrsnt
+    public partial class I2CTrigSerialPrsnt : TrigSerialPrsnt, ITriggerDataPrsnt
     {
         private Condition _Condition = Condition.地址;
         private ushort _AddressData = 0;
