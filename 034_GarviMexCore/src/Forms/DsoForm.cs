@@ -89,7 +89,7 @@ namespace GarviMex
                 foreach (var chnl in value.GetAllChnls())
                 {
                     (chnl as MulticastPrsnt<IChnlView>)?.TryAddView(this);
-                    var badge = CreateButton(_BottomBar, 90);
+                    var badge = CreateButton(_BottomBar, 70);
                     badge.Text = chnl.Label;
                     badge.Tag = chnl.Id;
                     badge.Click += (s, e) => chnl.Active = !chnl.Active;
