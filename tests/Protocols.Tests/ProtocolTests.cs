@@ -5,6 +5,7 @@ using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.UserControls;
 using Xunit;
+using GarviMex.Tests.Shared;
 
 namespace Protocols.Tests
 {

@@ -1,5 +1,6 @@
 using GarviMex.UserControls;
 using Xunit;
+using GarviMex.Tests.Shared;
 
 namespace UserControls.Tests
 {

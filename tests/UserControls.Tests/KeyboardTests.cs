@@ -4,6 +4,7 @@ using GarviMex.Controls.KeyboardEx;
 using GarviMex.UserControls;
 using GarviMex.UserControls.Forms.Keybord;
 using Xunit;
+using GarviMex.Tests.Shared;
 
 namespace UserControls.Tests
 {

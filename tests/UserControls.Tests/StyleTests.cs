@@ -2,6 +2,7 @@ using GarviMex.UserControls;
 using GarviMex.UserControls.Style;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using GarviMex.Tests.Shared;
 
 namespace UserControls.Tests
 {

@@ -2,15 +2,16 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using Xunit;
 
+// Windows Forms and the process-wide style manager, language and hot knob: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace UserControls.Tests
+namespace GarviMex.Tests.Shared
 {
     /// <summary>
     /// Runs test bodies on one long-lived UI thread (Windows Forms wants one thread for its
     /// windows) and drives controls the way a user's input reaches them.
     /// </summary>
-    internal static class Ui
+    internal static partial class Ui
     {
         private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
 
@@ -68,18 +69,19 @@ namespace UserControls.Tests
             timer.Start();
         }
 
-        public static T Field<T>(object owner, string name) =>
-            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.FlattenHierarchy)?.GetValue(owner)
-            ?? (T)FindField(owner.GetType().BaseType, name).GetValue(owner);
-
-        private static FieldInfo FindField(Type type, string name)
+        /// <summary>The field at a path of field names ("_LabelPage.CbxDataRelation"), base classes included.</summary>
+        public static T Field<T>(object owner, string path)
         {
-            for (; type != null; type = type.BaseType)
+            object value = owner;
+            foreach (var name in path.Split('.'))
             {
-                var f = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (f != null) return f;
+                FieldInfo field = null;
+                for (var type = value.GetType(); type != null && field == null; type = type.BaseType)
+                    field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field == null) throw new MissingFieldException(value.GetType().Name, name);
+                value = field.GetValue(value);
             }
-            throw new MissingFieldException(name);
+            return (T)value;
         }
 
         /// <summary>A click as the control gets it from the mouse.</summary>
