@@ -85,7 +85,12 @@ namespace GarviMex.UserControls
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            _dropDown ??= new GarviMexListPageDropDown(this);
+            if (_dropDown == null)
+            {
+                _dropDown = new GarviMexListPageDropDown(this);
+                // The open list covers the tile: the click that closes it lands on the list.
+                _dropDown.Click += (s, a) => _dropDown.Hide();
+            }
             if (_dropDown.Visible && _dropDown.Parent != null) _dropDown.Hide();
             else _dropDown.Show();
         }

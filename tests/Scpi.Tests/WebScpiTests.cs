@@ -153,6 +153,43 @@ namespace GarviMex.Scpi.Tests
             }
         }
 
+        [Fact]
+        public void MeasurementItemAddedOverScpiShowsAsATileWithItsStatistics()
+        {
+            var list = _Program.Dso.Measure.Presenter;
+            int n = list.Count + 1;
+            UserControls.GarviMexListPage tile = null;
+            UserControls.GarviMexListPage Tile() => All(_Program.Form).OfType<UserControls.GarviMexListPage>().FirstOrDefault(t => t.HeaderInfos[0] == $"P{n}");
+            try
+            {
+                Assert.Equal("FREQ", _Program.Query($":CHAN1:DISP ON;:MEAS:ITEM{n}:SOUR CHAN1;:MEAS:ITEM{n}:TYP FREQ;:MEAS:ITEM{n}:TYP?"));
+                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => (tile = Tile()) != null && ((string)tile.GetValueMemberValue(0)).EndsWith("Hz"))));
+                Assert.Equal(("CH1", "Freq"), _Program.OnUi(() => (tile.Header, tile.MeasItemName)));
+
+                // A click on the tile drops down its statistics over it; a click on them closes them.
+                var at = _Program.OnUi(() => Centre(tile));
+                using var ws = new WebSocketSharp.WebSocket($"ws://127.0.0.1:{_Program.Port}/MouseKeyBoard");
+                ws.Connect();
+                void Click()
+                {
+                    foreach (var message in new[] { new { Code = "1", Msg = $"{at.X},{at.Y}" }, new { Code = "2", Msg = "" }, new { Code = "4", Msg = "" } })
+                        ws.Send(JsonConvert.SerializeObject(message));
+                }
+                Click();
+                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => tile.IsDroped)));
+                Assert.NotEqual("0", _Program.OnUi(() => tile.GetValueMemberValue(5)));
+                Click();
+                Assert.True(RemoteProgram.WaitFor(() => !_Program.OnUi(() => tile.IsDroped)));
+
+                Assert.Equal("OFF", _Program.Query($":MEAS:ITEM{n}:DISP OFF;:MEAS:ITEM{n}:DISP?"));
+                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => Tile() == null)));
+            }
+            finally
+            {
+                if (list.Count >= n) list.Remove(list[n - 1]);
+            }
+        }
+
         private Control Badge(ChannelId id) => All(_Program.Form).First(c => c is UserControls.GarviMexIconButton && Equals(c.Tag, id));
 
         private Point Centre(Control control) => _Program.Form.PointToClient(control.PointToScreen(new Point(control.Width / 2, control.Height / 2)));

@@ -68,6 +68,7 @@ namespace GarviMex
 
             Presenter = presenter;
             InitDecode();
+            InitMeasure();
         }
 
         public MultiWindowManager MultiWindowManager { get; } = new MultiWindowManager();
