@@ -75,6 +75,36 @@ namespace DecodeJoin.Tests
         }
 
         [Fact]
+        public void ChoosingASerialTriggerConditionShowsThatConditionsSettings()
+        {
+            var dialog = _Form.ShowTriggerSerialDialog(SerialProtocolType.RS232);
+            Application.DoEvents();
+            var conditions = AllControls(dialog).OfType<SelectComboBox>().Single(x => x.SelectValue is ProtocolRS232.Conditions);
+            var panel = (Control)AllControls(dialog).OfType<ITriggerSerialView>().Single();
+            Assert.False(panel.Visible);
+
+            conditions.SelectValue = ProtocolRS232.Conditions.数据;
+            Application.DoEvents();
+
+            Assert.Equal(ProtocolRS232.Conditions.数据, ((RS232TrigSerialPrsnt)Decodes.GetTrigSerialPrsnt(SerialProtocolType.RS232)).Conditions);
+            Assert.True(panel.Visible);
+            Assert.Equal("0x00", AllControls(panel).Single(x => x.Name == "BtnValue").Text);
+        }
+
+        [Fact]
+        public void SerialTriggerConditionListTakesTheConditionTheAudioBusFormatNames()
+        {
+            ((AudioBusDecodePrsnt)Decodes.GetTriggerDecodePrsnt(SerialProtocolType.AudioBus)).SubType = ProtocolAudioBus.SubType.Tdm;
+            var dialog = _Form.ShowTriggerSerialDialog(SerialProtocolType.AudioBus);
+            Application.DoEvents();
+
+            var conditions = AllControls(dialog).OfType<SelectComboBox>().Single(x => x.SelectValue is ProtocolAudioBus.Condition4TDM);
+            conditions.SelectValue = ProtocolAudioBus.Condition4TDM.Specific;
+
+            Assert.Equal(ProtocolAudioBus.Condition4TDM.Specific, ((AudioBusTrigSerialPrsnt)Decodes.GetTrigSerialPrsnt(SerialProtocolType.AudioBus)).ConditionTDM);
+        }
+
+        [Fact]
         public void DecodeTileShowsTheChannelsSettingsAndFollowsTheirChanges()
         {
             var tile = AllControls(_Form).Single(x => Equals(x.Tag, ChannelId.D2) && x is not GarviMexIconButton);

@@ -1,3 +1,4 @@
+using System.Reflection;
 using GarviMex.ComModel;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
@@ -110,8 +111,8 @@ namespace GarviMex
 
         /// <summary>
         /// Opens (or brings up) the serial-trigger dialog on protocol <paramref name="type"/>: its
-        /// trigger panel bound to the serial-trigger presenter, and below it the settings of the
-        /// decoder the trigger uses.
+        /// trigger condition to pick and its trigger panel bound to the serial-trigger presenter,
+        /// and below it the settings of the decoder the trigger uses.
         /// </summary>
         public Form ShowTriggerSerialDialog(SerialProtocolType type)
         {
@@ -122,10 +123,39 @@ namespace GarviMex
                 IProtocolView decode = null;
                 var dialog = new PanelDialog(this, "ChuanXingChuFa");
                 var types = dialog.AddSelect("XieYiLeiXing", Enum.GetValues<SerialProtocolType>());
+                var conditions = dialog.AddSelect("ChuFaTiaoJian", null);
+                TrigSerialPrsnt prsnt = null;
+                PropertyInfo condition = null;
+                bool showing = false;
+                // The condition list shows the trigger condition of the chosen protocol, filled
+                // anew when the property holding it changes (audio bus format, SENT channel mode).
+                void ShowCondition()
+                {
+                    if (prsnt == null || conditions.IsDisposed) return;
+                    showing = true;
+                    var property = ConditionProperty(prsnt);
+                    if (property != condition) conditions.DataSource = Enum.GetValues(property.PropertyType).Cast<object>().Select(x => new KeyValuePair<string, object>(
+                        LanguageManger.Instance.GetIDMessage($"{x.GetType().ReflectedType.FullName}.{x.GetType().Name}.{x}", "text", x.ToString()), x)).ToList();
+                    condition = property;
+                    conditions.SelectValue = property.GetValue(prsnt);
+                    showing = false;
+                }
+                EventHandler<CustomEventArg> changed = (s, e) =>
+                {
+                    if (conditions.InvokeRequired) { if (conditions.IsHandleCreated) conditions.BeginInvoke(new Action(ShowCondition)); }
+                    else ShowCondition();
+                };
+                conditions.SelectedIndexChanged += (s, e) => { if (!showing) condition.SetValue(prsnt, conditions.SelectValue); };
+                dialog.FormClosed += (s, e) => { if (prsnt != null) prsnt.PublisherChanged -= changed; };
                 types.SelectedIndexChanged += (s, e) => dialog.Rebuild();
                 dialog.CreatePanel = () =>
                 {
                     var protocol = (SerialProtocolType)types.SelectValue;
+                    if (prsnt != null) prsnt.PublisherChanged -= changed;
+                    prsnt = set.GetTrigSerialPrsnt(protocol);
+                    prsnt.PublisherChanged += changed;
+                    condition = null;
+                    ShowCondition();
                     trigger = set.CreateTriggerSerialView(protocol);
                     decode = set.CreateTriggerDecodeView(protocol);
                     var page = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true };
@@ -133,7 +163,7 @@ namespace GarviMex
                     if (decode is Control d) page.Controls.Add(d);
                     return page;
                 };
-                dialog.ReloadSource = () => { trigger?.ReLoadSource(); decode?.ReLoadSource(); };
+                dialog.ReloadSource = () => { trigger?.ReLoadSource(); decode?.ReLoadSource(); condition = null; ShowCondition(); };
                 dialog.UpdateThresholdUnit = () => decode?.UpdateThresholdUnit();
                 dialog.Rebuild();
                 dialog.Tag = types;
@@ -144,6 +174,19 @@ namespace GarviMex
             _TriggerSerialDialog.BringToFront();
             return _TriggerSerialDialog;
         }
+
+        /// <summary>
+        /// The property of <paramref name="prsnt"/> holding its trigger condition: Conditions of
+        /// RS232, the one ConditionName names of the audio bus, the fast or slow one by the channel
+        /// mode of SENT, else Condition.
+        /// </summary>
+        private static PropertyInfo ConditionProperty(TrigSerialPrsnt prsnt) => prsnt.GetType().GetProperty(prsnt switch
+        {
+            RS232TrigSerialPrsnt => nameof(RS232TrigSerialPrsnt.Conditions),
+            AudioBusTrigSerialPrsnt audio => audio.ConditionName,
+            SENTTrigSerialPrsnt sent => sent.ChannelMode == ProtocolSENT.ChannelMode.FastChannel ? nameof(SENTTrigSerialPrsnt.FastCondition) : nameof(SENTTrigSerialPrsnt.SlowCondition),
+            _ => "Condition",
+        });
 
         /// <summary>
         /// A dialog owned by the main window: a head row of labelled lists and below them the panel
