@@ -31,6 +31,7 @@ namespace GarviMex.Oscilloscope
             VisualTriggerEntry.Register(form);
             WaveformEntry.Register(form);
             RfEntry.Register(form);
+            PlatformEntry.Register(form);
             Application.Run(form);
         }
     }

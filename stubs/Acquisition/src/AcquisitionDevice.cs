@@ -2,6 +2,7 @@
 // which is a device that cannot be had here. Each analog input is fed by a signal generator set
 // from AcquisitionSettings (shape, frequency, amplitude, offset, noise); Acquire() records one frame
 // of samples per enabled input at the set sample rate, placed by an edge trigger when one is found.
+// The input protection reports an over-voltage when an enabled input's signal exceeds the limit set for it.
 using System.Xml.Serialization;
 
 namespace Acquisition
@@ -26,6 +27,11 @@ namespace Acquisition
         public double Offset { get; set; }
         /// <summary>Peak of the random noise added to every sample.</summary>
         public double Noise { get; set; } = 0.01;
+        /// <summary>Volts above which the input's protection reports an over-voltage; none: never.</summary>
+        public double? OverVoltageLimit { get; set; }
+
+        /// <summary>Largest voltage (either sign) the signal reaches, noise aside.</summary>
+        public double Peak => Math.Abs(Offset) + (Shape == SignalShape.Dc ? 0 : Math.Abs(Amplitude));
 
         public double ValueAt(double t)
         {
@@ -98,6 +104,7 @@ namespace Acquisition
         private readonly object _Lock = new object();
         private readonly Random _Random = new Random(1);
         private readonly bool[] _Enabled;
+        private bool[] _OverVoltage;
         private double _Time;
         private long _Sequence;
 
@@ -105,7 +112,14 @@ namespace Acquisition
         {
             Settings = settings;
             _Enabled = new bool[settings.Inputs.Count];
+            _OverVoltage = new bool[settings.Inputs.Count];
         }
+
+        /// <summary>
+        /// Raised, on the thread that acquires, when the signal of an enabled input came above its
+        /// <see cref="InputSignal.OverVoltageLimit"/>: true for each enabled input above its limit.
+        /// </summary>
+        public event EventHandler<bool[]> OverVoltage;
 
         public AcquisitionSettings Settings { get; }
 
@@ -131,6 +145,7 @@ namespace Acquisition
 
         public AcquiredFrame Acquire()
         {
+            ReportOverVoltage();
             lock (_Lock)
             {
                 int length = Math.Max(2, RecordLength);
@@ -175,6 +190,20 @@ namespace Acquisition
                 _Time = t0 + length * dt + _Random.NextDouble() * length * dt;
                 return new AcquiredFrame { Sequence = ++_Sequence, SampleInterval = dt, Triggered = triggered, TriggerIndex = pre, Samples = samples };
             }
+        }
+
+        /// <summary>The input protection: reports once each time an enabled input comes above its limit.</summary>
+        private void ReportOverVoltage()
+        {
+            bool[] over;
+            bool tripped;
+            lock (_Lock)
+            {
+                over = Settings.Inputs.Take(_Enabled.Length).Select((x, i) => _Enabled[i] && x.OverVoltageLimit is double limit && x.Peak > limit).ToArray();
+                tripped = over.Where((x, i) => x && !_OverVoltage[i]).Any();
+                _OverVoltage = over;
+            }
+            if (tripped) OverVoltage?.Invoke(this, over);
         }
     }
 }
