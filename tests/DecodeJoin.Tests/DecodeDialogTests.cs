@@ -1,6 +1,7 @@
 using Acquisition;
 using GarviMex;
 using GarviMex.ComModel;
+using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Core.Decode;
 using GarviMex.UserControls;
@@ -75,6 +76,20 @@ namespace DecodeJoin.Tests
         }
 
         [Fact]
+        public void DecodePanelsLabelsAreDrawnWithTheirText()
+        {
+            var dialog = _Form.ShowDecodeDialog(ChannelId.D0);
+            AllControls(dialog).OfType<SelectComboBox>().Single(x => x.SelectValue is SerialProtocolType).SelectValue = SerialProtocolType.RS232;
+            var label = AllControls(dialog).OfType<GarviMexLabel>().Single(x => x.Name == "LblSource");
+
+            var deadline = DateTime.Now.AddSeconds(10);
+            while (!Paint(label).Contains(label.ForeColor.ToArgb()) && DateTime.Now < deadline) Application.DoEvents();
+
+            Assert.Equal(LanguageManger.Instance.GetIDMessage("Yuan"), label.Text);
+            Assert.Contains(label.ForeColor.ToArgb(), Paint(label));
+        }
+
+        [Fact]
         public void DecodeTileShowsTheChannelsSettingsAndFollowsTheirChanges()
         {
             var tile = AllControls(_Form).Single(x => Equals(x.Tag, ChannelId.D2) && x is not GarviMexIconButton);
@@ -91,6 +106,17 @@ namespace DecodeJoin.Tests
         public void ChannelsPrintAsTheirOwnNames()
         {
             Assert.Equal("CH1 CH2 CH4 D0 D1 C500 Ref1", $"{ChannelId.CH1} {ChannelId.CH2} {ChannelId.CH4} {ChannelId.D0} {ChannelId.D1} {ChannelId.C500} {ChannelId.Ref1}");
+        }
+
+        private static HashSet<int> Paint(GarviMexLabel label)
+        {
+            using var bitmap = new Bitmap(label.Width, label.Height);
+            label.DrawToBitmap(bitmap, new Rectangle(Point.Empty, label.Size));
+            var colors = new HashSet<int>();
+            for (int y = 0; y < bitmap.Height; y++)
+                for (int x = 0; x < bitmap.Width; x++)
+                    colors.Add(bitmap.GetPixel(x, y).ToArgb());
+            return colors;
         }
 
         private static string Paint(Control tile)

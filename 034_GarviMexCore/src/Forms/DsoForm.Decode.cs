@@ -206,6 +206,14 @@ namespace GarviMex
                 _Host.Controls.Add(panel);
                 HookWheel(panel);
                 DefaultStyleManager.Instance.RegisterControlRecursion(this);
+                // The panel's labels take their text from ReLoadSource after it has loaded: now if the dialog shows, else when it is shown.
+                if (Visible) ReloadSource?.Invoke();
+            }
+
+            protected override void OnShown(EventArgs e)
+            {
+                base.OnShown(e);
+                ReloadSource?.Invoke();
             }
 
             protected override void OnFormClosed(FormClosedEventArgs e)
