@@ -131,6 +131,9 @@ namespace GarviMex.UserControls
                         // graphics and fills the SVG rectangle.
                         var tbackedColor = x.Selected ? this.SelectedBackColor : this.BackColor;
 
+                        // Mono hands every item the strip's whole graphics, only moved to the item:
+                        // the clip keeps the clearing below to this item.
+                        args.Graphics.SetClip(new Rectangle(Point.Empty, x.Size));
                         args.Graphics.Clear(tbackedColor);
 
                         var renderer = SvgRenderer.FromGraphics(args.Graphics);
@@ -443,11 +446,25 @@ namespace GarviMex.UserControls
     }
 
     /// <summary>
-    /// Professional renderer whose empty border override draws no border.
+    /// Professional renderer whose empty border override draws no border. The items' background,
+    /// check and text are left to the items' Paint handlers of the strip (Mono renders them after
+    /// those handlers, over their painting).
     /// </summary>
     public class CustomProfessionalRenderer : ToolStripProfessionalRenderer
     {
         protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
+        {
+        }
+
+        protected override void OnRenderMenuItemBackground(ToolStripItemRenderEventArgs e)
+        {
+        }
+
+        protected override void OnRenderItemCheck(ToolStripItemImageRenderEventArgs e)
+        {
+        }
+
+        protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
         {
         }
     }

@@ -1,3 +1,4 @@
+using EventBus;
 using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.U2;
@@ -45,6 +46,10 @@ namespace GarviMex.Oscilloscope
             {
                 if (e.Message == nameof(DsoPrsnt.FrameCount)) renderer.RequestRender();
             };
+            // The plots report their errors on the event bus; they go to the program's log (the console).
+            var log = EventBroker.Instance.GetEvent<LogEventArgs>();
+            var logging = log.Subscrip((s, e) => Console.WriteLine($"Plot {e.Data}"));
+            form.FormClosed += (s, e) => log.UnSubscrip(logging);
 
             form.AddTool("FangDa", () => OpenZoom(form, plot));
             form.AddTool("ChiXuShiJianChuFa", () => OpenSustainTime(form));
@@ -56,6 +61,8 @@ namespace GarviMex.Oscilloscope
             form.AddTool("TongGuoShiBaiCeShi", () => StartPassFail(plot, dso.PassFail));
             form.AddTool("SOA", () => OpenFunctionWindow(form, "SOA", PlotDrawType.PwrSOA, dso.PowerAnalysis, on => { }));
             form.AddTool("PSRR", () => OpenFunctionWindow(form, "PSRR", PlotDrawType.PwrPSRR, dso.PowerAnalysis, on => { }));
+            form.AddTool("HuanLuFenXi", () => OpenFunctionWindow(form, "HuanLuFenXi", PlotDrawType.PwrLoopAnalysis, dso.PowerAnalysis, on => { }));
+            form.AddTool("TiaoZhiFenXi", () => OpenFunctionWindow(form, "TiaoZhiFenXi", PlotDrawType.PwrModulation, dso.PowerAnalysis, on => { }));
             form.AddTool("QuYuZhiFangTu", () =>
             {
                 if (!plot.IsExitWaveByDrawType(PlotDrawType.Rectangle)) plot.AddWave(PlotDrawType.Rectangle);
@@ -154,7 +161,7 @@ namespace GarviMex.Oscilloscope
         }
 
         /// <summary>
-        /// Opens a window of its own showing one function of the waveform area (XY, SOA, PSRR):
+        /// Opens a window of its own showing one function of the waveform area (XY, SOA, PSRR, loop analysis, modulation):
         /// the function is switched on while the window is open.
         /// </summary>
         public static Form OpenFunctionWindow(Form owner, string titleKey, PlotDrawType type, object prsnt, Action<bool> switchOn)

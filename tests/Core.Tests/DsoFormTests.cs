@@ -121,5 +121,38 @@ namespace Core.Tests
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void MenusPaintEveryItemInTheirOwnColours()
+        {
+            var form = OpenMainWindow(out _);
+            try
+            {
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var button = (Control)typeof(DsoForm).GetField("_BtnKeyboard", flags).GetValue(form);
+                typeof(Control).GetMethod("OnClick", flags).Invoke(button, new object[] { EventArgs.Empty });
+                var menu = (GarviMexContextMenuStrip)typeof(DsoForm).GetField("_KeyboardMenu", flags).GetValue(form);
+                WaitFor(() => menu.Visible);
+                menu.Items[1].Select();
+                using var bitmap = new Bitmap(menu.Width, menu.Height);
+                menu.DrawToBitmap(bitmap, new Rectangle(Point.Empty, menu.Size));
+
+                // Each row: its own background (the chosen one's in the selection colour) and its text on it.
+                for (int i = 0; i < menu.Items.Count; i++)
+                {
+                    var row = menu.Items[i].Bounds;
+                    int y = row.Top + row.Height / 2;
+                    var back = (i == 1 ? menu.SelectedBackColor : menu.BackColor).ToArgb();
+                    Assert.Equal(back, bitmap.GetPixel(row.Right - 2, y).ToArgb());
+                    Assert.Contains(Enumerable.Range(row.Left, row.Width / 2), x => bitmap.GetPixel(x, y).ToArgb() != back);
+                }
+                menu.Close();
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+        }
     }
 }

@@ -1,7 +1,9 @@
+using System.Reflection;
 using Acquisition;
 using EventBus;
 using GarviMex;
 using GarviMex.ComModel;
+using GarviMex.Controls.Language;
 using GarviMex.Core;
 using GarviMex.Oscilloscope;
 using GarviMex.U2;
@@ -62,6 +64,21 @@ namespace U2.Tests
 
         /// <summary>Everything the plot shows, of type <typeparamref name="T"/>.</summary>
         public List<T> Shown<T>() => Control.Series.Concat(Control.Cursors).Concat(Control.Sundries).Concat(Control.Axes).OfType<T>().ToList();
+
+        /// <summary>Opens the main window's tools menu and clicks the entry of this language key; returns the window it opened.</summary>
+        public Form ChooseTool(string key)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Control>("_BtnTools"), new object[] { EventArgs.Empty });
+            var menu = Field<ContextMenuStrip>("_ToolMenu");
+            var item = menu.Items.Cast<ToolStripItem>().Single(x => x.Text == LanguageManger.Instance.GetIDMessage(key));
+            menu.Close();
+            item.PerformClick();
+            Application.DoEvents();
+            return Application.OpenForms.Cast<Form>().Except(before).Single();
+        }
+
+        private T Field<T>(string name) => (T)typeof(DsoForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
 
         public static void WaitFor(Func<bool> condition, int seconds = 5)
         {

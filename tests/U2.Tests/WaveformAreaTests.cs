@@ -238,6 +238,62 @@ namespace U2.Tests
         }
 
         [Fact]
+        public void LoopAnalysisAndModulationWindowsOpenFromTheToolsMenu()
+        {
+            using var scope = new Scope();
+            scope.Channel<AnalogPrsnt>(ChannelId.CH3).Active = true;
+            // 1 ms/div: ten periods of CH1's 1 kHz sine on the screen.
+            scope.Dso.Timebase.ScaleIndex += 2;
+            var loopWindow = scope.ChooseTool("HuanLuFenXi");
+            var modulationWindow = scope.ChooseTool("TiaoZhiFenXi");
+            scope.Frame();
+
+            // The loop output CH3 (3 kHz triangle) against the injection point CH1 (1 kHz sine).
+            var loop = scope.Dso.PowerAnalysis.LoopAnalysisPrsnt.Value.Data;
+            Assert.True(loop.Single(x => Math.Abs(x.Freq - 1000) < 1).Gain < -20);
+            Assert.True(loop.Single(x => Math.Abs(x.Freq - 3162) < 1).Gain > 20);
+            var loopControl = loopWindow.Controls.OfType<Veldrid.Windows.Winform.VeldridControl>().Single();
+            var gain = loopControl.Series.OfType<Veldrid.Windows.Plot.LinePlotXY>().First();
+            var field = typeof(Veldrid.Common.Plot.LinePlot).GetField("_Points", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            Scope.WaitFor(() => ((PointF[])field.GetValue(gain)).Length == loop.Count + 1);
+            var points = (PointF[])field.GetValue(gain);
+            Assert.Equal(loop.Count + 1, points.Length);
+            // The division under the 1 kHz point reads 1 kHz.
+            var axis = loopControl.Axes.OfType<LineDoubleYAxis>().Single().XAxis;
+            var at1kHz = points[loop.FindIndex(x => Math.Abs(x.Freq - 1000) < 1)];
+            Assert.Equal("1kHz", axis.LabelFormatter((float)Math.Round((at1kHz.X - axis.PointOffset) / axis.Step)));
+
+            // Every whole period of the sine is high half of the time.
+            var modulation = scope.Dso.PowerAnalysis.ModulationPrsnt.Value;
+            Assert.True(modulation.Periods.Count >= 8);
+            Assert.All(modulation.Periods, x => Assert.InRange(x.Duty, 48, 52));
+            var duty = modulationWindow.Controls.OfType<Veldrid.Windows.Winform.VeldridControl>().Single().Series.OfType<AnalogPlot>().Single(x => x.Label == "Duty");
+            var expected = modulation.Block.Buffer.Cast<double>().Select(x => (float)x).ToArray();
+            Scope.WaitFor(() => duty.Points.SequenceEqual(expected));
+            Assert.Equal(expected, duty.Points);
+            Assert.True(duty.Visibily);
+            Assert.Empty(scope.Errors);
+        }
+
+        [Fact]
+        public void PlotErrorsGoToTheProgramsLog()
+        {
+            var console = Console.Out;
+            using var log = new StringWriter();
+            try
+            {
+                Console.SetOut(log);
+                using var scope = new Scope();
+                EventBus.EventBroker.Instance.GetEvent<LogEventArgs>().Publish(scope.Plot, new LogEventArgs("render failed", LogLevel.Error));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("[Error] render failed", log.ToString());
+        }
+
+        [Fact]
         public void AreaHistogramBarsCountTheFocusedChannel()
         {
             using var scope = new Scope();

@@ -29,10 +29,10 @@ namespace GarviMex
         private readonly GarviMexLabel _LblTimebase;
         private readonly GarviMexLabel _LblFrames;
         private readonly Dictionary<ChannelId, GarviMexIconButton> _ChannelBadges = new Dictionary<ChannelId, GarviMexIconButton>();
-        private readonly ContextMenuStrip _StyleMenu = new ContextMenuStrip();
-        private readonly ContextMenuStrip _LanguageMenu = new ContextMenuStrip();
-        private readonly ContextMenuStrip _KeyboardMenu = new ContextMenuStrip();
-        private readonly ContextMenuStrip _ToolMenu = new ContextMenuStrip();
+        private readonly GarviMexContextMenuStrip _StyleMenu = new GarviMexContextMenuStrip();
+        private readonly GarviMexContextMenuStrip _LanguageMenu = new GarviMexContextMenuStrip();
+        private readonly GarviMexContextMenuStrip _KeyboardMenu = new GarviMexContextMenuStrip();
+        private readonly GarviMexContextMenuStrip _ToolMenu = new GarviMexContextMenuStrip();
         private readonly List<(string Key, Action Open)> _Tools = new List<(string, Action)>();
         private DsoPrsnt _Presenter;
 

@@ -5,6 +5,7 @@ using Veldrid.Windows.Winform;
 using GarviMex.ComModel;
 using GarviMex.Core;
 using GarviMex.Core.PowerAnalysis;
+using GarviMex.Core.Tools;
 
 namespace GarviMex.U2.Figure.GPU.PlotController
 {
@@ -87,6 +88,8 @@ namespace GarviMex.U2.Figure.GPU.PlotController
             _Axis.XAxis.Type = LineAxisType.Log10;
             _Axis.XAxis.Step = (float)(Constants.MAX_XPOS_IDX / _LabelsNum);
             _Axis.XAxis.Unit = "Hz";
+            // Division k is 10^(k+1) Hz, as the points are placed (10 Hz on the left edge).
+            _Axis.XAxis.LabelFormatter = k => new Quantity(Math.Pow(10, k + 1), Prefix.None, QuantityUnit.Hz).ToString("#0.###", true, formatWay: 5);
             _Axis.YAxis.Type = LineAxisType.Number;
             _Axis.YAxis.Step = Constants.IDX_PER_YDIV;
             _Axis.YAxis.LableStep = _GainStep;
