@@ -297,23 +297,23 @@ namespace GarviMex.Protocol.SENT
         }
 
         /// <summary>
-        /// Hides every page, copies the decoder's channel mode into the trigger, then shows the
-        /// pages for that mode's condition. An unknown mode leaves every page hidden.
+        /// Hides every page, copies the decoder's channel mode (if the source decodes SENT) into the
+        /// trigger, then shows the pages for the trigger's mode's condition. An unknown mode leaves every page hidden.
         /// </summary>
         [UpdateProperty(nameof(SENTTrigSerialPrsnt.ChannelMode))]
         private void UpdateChannelMode()
         {
             TlpPanel.Controls.Cast<Control>().ToList().ForEach(x => x.Visible = false);
 
-            if (_SENTPrsnt.ChannelMode != Presenter.ChannelMode)
+            if (_SENTPrsnt != null && _SENTPrsnt.ChannelMode != Presenter.ChannelMode)
             {
                 Presenter.ChannelMode = _SENTPrsnt.ChannelMode;
             }
-            if (_SENTPrsnt.ChannelMode == ComModel.ProtocolSENT.ChannelMode.FastChannel)
+            if (Presenter.ChannelMode == ComModel.ProtocolSENT.ChannelMode.FastChannel)
             {
                 SetFastCondition();
             }
-            else if (_SENTPrsnt.ChannelMode == ComModel.ProtocolSENT.ChannelMode.SlowChannel)
+            else if (Presenter.ChannelMode == ComModel.ProtocolSENT.ChannelMode.SlowChannel)
             {
                 SetSlowCondition();
             }

@@ -93,6 +93,17 @@ namespace DecodeJoin.Tests
         }
 
         [Fact]
+        public void SentSerialTriggerPanelFollowsItsOwnModeWhenTheSourceDecodesAnotherProtocol()
+        {
+            Decodes.SetProtocolType(ChannelId.D0, SerialProtocolType.RS232);
+            var dialog = _Form.ShowTriggerSerialDialog(SerialProtocolType.SENT);
+            Application.DoEvents();
+
+            var trigger = (Control)AllControls(dialog).OfType<ITriggerSerialView>().Single(x => x.GetType().Name == "SENTTriggerSetControl");
+            Assert.Contains(AllControls(trigger), x => x.GetType().Name == "SENTFastStatusPage" && x.Visible);
+        }
+
+        [Fact]
         public void SerialTriggerConditionListTakesTheConditionTheAudioBusFormatNames()
         {
             ((AudioBusDecodePrsnt)Decodes.GetTriggerDecodePrsnt(SerialProtocolType.AudioBus)).SubType = ProtocolAudioBus.SubType.Tdm;
