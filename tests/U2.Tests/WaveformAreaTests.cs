@@ -233,6 +233,8 @@ namespace U2.Tests
             Assert.InRange(at1kHz.Freq, 990, 1010);
             Assert.True(at1kHz.PSRR > 20, $"PSRR at 1 kHz: {at1kHz.PSRR} dB");
             Scope.WaitFor(() => psrrWindow.Controls.OfType<Veldrid.Windows.Winform.VeldridControl>().Single().Series.OfType<PolygonPlot>().Any(x => x.TextConfig.Infos.Any(i => i.Contains("dB"))));
+            // The third division (10 Hz, 100 Hz, 1 kHz) reads 1 kHz.
+            Assert.Equal("1kHz", psrrWindow.Controls.OfType<Veldrid.Windows.Winform.VeldridControl>().Single().Axes.OfType<LineDoubleYAxis>().Single().XAxis.LabelFormatter(2));
             soaWindow.Close();
             psrrWindow.Close();
         }

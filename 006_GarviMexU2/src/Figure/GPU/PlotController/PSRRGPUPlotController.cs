@@ -249,7 +249,7 @@ namespace GarviMex.U2.Figure.GPU.PlotController
             // Inverts the x mapping: a label value a stands for 10^(a+1) Hz, so 0 gives 10 Hz.
             _HorizontalAxis.LabelFormatter = (float a) =>
             {
-                return new Quantity(Math.Pow(10, a + 1), Prefix.Kilo, QuantityUnit.Hz)
+                return new Quantity(Math.Pow(10, a + 1), Prefix.None, QuantityUnit.Hz)
                 .ToString("#0.###", true, formatWay: 5);
             };
 
