@@ -10,7 +10,7 @@ namespace GarviMex.Oscilloscope
 {
     /// <summary>
     /// The waveform area of the main window: window 0 of the main window's MultiWindowManager
-    /// holds a VeldridControl drawn by a WaveformGPUPlot (timebase, analog channels, display,
+    /// holds a VeldridControl drawn by a WaveformGPUPlot (timebase, analog and math channels, display,
     /// trigger, cursors), rendered after every acquired frame. The tools menu opens the zoom window
     /// (ZoomGPUPlot with its ZoomSettingPage), the sustain-time trigger dialog, and switches the
     /// waveform area's functions on and off.
@@ -39,6 +39,7 @@ namespace GarviMex.Oscilloscope
             plot.AddWave(PlotDrawType.Display, dso.Display);
             plot.AddWave(PlotDrawType.Trigger);
             plot.AddWave(PlotDrawType.Cursor, dso.Cursor);
+            ShowMaths(control, plot.AddWave, plot.RemoveWave);
 
             var renderer = new Renderer(control, plot);
             dso.PublisherChanged += (s, e) =>
@@ -87,6 +88,7 @@ namespace GarviMex.Oscilloscope
             zoomPlot.AddWave(PlotDrawType.Display, dso.Display);
             zoomPlot.AddWave(PlotDrawType.Trigger);
             zoomPlot.AddWave(PlotDrawType.Cursor, dso.Cursor);
+            ShowMaths(control, zoomPlot.AddWave, zoomPlot.RemoveWave);
             mainPlot.AddWave(PlotDrawType.Zoom);
             mainPlot.SetZoomVisible(true);
 
@@ -138,6 +140,35 @@ namespace GarviMex.Oscilloscope
             if (owner != null) dialog.Location = owner.PointToScreen(new Point(40, 60));
             dialog.Show(owner);
             return dialog;
+        }
+
+        /// <summary>
+        /// Draws each math channel while it is on (its badge, :MATH:ADDNew, :MATH:MATH&lt;n&gt;:DELete
+        /// switch it), with the window of a math zoom channel; the plot is changed on its control's thread.
+        /// </summary>
+        private static void ShowMaths(Control control, Action<PlotDrawType, object> add, Action<PlotDrawType, ChannelId> remove)
+        {
+            var maths = GarviMex.Program.Oscilloscope.Maths;
+            Action<MathPrsnt> show = math =>
+            {
+                foreach (var type in new[] { PlotDrawType.Math, PlotDrawType.MathZoom })
+                {
+                    if (math.Active) add(type, math);
+                    else remove(type, math.Id);
+                }
+            };
+            EventHandler<CustomEventArg> switched = (s, e) =>
+            {
+                if (e.Message != nameof(IChnlPrsnt.Active)) return;
+                if (!control.InvokeRequired) show((MathPrsnt)s);
+                else if (control.IsHandleCreated) control.BeginInvoke(show, s);
+            };
+            foreach (var math in maths.Where(x => x.Active)) show(math);
+            foreach (var math in maths) math.PublisherChanged += switched;
+            control.Disposed += (s, e) =>
+            {
+                foreach (var math in maths) math.PublisherChanged -= switched;
+            };
         }
 
         /// <summary>Draws channel <paramref name="id"/> (made by <paramref name="make"/>) or takes it off again.</summary>

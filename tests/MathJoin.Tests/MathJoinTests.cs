@@ -120,6 +120,22 @@ namespace MathJoin.Tests
         }
 
         [Fact]
+        public void SpectrumInDbOfVoltsIsTheAmplitudeInDbOnTheGpuViewsToo()
+        {
+            var dso = CreateDso();
+            var m1 = SwitchOn(dso, 1);
+            var fft = new MathFftArg { Source = ChannelId.CH1, ResultType = GarviMex.MathExt.FFTResultOpt.dB, CoordUnit = GarviMex.MathExt.FFTCoordUnit.Vrms };
+            m1.Args = fft;
+
+            dso.Acquisition.Acquire();
+
+            // 1 V: 0 dBV, less what the window spreads to the next bins.
+            Assert.Equal(PlotRenderType.DOTS, dso.Timebase.RenderType);
+            Assert.InRange(fft.Peaks[0].Value, -2, 0.2);
+            Assert.Equal("dBV", m1.Unit);
+        }
+
+        [Fact]
         public void EyeDiagramOfASquareWaveHasItsLevelsAtTheTopAndBottom()
         {
             var dso = CreateDso();

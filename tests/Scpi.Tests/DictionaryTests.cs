@@ -76,6 +76,22 @@ namespace GarviMex.Scpi.Tests
         }
 
         [Fact]
+        public void MathTypeKeepsTheSourceAndOnlyASpectrumTakesSpectrumSettings()
+        {
+            var m2 = _Program.Dso.Maths[1];
+            // A formula has no window: the line is refused from there on.
+            Assert.Equal("", _Program.Query(":MATH:MATH2:FFT:WIND HAMM;:MATH:MATH2:SOUR R1;:MATH:MATH2:SOUR?"));
+            Assert.Equal("HIST;R1", _Program.Query(":MATH:MATH2:SOUR R1;:MATH:MATH2:TYP HISTgram;:MATH:MATH2:TYP?;:MATH:MATH2:SOUR?"));
+            Assert.Equal("FFT;R1;FLAT;POW;VRMS", _Program.Query(":MATH:MATH2:TYPe FFT;:MATH:MATH2:FFT:WIND FLATtop;:MATH:MATH2:FFT:OUTT POWer;:MATH:MATH2:FFT:UNIT VRMS;" +
+                ":MATH:MATH2:TYP?;:MATH:MATH2:FFT:SOUR?;:MATH:MATH2:FFT:WIND?;:MATH:MATH2:FFT:OUTT?;:MATH:MATH2:FFT:UNIT?"));
+            // dB of volts is the presenter's amplitude in dB.
+            Assert.Equal("AMPL;DBVR", _Program.Query(":MATH:MATH2:FFT:UNIT DBVRms;:MATH:MATH2:FFT:OUTT?;:MATH:MATH2:FFT:UNIT?"));
+            var fft = Assert.IsType<MathFftArg>(m2.Args);
+            Assert.Equal((ChannelId.Ref1, GarviMex.MathExt.WindowType.Flattop, GarviMex.MathExt.FFTResultOpt.dB, GarviMex.MathExt.FFTCoordUnit.Vrms), (fft.Source, fft.Window, fft.ResultType, fft.CoordUnit));
+            Assert.Equal("CUST", _Program.Query(":MATH:MATH2:TYP CUST;:MATH:MATH2:SOUR CHAN1;:MATH:MATH2:TYP?"));
+        }
+
+        [Fact]
         public void StopHoldsTheAcquisitionAndRunResumesIt()
         {
             _Program.Query(":STOP;*OPC?");

@@ -16,8 +16,8 @@ namespace GarviMex.Scpi.Tests
 {
     /// <summary>
     /// The program as its start makes it: the main presenter over the acquisition stand-in, the main
-    /// window (on a UI thread of its own) and its remote control (<see cref="RemoteEntry.Register"/>),
-    /// with the SCPI port set to a free port of this machine.
+    /// window (on a UI thread of its own), its remote control (<see cref="RemoteEntry.Register"/>),
+    /// with the SCPI port set to a free port of this machine, and its waveform area.
     /// </summary>
     public sealed class RemoteProgram : IDisposable
     {
@@ -27,6 +27,7 @@ namespace GarviMex.Scpi.Tests
         public readonly AppConfig Config = AppConfig.GetIntance("");
         public DsoPrsnt Dso { get; private set; }
         public DsoForm Form { get; private set; }
+        public GarviMex.U2.WaveformGPUPlot Plot { get; private set; }
         private readonly Thread _Ui;
 
         public RemoteProgram()
@@ -42,6 +43,7 @@ namespace GarviMex.Scpi.Tests
                 GarviMex.Program.Oscilloscope = Dso;
                 Form = new DsoForm(Dso);
                 RemoteEntry.Register(Form);
+                Plot = WaveformEntry.Register(Form);
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);
             });

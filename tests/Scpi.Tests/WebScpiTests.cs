@@ -4,6 +4,9 @@ using GarviMex.Core;
 using GarviMex.Oscilloscope;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using System.Reflection;
+using Veldrid.Common.Plot;
+using Veldrid.Windows.Winform;
 using Xunit;
 
 namespace GarviMex.Scpi.Tests
@@ -151,6 +154,42 @@ namespace GarviMex.Scpi.Tests
                 _Program.Config.SCPI_ADAPTER_FILE = "";
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void FftMathChannelIsTheSpectrumOfItsSourceOnTheAreaAndInTheZoomWindow()
+        {
+            var m1 = _Program.Dso.Maths[0];
+            Assert.Equal("FFT;CHAN1", _Program.Query(":MATH:ADDN;:MATH:MATH1:TYPe FFT;:MATH:MATH1:FFT:SOURce CHANnel1;:MATH:MATH1:TYP?;:MATH:MATH1:FFT:SOUR?"));
+            Assert.True(m1.Active);
+            var zoom = _Program.OnUi(() => WaveformEntry.OpenZoom(_Program.Form, _Program.Plot));
+            try
+            {
+                // CH1's 1 kHz sine: the spectrum (its four lines: latest, max and min hold, average)
+                // drawn on the area and in the zoom window is highest within a bin of 1 kHz.
+                var area = _Program.OnUi(() => _Program.Form.MultiWindowManager.GetWindow(0).Area.Controls.OfType<VeldridControl>().Single());
+                var zoomArea = _Program.OnUi(() => zoom.Controls.OfType<VeldridControl>().Single());
+                foreach (var control in new[] { area, zoomArea })
+                {
+                    Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => SpectrumPeakDrawn(control, m1)) is double f && Math.Abs(f - 1000) <= m1.Pack.Properties.SampInterval),
+                        $"peak drawn at {_Program.OnUi(() => SpectrumPeakDrawn(control, m1))} Hz");
+                }
+            }
+            finally
+            {
+                _Program.OnUi(() => { zoom.Close(); return true; });
+                _Program.Query(":MATH:MATH1:TYPe CUSTom;:MATH:MATH1:DELete;:MATH:MATH1:TYP?");
+            }
+        }
+
+        /// <summary>Where the spectrum of <paramref name="math"/> drawn on <paramref name="control"/> is highest (Hz); null when none is drawn.</summary>
+        private static double? SpectrumPeakDrawn(VeldridControl control, MathPrsnt math)
+        {
+            var plot = control.Series.OfType<MathPlot>().FirstOrDefault(x => Equals(x.Tag, math.Id) && x.Visibily);
+            if (plot == null || math.Pack == null) return null;
+            var lines = (float[][])typeof(MathPlot).GetField("_Lines", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plot);
+            if (lines.Length != 4 || lines[0].Length == 0) return null;
+            return Array.IndexOf(lines[0], lines[0].Max()) * math.Pack.Properties.SampInterval;
         }
 
         private Control Badge(ChannelId id) => All(_Program.Form).First(c => c is UserControls.GarviMexIconButton && Equals(c.Tag, id));

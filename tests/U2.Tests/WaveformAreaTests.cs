@@ -151,20 +151,22 @@ namespace U2.Tests
         }
 
         [Fact]
-        public void MathLaneDrawsTheComputedChannel()
+        public void MathChannelSwitchedOnIsDrawnAndTakenOffWhenSwitchedOff()
         {
             using var scope = new Scope();
             var math = scope.Dso.Maths[0];
-            math.Args = new MathCustomArg();
             math.Formula = "C1+C1";
+            // As its badge switches it.
             math.Active = true;
-            scope.Plot.AddWave(PlotDrawType.Math, math);
             scope.Frame(2);
 
             var lane = scope.Shown<MathPlot>().Single(x => Equals(x.Tag, ChannelId.Math1));
             Assert.True(lane.Visibily);
             Assert.Equal("", math.ErrMessage);
             Assert.NotNull(math.VuDatabase.Current);
+            math.Active = false;
+            scope.Frame();
+            Assert.Empty(scope.Shown<MathPlot>());
             Assert.Empty(scope.Errors);
         }
 

@@ -174,14 +174,14 @@ namespace GarviMex.Core
         /// <summary>
         /// The single-sided spectrum of the source's first row. The GPU views' layouts
         /// (<see cref="TimebasePrsnt.RenderType"/>) take it from the GPU FFT; what that cannot give
-        /// (linear units) and the older views take it from <see cref="Execute.FFT"/>.
+        /// (dB of volts: its units pass volts on as they are) and the older views take it from <see cref="Execute.FFT"/>.
         /// </summary>
         private void Spectrum(MathFftArg arg, Vector source, bool reset)
         {
             if (source == null) { SetResult(null, DrawMethod.Line, null); return; }
             var row = Enumerable.Range(0, source.Elements.GetLength(1)).Select(j => source.Elements[0, j]).ToArray();
             Vector spectrum = null;
-            if (_Dso.Timebase.RenderType <= PlotRenderType.WIDGETV)
+            if (_Dso.Timebase.RenderType <= PlotRenderType.WIDGETV && !(arg.ResultType == FFTResultOpt.dB && arg.CoordUnit == FFTCoordUnit.Vrms))
             {
                 int nfft = FFTGPU.GetValidNfft(row.Length).Item1;
                 var option = arg.ResultType == FFTResultOpt.dB ? FFTResultOpt.Ampltd : arg.ResultType;
