@@ -836,6 +836,24 @@ namespace GarviMex.U2
             return true;
         }
 
+        /// <summary>
+        /// The zoom window's update: as <see cref="Update"/>, with the traces over time placed in the
+        /// window's X indices as the analog ones are; spectra, bars and eyes are drawn whole.
+        /// </summary>
+        public void ZoomUpdate(ChannelId curFigureFocusId, int centerX, double scaleX, int centerY, double scaleY, bool isSoftReset)
+        {
+            Update(curFigureFocusId, isSoftReset);
+            foreach (var item in _MathWavePlotDictionary)
+            {
+                if (item.Value is MathPlot plot && Program.Oscilloscope.TryGetChannel(item.Key, out var channel) && channel.Pack?.Properties.TmbUnit.Item2 == "s"
+                    && WfmVuBlock.InZoomWindow(channel.VuDatabase.Current, Program.Oscilloscope.Timebase) is WfmVuBlock block)
+                {
+                    plot.HorizontalOffset = (float)block.Start;
+                    plot.SampleRate = (float)block.ZoomRatio;
+                }
+            }
+        }
+
         private void AddLeftIndicationArea(IChnlPrsnt channel, MathPlot linePlot)
         {
             if (channel == null) return;

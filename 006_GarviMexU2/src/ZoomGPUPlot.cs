@@ -438,6 +438,10 @@ namespace GarviMex.U2
                     {
                         ((DecodeGPUPlotController)controller).ZoomUpdate(_CurFigureFocusId, this.ZoomArea.s, this.ZoomArea.x, this.ZoomArea.sy, this.ZoomArea.y, isNeedUpdateWave);
                     }
+                    else if (controller is MathGPUPlotController)
+                    {
+                        ((MathGPUPlotController)controller).ZoomUpdate(_CurFigureFocusId, this.ZoomArea.s, this.ZoomArea.x, this.ZoomArea.sy, this.ZoomArea.y, isNeedUpdateWave);
+                    }
                     else
                     {
                         // Controllers without a zoom-specific update only get the focus id and the

@@ -102,6 +102,9 @@ namespace U2.Tests
         public void ZoomWindowFollowsTheZoomRectangle()
         {
             using var scope = new Scope();
+            var math = scope.Dso.Maths[0];
+            math.Formula = "C1";
+            math.Active = true;
             var window = WaveformEntry.OpenZoom(scope.Form, scope.Plot);
             Application.DoEvents();
             scope.Dso.Timebase.ZoomScaleX = 0.25;
@@ -117,6 +120,9 @@ namespace U2.Tests
             Scope.WaitFor(() => zoomControl.Series.OfType<AnalogPlot>().Any(x => x.Visibily && x.DrawLength > 0));
             var zoomTrace = zoomControl.Series.OfType<AnalogPlot>().First(x => x.Visibily && x.DrawLength > 0);
             Assert.Equal(-7000, zoomTrace.HorizontalOffset, 0);
+            // The math channel over time too.
+            Scope.WaitFor(() => zoomControl.Series.OfType<MathPlot>().Any(x => x.HorizontalOffset != 0));
+            Assert.Equal(-7000, zoomControl.Series.OfType<MathPlot>().Single().HorizontalOffset, 0);
             window.Close();
         }
 
