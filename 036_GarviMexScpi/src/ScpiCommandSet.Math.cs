@@ -68,7 +68,7 @@ namespace GarviMex.Scpi
             AddValue(":MATH:MATH<n>:FFT:WINDow",
                 (SCPICommandProcessFuncParam p, ref SCPISendMessage m) => Fft(p) is MathFftArg fft && Reply(ref m, ShortForm(_FftWindows[(int)fft.Window])),
                 p => Fft(p) is MathFftArg fft && Choice(p, _FftWindows) is int i && i >= 0 && Set(() => fft.Window = (WindowType)i));
-            // The amplitude in dB (the presenter's dB output) is the amplitude at the dB unit.
+            // The presenter's dB output is the amplitude, in dB (UNIT DBVRms).
             AddValue(":MATH:MATH<n>:FFT:OUTType",
                 (SCPICommandProcessFuncParam p, ref SCPISendMessage m) => Fft(p) is MathFftArg fft &&
                     Reply(ref m, ShortForm(_FftOutputs[fft.ResultType == FFTResultOpt.dB ? 0 : (int)fft.ResultType])),
