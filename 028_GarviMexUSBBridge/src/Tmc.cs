@@ -146,7 +146,8 @@ public class Tmc
     public bool UsbtmcBridge_Close()
     {
         // Clearing the flag stops both the dispatch loop and the transfer loop. Wait() then blocks
-        // until ReadThread has returned.
+        // until ReadThread has returned, and ReadThread until the transfer thread has cancelled its
+        // reads, so none is left on the pipe to take the packets of the next session.
         _working = false;
         _workTask?.Wait();
         _workTask = null;
@@ -451,6 +452,7 @@ public class Tmc
                     break;
             }
         }
+        dataThread.Join();
     }
 
     /// <summary>
@@ -992,6 +994,10 @@ public class Tmc
             msg = "找不到设备";
             return false;
         }
+        // The update ends the session's loops; the tick thread's polls of endpoint 0 end before
+        // the update's own requests are set up on it.
+        _updating = true;
+        _tickTask?.Wait();
         
         // 如果不是跨平台更新，则进入到bootLoader中，更新完全部后在进入到执行实体
         if (UsbState == UsbState.IsApp)
@@ -1233,27 +1239,31 @@ public class Tmc
         // above.
         if (sn.Length == 0 || sn.Length > 256)
             return false;
-        var buff = new byte[32];
-        var len = 0;
-        _curEndpt0.Target = TargetDevice;
-        _curEndpt0.ReqType = ReqTypeVendor;
-        _curEndpt0.Direction = DirToDevice;
-        _curEndpt0.ReqCode = 0xa1;
-        _curEndpt0.Value = 0;
-        _curEndpt0.Index = 0;
-        var isOk = _curEndpt0.XferData(ref buff, ref len);
-        if (!isOk) return false;
+        // The tick thread polls endpoint 0 between requests: the three go as one.
+        lock (_endpt0Lock)
+        {
+            var buff = new byte[32];
+            var len = 0;
+            _curEndpt0.Target = TargetDevice;
+            _curEndpt0.ReqType = ReqTypeVendor;
+            _curEndpt0.Direction = DirToDevice;
+            _curEndpt0.ReqCode = 0xa1;
+            _curEndpt0.Value = 0;
+            _curEndpt0.Index = 0;
+            var isOk = _curEndpt0.XferData(ref buff, ref len);
+            if (!isOk) return false;
 
-        _curEndpt0.ReqCode = 0xad;
-        buff = Encoding.ASCII.GetBytes(sn);
-        len = buff.Length;
-        isOk = _curEndpt0.XferData(ref buff, ref len);
-        if (!isOk) return false;
+            _curEndpt0.ReqCode = 0xad;
+            buff = Encoding.ASCII.GetBytes(sn);
+            len = buff.Length;
+            isOk = _curEndpt0.XferData(ref buff, ref len);
+            if (!isOk) return false;
 
-        _curEndpt0.ReqCode = 0xaf;
-        len = 0;
-        isOk = _curEndpt0.XferData(ref buff, ref len);
-        return isOk;
+            _curEndpt0.ReqCode = 0xaf;
+            len = 0;
+            isOk = _curEndpt0.XferData(ref buff, ref len);
+            return isOk;
+        }
     }
 
     public delegate int GetSendPackage(IntPtr resultContent, ref bool isLastPackage, int maxBytes);

@@ -69,7 +69,9 @@ public partial class WfmToolPage : UserControl, IStylize
         var ofd = new OpenFileDialog();
         ofd.Filter = "Binary(*.bin)|*.bin|Text(*.txt)|*.txt|Matlab(*.mat)|*.mat|Excel(*.xlsx)|*.xlsx|CSV(*.csv)|*.csv|TSV(*.tsv)|*.tsv|DAT(*.dat)|*.dat|All(*.*)|*.*";
         ofd.Multiselect = false;
-        ofd.InitialDirectory = _WfmDefaultPath;
+        // A folder that is missing leaves Mono's dialog in the folder it last remembered, or in its
+        // Desktop when that is gone too (where a typed path is refused if ~/Desktop does not exist).
+        ofd.InitialDirectory = Directory.Exists(_WfmDefaultPath) ? _WfmDefaultPath : Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
         ofd.Title = "Please select waveform file";
         // FilterIndex is 1-based and must follow the entry order in Filter. An empty path or an
         // unknown extension selects 8, All.

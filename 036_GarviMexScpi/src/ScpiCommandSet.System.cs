@@ -80,7 +80,7 @@ namespace GarviMex.Scpi
             });
             Add(":STOP", ScpiCmdType.OnlySetting, null, p =>
             {
-                TriggerPrsnt.State = TriggerState.Stop;
+                Dso.Acquisition.Hold();
                 return true;
             });
             Add(":SINGle", ScpiCmdType.OnlySetting, null, p =>

@@ -78,11 +78,10 @@ namespace GarviMex.Scpi.Tests
         [Fact]
         public void StopHoldsTheAcquisitionAndRunResumesIt()
         {
+            // The frame on its way when :STOP came is counted before the reply: none comes after it.
             _Program.Query(":STOP;*OPC?");
-            Thread.Sleep(200);
             var frames = _Program.Dso.FrameCount;
-            Thread.Sleep(300);
-            Assert.Equal(frames, _Program.Dso.FrameCount);
+            Assert.False(RemoteProgram.WaitFor(() => _Program.Dso.FrameCount != frames, 300));
 
             _Program.Query(":RUN;*OPC?");
             Assert.True(RemoteProgram.WaitFor(() => _Program.Dso.FrameCount > frames));

@@ -20,6 +20,7 @@ namespace GarviMex.Core
 
         private readonly DsoPrsnt _Dso;
         private readonly AutoResetEvent _Drawn = new AutoResetEvent(false);
+        private readonly object _Pass = new object();
         private Thread _Thread;
         private volatile bool _Running;
 
@@ -51,13 +52,25 @@ namespace GarviMex.Core
 
         internal void FrameDrawn() => _Drawn.Set();
 
+        /// <summary>
+        /// Stops the acquisition: a frame on its way is taken and counted first (its end would set
+        /// the trigger state over the stop), none after it.
+        /// </summary>
+        public void Hold()
+        {
+            lock (_Pass) TriggerPrsnt.State = TriggerState.Stop;
+        }
+
         private void Run()
         {
             while (_Running)
             {
-                if (TriggerPrsnt.State != TriggerState.Stop)
+                lock (_Pass)
                 {
-                    Acquire();
+                    if (TriggerPrsnt.State != TriggerState.Stop)
+                    {
+                        Acquire();
+                    }
                 }
                 _Drawn.WaitOne(FramePeriodMs);
             }
