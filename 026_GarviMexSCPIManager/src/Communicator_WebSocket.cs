@@ -24,6 +24,8 @@ namespace GarviMex.SCPIManager
         /// </summary>
         public bool IsRunning => _Process != null && CheckIsRunning();
 
+        internal int ServerPort => _WebSocket?.ServerPort ?? 0;
+
         internal void Start(
            Func<Action<byte, int>> GetAction_KeyboradEventHandler,
            Func<Action<int, int>> GetAction_SetMousePosHandler,

@@ -19,6 +19,8 @@ namespace GarviMex.SCPIManager
         public static Func<bool> GetKeyBoardLocked;
         /// <summary>Port of the WebSocket server: the SocketPort resource unless the host sets its own before Start.</summary>
         public static int SocketPort = int.Parse(Properties.Resources.SocketPort);
+        /// <summary>The port the WebSocket server listens on: SocketPort, or another free port when that was taken.</summary>
+        public static int ServerPort => Communicator_WebSocket.Default.ServerPort;
         private (Func<Action<byte, int>>, Func<Action<int, int>>, Func<Action<uint, int>>, Func<Func<string>>) _actions;
         public static bool IsWebRunning => IsWebModelRunning();
 

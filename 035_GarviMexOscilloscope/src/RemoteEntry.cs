@@ -190,7 +190,12 @@ namespace GarviMex.Oscilloscope
                 {
                     button.Enabled = false;
                     status.Text = "";
-                    var (ok, message) = await Task.Run(job);
+                    // A job that throws (a missing file) fails with the exception's message.
+                    var (ok, message) = await Task.Run(() =>
+                    {
+                        try { return job(); }
+                        catch (Exception err) { return (false, err.Message); }
+                    });
                     status.Text = LanguageManger.Instance.GetIDMessage(ok ? "ChengGong" : "ShiBai") + (string.IsNullOrEmpty(message) ? "" : $": {message}");
                     button.Enabled = true;
                 };

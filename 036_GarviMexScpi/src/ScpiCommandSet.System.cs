@@ -31,7 +31,7 @@ namespace GarviMex.Scpi
             Dso.Timebase.SampleRate.ToString("R", System.Globalization.CultureInfo.InvariantCulture),
             Dso.FrameCount,
             TriggerPrsnt.State,
-            Config.SCPI_PORT,
+            SCPIManager.SCPIManager.ServerPort,
             Tmc.Default?.UsbtmcBridge_GetVersion() ?? "NULL",
             (LanguageManger.Instance.Language as XMLLanguage)?.XmlFileName ?? "",
             Config.PRODUCT,

@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using GarviMex.ComModel;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
@@ -58,6 +60,40 @@ namespace GarviMex.Scpi.Tests
             finally
             {
                 _Program.Exchange("/BaseInfo", 1, new { Code = "200", Msg = "zh-CN" });
+            }
+        }
+
+        [Fact]
+        public void WaveDataBlockReachesTheConsoleAsText()
+        {
+            var ch1 = Analog(ChannelId.CH1);
+            _Program.Query(":CHAN1:DISP ON;:CHAN1:DISP?");
+            Assert.True(RemoteProgram.WaitFor(() => ch1.Pack != null));
+            // The block of the frame's 2000 points, one byte each (bytes past 0x7F among them).
+            Assert.StartsWith("#9000002000", _Program.Query(":WAV:SOUR CHAN1;:WAV:FORM BYTE;:WAV:POIN 0;:WAV:DATA?"));
+        }
+
+        [Fact]
+        public void SystemInformationNamesThePortTheServerListensOn()
+        {
+            var port = _Program.Config.SCPI_PORT;
+            var taken = new TcpListener(IPAddress.Loopback, 0);
+            taken.Start();
+            try
+            {
+                // The setting's port is taken: the server listens on another one, written for the web panel.
+                _Program.Config.SCPI_PORT = ((IPEndPoint)taken.LocalEndpoint).Port;
+                SCPIManager.SCPIManager.Default.Stop();
+                _Program.OnUi(() => RemoteEntry.Start(_Program.Form, _Program.Config));
+                Assert.NotEqual(_Program.Config.SCPI_PORT, _Program.Port);
+                Assert.Equal(_Program.Port.ToString(), _Program.Query(":SYST:INFO?").Split(',')[7]);
+            }
+            finally
+            {
+                taken.Stop();
+                _Program.Config.SCPI_PORT = port;
+                SCPIManager.SCPIManager.Default.Stop();
+                _Program.OnUi(() => RemoteEntry.Start(_Program.Form, _Program.Config));
             }
         }
 

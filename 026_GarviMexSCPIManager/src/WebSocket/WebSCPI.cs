@@ -36,11 +36,8 @@ namespace GarviMex.SCPIManager.WebSocket
                 try
                 {
                     int readCount = ScpiCore.ResponseRead(receiveDataPtr, ref hasAppendedSegmentFlag, 4096);
-                    readRawText = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(receiveDataPtr);
-                    if (readRawText.Length > readCount)
-                    {
-                        readRawText = readRawText[..readCount];
-                    }
+                    // The bytes read, in the system's code page (Mono's PtrToStringAnsi throws on a binary block).
+                    readRawText = System.Text.Encoding.Default.GetString(receiveDataBytes, 0, readCount);
                     JsonMessage = JsonConvert.SerializeObject(new
                     {
                         Code = (int)CodeType.Succeed,
