@@ -27,7 +27,7 @@ namespace GarviMex.Oscilloscope
             {
                 if (e.Data?.Type != FormType.Show || e.Data.Current == null) return;
                 void Show() { if (!e.Data.Current.IsDisposed && !e.Data.Current.Visible) e.Data.Current.Show(form); }
-                if (form.InvokeRequired) form.BeginInvoke(new Action(Show));
+                if (form.InvokeRequired) form.BeginInvokeIfOpen(new Action(Show));
                 else Show();
             });
             form.FormClosed += (s, e) => formEvent.UnSubscrip(subscription);
@@ -235,7 +235,7 @@ namespace GarviMex.Oscilloscope
 
         private void LanguageManger_LanguageChanged(object sender, ILanguage e)
         {
-            if (InvokeRequired) BeginInvoke(new Action(ApplyLanguage));
+            if (InvokeRequired) this.BeginInvokeIfOpen(new Action(ApplyLanguage));
             else ApplyLanguage();
         }
 

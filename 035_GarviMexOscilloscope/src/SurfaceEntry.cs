@@ -50,7 +50,7 @@ namespace GarviMex.Oscilloscope
                 // Bin k lies at k / (frame length × sample interval), as the spectrogram takes its FFT.
                 float step = (float)(1 / (p.Length * p.Properties.SampInterval));
                 drawing = 1;
-                plot.BeginInvoke(new Action(() =>
+                plot.BeginInvokeIfOpen(new Action(() =>
                 {
                     if (plot.MaxX != nyquist) plot.MaxX = nyquist;
                     plot.AddData(0, step, spectrum);

@@ -22,7 +22,7 @@ namespace GarviMex.Oscilloscope
             {
                 int index = Enumerable.Range(0, trigger.Length).Where(i => trigger[i].Name == e.Data?.Name).DefaultIfEmpty(-1).First();
                 if (index < 0) return;
-                if (form.InvokeRequired) form.BeginInvoke(new Action(() => OpenArea(form, trigger, index)));
+                if (form.InvokeRequired) form.BeginInvokeIfOpen(new Action(() => OpenArea(form, trigger, index)));
                 else OpenArea(form, trigger, index);
             });
             form.FormClosed += (s, e) => areaEvent.UnSubscrip(subscription);

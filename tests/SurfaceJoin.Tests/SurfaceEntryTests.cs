@@ -48,5 +48,28 @@ namespace SurfaceJoin.Tests
             Assert.False(spectrogram.Active);
             form.Close();
         }
+
+        [Fact]
+        public void ClosingTheSurfacePlotWhileFramesArriveLeavesTheAcquisitionRunning()
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            var dso = new DsoPrsnt(new AcquisitionDevice(AcquisitionSettings.CreateDefault(ChannelIdExt.AnaChnlNum)));
+            using var form = new DsoForm(dso);
+            form.Show();
+            Assert.True(dso.TryGetChannel(ChannelId.CH1, out var ch1));
+            ch1.Active = true;
+            // A close that lands between a frame's check of the plot and its hand-over to it.
+            for (int i = 0; i < 20; i++)
+            {
+                var window = SurfaceEntry.OpenSurfacePlot(form);
+                var plot = window.Controls.OfType<SurfacePlot>().Single();
+                WaitFor(() => plot.GetPlotDatas().Any());
+                window.Close();
+            }
+            long frames = dso.FrameCount;
+            WaitFor(() => dso.FrameCount > frames + 10);
+            Assert.True(dso.FrameCount > frames + 10);
+            form.Close();
+        }
     }
 }

@@ -63,7 +63,7 @@ namespace GarviMex
             if (!_DecodeTiles.TryGetValue(id, out var tile) || tile.IsDisposed) return;
             if (tile.InvokeRequired)
             {
-                if (tile.IsHandleCreated) tile.BeginInvoke(new Action(tile.Invalidate));
+                if (tile.IsHandleCreated) tile.BeginInvokeIfOpen(new Action(tile.Invalidate));
             }
             else tile.Invalidate();
         }
@@ -217,7 +217,7 @@ namespace GarviMex
 
             private void LanguageChanged(object sender, ILanguage e)
             {
-                if (InvokeRequired) { if (IsHandleCreated) BeginInvoke(new Action(ApplyLanguage)); }
+                if (InvokeRequired) { if (IsHandleCreated) this.BeginInvokeIfOpen(new Action(ApplyLanguage)); }
                 else ApplyLanguage();
             }
 
@@ -232,7 +232,7 @@ namespace GarviMex
             private void ChnlChanged(object sender, CustomEventArg e)
             {
                 if (e.Message != nameof(IChnlPrsnt.Unit) || UpdateThresholdUnit == null) return;
-                if (InvokeRequired) { if (IsHandleCreated) BeginInvoke(UpdateThresholdUnit); }
+                if (InvokeRequired) { if (IsHandleCreated) this.BeginInvokeIfOpen(UpdateThresholdUnit); }
                 else UpdateThresholdUnit();
             }
 

@@ -128,7 +128,7 @@ namespace GarviMex
             if (InvokeRequired)
             {
                 // Frames arrive from the acquisition thread; they are shown without holding it up.
-                if (IsHandleCreated) BeginInvoke(new Action<object, string>(UpdateView), presenter, propertyName);
+                if (IsHandleCreated) this.BeginInvokeIfOpen(new Action<object, string>(UpdateView), presenter, propertyName);
                 return;
             }
             // Every [UpdateProperty] method for an empty name, else the one for the property.
@@ -177,7 +177,7 @@ namespace GarviMex
 
         private void LanguageManger_LanguageChanged(object sender, ILanguage e)
         {
-            if (InvokeRequired) BeginInvoke(new Action(ApplyLanguage));
+            if (InvokeRequired) this.BeginInvokeIfOpen(new Action(ApplyLanguage));
             else ApplyLanguage();
         }
 
