@@ -168,7 +168,7 @@ namespace GarviMex.Oscilloscope
             {
                 if (e.Message != nameof(IChnlPrsnt.Active)) return;
                 if (!control.InvokeRequired) show((MathPrsnt)s);
-                else if (control.IsHandleCreated) control.BeginInvoke(show, s);
+                else if (control.IsHandleCreated) control.BeginInvokeIfOpen(show, s);
             };
             foreach (var math in maths.Where(x => x.Active)) show(math);
             foreach (var math in maths) math.PublisherChanged += switched;

@@ -142,7 +142,7 @@ namespace GarviMex
                 }
                 EventHandler<CustomEventArg> changed = (s, e) =>
                 {
-                    if (conditions.InvokeRequired) { if (conditions.IsHandleCreated) conditions.BeginInvoke(new Action(ShowCondition)); }
+                    if (conditions.InvokeRequired) { if (conditions.IsHandleCreated) conditions.BeginInvokeIfOpen(new Action(ShowCondition)); }
                     else ShowCondition();
                 };
                 conditions.SelectedIndexChanged += (s, e) => { if (!showing) condition.SetValue(prsnt, conditions.SelectValue); };
