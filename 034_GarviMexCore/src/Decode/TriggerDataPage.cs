@@ -91,7 +91,7 @@ namespace GarviMex.Core.Decode
         public void UpdateView(object prsnt, string propertyName)
         {
             if (InvokeRequired)
-                BeginInvoke(new Action<object, string>(Update), prsnt, propertyName);
+                this.BeginInvokeIfOpen(new Action<object, string>(Update), prsnt, propertyName);
             else
                 Update(prsnt, propertyName);
         }
