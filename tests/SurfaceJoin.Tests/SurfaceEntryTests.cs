@@ -23,16 +23,22 @@ namespace SurfaceJoin.Tests
             }
         }
 
-        [Fact]
-        public void SurfacePlotDrawsTheSpectraOfTheSpectrogramFrameByFrame()
+        /// <summary>The main window on the acquisition stand-in, shown, with CH1 (input 1: a 1 kHz sine) on.</summary>
+        private static DsoForm MainWindowWithCh1On(out DsoPrsnt dso)
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            // Input 1 of the acquisition stand-in: a 1 kHz sine.
-            var dso = new DsoPrsnt(new AcquisitionDevice(AcquisitionSettings.CreateDefault(ChannelIdExt.AnaChnlNum)));
-            using var form = new DsoForm(dso);
+            dso = new DsoPrsnt(new AcquisitionDevice(AcquisitionSettings.CreateDefault(ChannelIdExt.AnaChnlNum)));
+            var form = new DsoForm(dso);
             form.Show();
             Assert.True(dso.TryGetChannel(ChannelId.CH1, out var ch1));
             ch1.Active = true;
+            return form;
+        }
+
+        [Fact]
+        public void SurfacePlotDrawsTheSpectraOfTheSpectrogramFrameByFrame()
+        {
+            using var form = MainWindowWithCh1On(out var dso);
 
             var window = SurfaceEntry.OpenSurfacePlot(form);
             var plot = window.Controls.OfType<SurfacePlot>().Single();
@@ -52,12 +58,7 @@ namespace SurfaceJoin.Tests
         [Fact]
         public void ClosingTheSurfacePlotWhileFramesArriveLeavesTheAcquisitionRunning()
         {
-            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            var dso = new DsoPrsnt(new AcquisitionDevice(AcquisitionSettings.CreateDefault(ChannelIdExt.AnaChnlNum)));
-            using var form = new DsoForm(dso);
-            form.Show();
-            Assert.True(dso.TryGetChannel(ChannelId.CH1, out var ch1));
-            ch1.Active = true;
+            using var form = MainWindowWithCh1On(out var dso);
             // A close that lands between a frame's check of the plot and its hand-over to it.
             for (int i = 0; i < 20; i++)
             {
