@@ -117,9 +117,12 @@ namespace GarviMex.U2
             double focusScale = 1e-9, focusPos = 0;
             if (!Program.Oscilloscope.TryGetChannel(curFigureFocusId, out var channel))
                 return true;
+            // A figure focused on a zoom channel shows its source's time axis.
+            if (channel is MathPrsnt { Args: MathZoomArg focusZoom } && !Program.Oscilloscope.TryGetChannel(focusZoom.Source, out channel))
+                return true;
             if (channel.Sampling is TimebasePrsnt tb)
             {
-                focusScale = tb.ScaleByus;
+                focusScale = tb.Scale;
                 focusPos = tb.PosIndexBymDiv;
             }
             else if (channel.Sampling is SamplingPrsnt smp)

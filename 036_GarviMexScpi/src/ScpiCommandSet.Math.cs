@@ -9,13 +9,14 @@ namespace GarviMex.Scpi
     /// The math channels M1–M8 (:MATH, <see cref="MathPrsnt"/>): switched on (ADDNew) and off
     /// (DELete), listed, and each one's label, unit, vertical scale and offset, formula, what it
     /// computes (TYPe: the kinds of the command table the presenter computes) and from which
-    /// source, and the window, output and unit of a spectrum (FFT).
+    /// source, the window, output and unit of a spectrum (FFT), and the source a zoom magnifies.
     /// </summary>
     public partial class ScpiCommandSet
     {
         private static readonly (string Name, MathType Type, Func<MathArg> Make)[] _MathTypes =
         {
             ("FFT", MathType.FFT, () => new MathFftArg()), ("HISTgram", MathType.HIST, () => new MathHistArg()), ("CUSTom", MathType.CUSTOM, () => new MathCustomArg()),
+            ("ZOOM", MathType.ZOOM, () => new MathZoomArg()),
         };
 
         // In the order of WindowType and FFTResultOpt.
@@ -65,6 +66,7 @@ namespace GarviMex.Scpi
                 });
             AddMathSource(":MATH:MATH<n>:SOURce", p => MathChannel(p)?.Args);
             AddMathSource(":MATH:MATH<n>:FFT:SOURce", Fft);
+            AddMathSource(":MATH:MATH<n>:ZOOM:SOURce", p => MathChannel(p)?.Args as MathZoomArg);
             AddValue(":MATH:MATH<n>:FFT:WINDow",
                 (SCPICommandProcessFuncParam p, ref SCPISendMessage m) => Fft(p) is MathFftArg fft && Reply(ref m, ShortForm(_FftWindows[(int)fft.Window])),
                 p => Fft(p) is MathFftArg fft && Choice(p, _FftWindows) is int i && i >= 0 && Set(() => fft.Window = (WindowType)i));
@@ -89,11 +91,11 @@ namespace GarviMex.Scpi
                 });
         }
 
-        /// <summary>The source of what <paramref name="args"/> gives (queried as CHAN1, R1, ...); a new source drops what was kept over frames.</summary>
+        /// <summary>The source of what <paramref name="args"/> gives (CHANnel1–4 or R1–4, queried as CHAN1, R1, ...); a new source drops what was kept over frames.</summary>
         private void AddMathSource(string longForm, Func<SCPICommandProcessFuncParam, MathArg> args) =>
             AddValue(longForm,
                 (SCPICommandProcessFuncParam p, ref SCPISendMessage m) => args(p) is MathArg arg && Reply(ref m, SourceName(arg.Source)),
-                p => args(p) is MathArg arg && Source(Text(p)) is ChannelId id && Set(() =>
+                p => args(p) is MathArg arg && Source(Text(p)) is ChannelId id && (id.IsAnalog() || id >= ChannelId.Ref1 && id <= ChannelId.Ref4) && Set(() =>
                 {
                     arg.Source = id;
                     MathChannel(p).InitFlag();

@@ -52,6 +52,7 @@ namespace MathJoin.Tests
             var dso = CreateDso();
             var m1 = SwitchOn(dso, 1);
             m1.Formula = "C1+C2";
+            m1.PosIndexBymDiv = 2 * Constants.IDX_PER_YDIV;
 
             Assert.True(dso.Acquisition.Acquire());
 
@@ -62,6 +63,8 @@ namespace MathJoin.Tests
             Assert.Equal(c1.Length, m.Length);
             for (int j = 0; j < m.Length; j++) Assert.Equal(c1[j] + c2[j], m[j], 9);
             Assert.Equal(m.Length, m1.VuDatabase.Current.Buffer.GetLength(1));
+            // Drawn in Y indices of its scale, from its position.
+            Assert.Equal(m[0] * Constants.IDX_PER_YDIV / m1.Scale + m1.PosIndexBymDiv, m1.VuDatabase.Current.Buffer[0, 0], 6);
         }
 
         [Fact]

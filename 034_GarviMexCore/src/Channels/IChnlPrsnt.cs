@@ -65,7 +65,7 @@ namespace GarviMex.Core
 
         public abstract string Unit { get; }
 
-        public SamplingPrsnt Sampling { get; }
+        public virtual SamplingPrsnt Sampling { get; }
 
         public int WindowId { get => _WindowId; set => SetProperty(ref _WindowId, value); }
 

@@ -10,7 +10,7 @@ namespace GarviMex.Core
     /// A math channel: after every acquired frame (while on) it computes its result from the
     /// channels' latest frames, by the kind its <see cref="Args"/> name: a formula over the channels
     /// (<see cref="Formula"/>, C1–C8, M1–M8, R1–R8 as <see cref="MathVecBuffer"/> holds them), the
-    /// spectrum, the histogram, the envelope or the eye diagram of one channel
+    /// spectrum, the histogram, the envelope, the eye diagram or a magnified stretch (zoom) of one channel
     /// (<see cref="MathArg.Source"/>). The result is its <see cref="IChnlPrsnt.Pack"/> (values in
     /// <see cref="Unit"/>) and, in Y indices of its scale, its block; it is also kept as "Mn" for
     /// the formulas.
@@ -39,6 +39,7 @@ namespace GarviMex.Core
         private Envelope _Envelope;
         private HistAverage _HistAverage;
         private bool _Reset = true;
+        private SamplingPrsnt _ZoomSampling;
 
         public MathPrsnt(ChannelId id, DsoPrsnt dso) : base(id, dso.Timebase)
         {
@@ -69,6 +70,14 @@ namespace GarviMex.Core
             get => _Args;
             set { if (SetProperty(ref _Args, value)) InitFlag(); }
         }
+
+        /// <summary>
+        /// The timebase; a zoom channel has a horizontal scale and position of its own, from a
+        /// tenth of its source's scale, centred.
+        /// </summary>
+        public override SamplingPrsnt Sampling => Args is MathZoomArg zoom
+            ? _ZoomSampling ??= new SamplingPrsnt((_Dso.TryGetChannel(zoom.Source, out var source) ? source.Sampling : base.Sampling).Scale / 10)
+            : base.Sampling;
 
         /// <summary>Why the formula gave no result (compiler or run error); empty when it did.</summary>
         public string ErrMessage { get; private set; } = "";
@@ -137,6 +146,9 @@ namespace GarviMex.Core
                         break;
                     case MathEyeArg eye:
                         Eye(eye, ToVector(source), reset);
+                        break;
+                    case MathZoomArg _:
+                        Zoom(source);
                         break;
                     default:
                         RunFormula(source);
@@ -306,6 +318,34 @@ namespace GarviMex.Core
             SetResult(new Vector(eye, "s", "#", properties.SampInterval), DrawMethod.Eye, properties);
         }
 
+        /// <summary>
+        /// The stretch of the source's frame that the channel's own scale and position cover (the
+        /// window the MathZoom views mark), across the screen; its timing is the source's.
+        /// </summary>
+        private void Zoom(IChnlPrsnt chnl)
+        {
+            var source = ToVector(chnl);
+            if (source == null) { SetResult(null, DrawMethod.Line, null); return; }
+            var timing = chnl.Pack.Properties;
+            int n = source.Elements.GetLength(1);
+            double ratio = Sampling.Scale / timing.TmbScale.Item2;
+            double left = timing.TmbPosition.Item1 - (Sampling.PosIndexBymDiv - timing.TmbPosition.Item1) * ratio - ratio * Constants.MAX_XPOS_IDX / 2;
+            int first = Math.Clamp((int)Math.Round(left / Constants.MAX_XPOS_IDX * n), 0, n - 1);
+            int count = Math.Clamp((int)Math.Round(ratio * n), 1, n - first);
+            var values = new double[source.Elements.GetLength(0), count];
+            for (int r = 0; r < values.GetLength(0); r++)
+                for (int j = 0; j < count; j++)
+                    values[r, j] = source.Elements[r, first + j];
+            var properties = new WfmPackProperties
+            {
+                SampInterval = source.SampInterval,
+                TmbPosition = (timing.TmbPosition.Item1, timing.TmbPosition.Item2 + first * source.SampInterval),
+                TmbScale = timing.TmbScale,
+                TmbUnit = timing.TmbUnit,
+            };
+            SetResult(new Vector(values, source.XUnit, source.YUnit, source.SampInterval), DrawMethod.Line, properties);
+        }
+
         /// <summary>Keeps <paramref name="result"/> (null: none) as the pack and the block, and as "Mn" for the formulas.</summary>
         private void SetResult(Vector result, DrawMethod draw, WfmPackProperties timing)
         {
@@ -339,17 +379,18 @@ namespace GarviMex.Core
         }
 
         /// <summary>
-        /// The block the views draw: a trace in Y indices of the scale (0 at the zero line), bins
-        /// and eye hits as they are; the row spans the screen.
+        /// The block the views draw: a trace in Y indices of the scale (0 at the channel's
+        /// position), bins and eye hits as they are; the row spans the screen.
         /// </summary>
         private WfmVuBlock Block(double[][] rows, DrawMethod draw)
         {
             int n = rows.Length == 0 ? 0 : rows[0].Length;
             var buffer = new double[rows.Length, n];
             double perUnit = draw == DrawMethod.Line ? Constants.IDX_PER_YDIV / Scale : 1;
+            double offset = draw == DrawMethod.Line ? PosIndexBymDiv : 0;
             for (int r = 0; r < rows.Length; r++)
                 for (int j = 0; j < n; j++)
-                    buffer[r, j] = rows[r][j] * perUnit;
+                    buffer[r, j] = rows[r][j] * perUnit + offset;
             return new WfmVuBlock { Buffer = buffer, Start = 0, ZoomRatio = Math.Max(1, n) / Constants.MAX_XPOS_IDX };
         }
     }
