@@ -604,7 +604,7 @@ public class Tmc
         var baseTime = DateTime.Now;
         long loopCount = 0;
         var overLap = new OVERLAPPED();
-        while (_working)
+        while (_working && !_updating)
         {
             loopCount++;
             overLap = (OVERLAPPED)Marshal.PtrToStructure(handleOverlap[k].AddrOfPinnedObject(), typeof(OVERLAPPED));
@@ -995,9 +995,11 @@ public class Tmc
             return false;
         }
         // The update ends the session's loops; the tick thread's polls of endpoint 0 end before
-        // the update's own requests are set up on it.
+        // the update's own requests are set up on it, and the transfer thread has cancelled its
+        // reads and closed their events before the device restarts (and signals the reads it holds).
         _updating = true;
         _tickTask?.Wait();
+        _workTask?.Wait();
         
         // 如果不是跨平台更新，则进入到bootLoader中，更新完全部后在进入到执行实体
         if (UsbState == UsbState.IsApp)

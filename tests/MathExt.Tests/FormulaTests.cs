@@ -1,6 +1,10 @@
 using GarviMex.MathExt;
 using Xunit;
 
+// One test at a time: Mono 6.8 crashes now and then (SIGSEGV in its class lookup) while several test
+// threads load and JIT the same classes at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MathExt.Tests
 {
     public class FormulaTests
