@@ -144,10 +144,9 @@ namespace GarviMex.U2
                     _RemoveList.Add(mathChannel.Id);
                     continue;
                 }
-                // A math channel whose arguments are not zoom arguments ends the whole update,
-                // skipping the later entries and the pending removals.
+                // A math channel whose arguments are not zoom arguments has no window and is passed over.
                 if (!((mathChannel as MathPrsnt).Args is MathZoomArg args))
-                    return true;
+                    continue;
                 if (!Program.Oscilloscope.TryGetChannel(args.Source, out var sourceChannel))
                     continue;
                 item.Value.Visibily = sourceChannel.Active;

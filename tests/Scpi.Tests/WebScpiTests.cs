@@ -258,42 +258,44 @@ namespace GarviMex.Scpi.Tests
         [Fact]
         public void ZoomMathChannelIsTheMiddleTenthOfItsSourceMarkedOnTheAreaWhileFocused()
         {
-            var m1 = _Program.Dso.Maths[0];
-            Assert.Equal("ZOOM;CHAN1", _Program.Query(":MATH:ADDN;:MATH:MATH1:TYPe ZOOM;:MATH:MATH1:ZOOM:SOURce CHANnel1;:MATH:MATH1:TYP?;:MATH:MATH1:ZOOM:SOUR?"));
-            _Program.Query(":MATH:MATH1:ZOOM:SOURce MATH2;:MATH:MATH1:ZOOM:SOUR?");
-            Assert.Equal("CHAN1", _Program.Query(":MATH:MATH1:ZOOM:SOUR?"));
+            var m2 = _Program.Dso.Maths[1];
+            Assert.Equal("ZOOM;CHAN1", _Program.Query(":MATH:ADDN;:MATH:ADDN;:MATH:MATH2:TYPe ZOOM;:MATH:MATH2:ZOOM:SOURce CHANnel1;:MATH:MATH2:TYP?;:MATH:MATH2:ZOOM:SOUR?"));
+            _Program.Query(":MATH:MATH2:ZOOM:SOURce MATH1;:MATH:MATH2:ZOOM:SOUR?");
+            Assert.Equal("CHAN1", _Program.Query(":MATH:MATH2:ZOOM:SOUR?"));
             int n = _Program.Dso.Measure.Presenter.Count + 1;
             var area = _Program.OnUi(() => _Program.Form.MultiWindowManager.GetWindow(0).Area.Controls.OfType<VeldridControl>().Single());
             try
             {
-                _Program.Query($":CHAN1:DISP ON;:MEAS:ITEM{n}:SOUR M1;:MEAS:ITEM{n}:TYP PKPK;:MEAS:ITEM{n}:TYP?");
-                Assert.True(RemoteProgram.WaitFor(() => m1.Pack != null && _Program.Dso.Measure.Presenter[n - 1].Statistic.Count > 0));
+                _Program.Query($":CHAN1:DISP ON;:MEAS:ITEM{n}:SOUR M2;:MEAS:ITEM{n}:TYP PKPK;:MEAS:ITEM{n}:TYP?");
+                Assert.True(RemoteProgram.WaitFor(() => m2.Pack != null && _Program.Dso.Measure.Presenter[n - 1].Statistic.Count > 0));
                 _Program.Query(":STOP;*OPC?");
-                // The frame kept: M1 is CH1's middle tenth, and its peak-to-peak is that stretch's.
+                // The frame kept: M2 is CH1's middle tenth, and its peak-to-peak is that stretch's.
                 _Program.Dso.TryGetChannel(ChannelId.CH1, out var ch1);
                 int length = ch1.Pack.Buffer.GetLength(1), first = (int)Math.Round(length * 0.45);
                 var stretch = Enumerable.Range(first, (int)Math.Round(length * 0.1)).Select(i => GarviMex.Core.Tools.Quantity.ConvertByPrefix(ch1.Pack.Buffer[0, i], ch1.Prefix, GarviMex.Core.Tools.Prefix.None)).ToArray();
-                Assert.Equal(stretch, m1.Pack.Buffer.Cast<double>());
+                Assert.Equal(stretch, m2.Pack.Buffer.Cast<double>());
                 Assert.Equal(stretch.Max() - stretch.Min(), double.Parse(_Program.Query($":MEAS:ITEM{n}:VAL?")), 3);
 
-                // Focused, its window is marked on the area in its colour.
-                DsoPrsnt.FocusId = m1.Id;
-                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => MarkedWindow(area)) == (4500f, 5500f, m1.DrawColor)), $"marked {_Program.OnUi(() => MarkedWindow(area))}");
+                // Focused, its window is marked on the area in its colour, M1 (not a zoom) on beside it.
+                DsoPrsnt.FocusId = m2.Id;
+                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => MarkedWindow(area)) == (4500f, 5500f, m2.DrawColor)), $"marked {_Program.OnUi(() => MarkedWindow(area))}");
+                DsoPrsnt.FocusId = ChannelId.CH1;
+                Assert.True(RemoteProgram.WaitFor(() => _Program.OnUi(() => MarkedWindow(area)) == null));
             }
             finally
             {
                 DsoPrsnt.FocusId = ChannelId.CH1;
-                _Program.Query($":RUN;:MEAS:ITEM{n}:DISP OFF;:MATH:MATH1:TYPe CUSTom;:MATH:MATH1:DELete;:MATH:MATH1:TYP?");
+                _Program.Query($":RUN;:MEAS:ITEM{n}:DISP OFF;:MATH:MATH2:TYPe CUSTom;:MATH:MATH2:DELete;:MATH:MATH1:DELete;:MATH:MATH2:TYP?");
             }
         }
 
-        /// <summary>The X band a visible math zoom window marks on <paramref name="control"/>, with its colour; null when none shows.</summary>
+        /// <summary>The X band a visible math zoom window with its bounds set marks on <paramref name="control"/>, with its colour; null when none shows.</summary>
         private static (float, float, Color)? MarkedWindow(VeldridControl control)
         {
-            var mark = control.Series.OfType<MathZoomPlot>().FirstOrDefault(x => x.Visibily);
+            float Field(MathZoomPlot plot, string name) => (float)typeof(MathZoomPlot).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plot);
+            var mark = control.Series.OfType<MathZoomPlot>().FirstOrDefault(x => x.Visibily && !float.IsNaN(Field(x, "_Left")));
             if (mark == null) return null;
-            float Field(string name) => (float)typeof(MathZoomPlot).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mark);
-            return ((float)Math.Round(Field("_Left")), (float)Math.Round(Field("_Right")), mark.BackColor);
+            return ((float)Math.Round(Field(mark, "_Left")), (float)Math.Round(Field(mark, "_Right")), mark.BackColor);
         }
 
         /// <summary>Where the spectrum of <paramref name="math"/> drawn on <paramref name="control"/> is highest (Hz); null when none is drawn.</summary>
