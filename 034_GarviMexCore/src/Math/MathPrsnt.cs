@@ -332,10 +332,6 @@ namespace GarviMex.Core
             double left = timing.TmbPosition.Item1 - (Sampling.PosIndexBymDiv - timing.TmbPosition.Item1) * ratio - ratio * Constants.MAX_XPOS_IDX / 2;
             int first = Math.Clamp((int)Math.Round(left / Constants.MAX_XPOS_IDX * n), 0, n - 1);
             int count = Math.Clamp((int)Math.Round(ratio * n), 1, n - first);
-            var values = new double[source.Elements.GetLength(0), count];
-            for (int r = 0; r < values.GetLength(0); r++)
-                for (int j = 0; j < count; j++)
-                    values[r, j] = source.Elements[r, first + j];
             var properties = new WfmPackProperties
             {
                 SampInterval = source.SampInterval,
@@ -343,7 +339,7 @@ namespace GarviMex.Core
                 TmbScale = timing.TmbScale,
                 TmbUnit = timing.TmbUnit,
             };
-            SetResult(new Vector(values, source.XUnit, source.YUnit, source.SampInterval), DrawMethod.Line, properties);
+            SetResult(source.SubVector(1, first, count), DrawMethod.Line, properties);
         }
 
         /// <summary>Keeps <paramref name="result"/> (null: none) as the pack and the block, and as "Mn" for the formulas.</summary>
