@@ -482,12 +482,17 @@ namespace EventBus
                 if (_list.Count == 0)
                     return;
 
-                // Where is lazy and runs during the foreach over the live list, so a handler must
-                // not subscribe or unsubscribe on this same event object while it is being
-                // published. List enumeration throws InvalidOperationException once the list
-                // changes. Subscribers run in subscription order, and the first handler that sets
-                // Handle stops the rest.
-                foreach (var subscrib in _list.Where(x => PropertiesToolkit.FilterRule(x.Properties, properties) && x.HasDelegate))
+                // The subscribers are copied under the lock and Where runs over that copy, so a
+                // handler may subscribe or unsubscribe on this same event object while it is being
+                // published; such changes apply from the next publish. Subscribers run in
+                // subscription order, and the first handler that sets Handle stops the rest.
+                List<ActionValue<TData>> snapshot;
+                lock (_list)
+                {
+                    snapshot = _list.ToList();
+                }
+
+                foreach (var subscrib in snapshot.Where(x => PropertiesToolkit.FilterRule(x.Properties, properties) && x.HasDelegate))
                 {
                     if (subscrib.Invoke(sender, data, this))
                         return;
@@ -503,7 +508,10 @@ namespace EventBus
             {
                 // This removes only the subscription carrying this id; an unknown or already
                 // removed id leaves the list unchanged.
-                _list.RemoveAll(x => x.IntPtr == guid);
+                lock (_list)
+                {
+                    _list.RemoveAll(x => x.IntPtr == guid);
+                }
             }
 
             /// <summary>
@@ -525,20 +533,29 @@ namespace EventBus
                     properties = Properties.Default;
                 }
 
-                _list.Add(new ActionValue<TData>(action, properties, index));
-                // Ids start at 0 and grow by one per subscription on this event object only, and
-                // Clear does not reset the counter. E.g. three subscriptions get 0, 1, 2, and
-                // after UnSubscrip(1) the next one gets 3. The same id from two different event
-                // objects names two unrelated subscriptions.
-                IntPtr intPtr = (IntPtr)index;
-                index++;
-                return intPtr;
+                lock (_list)
+                {
+                    _list.Add(new ActionValue<TData>(action, properties, index));
+                    // Ids start at 0 and grow by one per subscription on this event object only, and
+                    // Clear does not reset the counter. E.g. three subscriptions get 0, 1, 2, and
+                    // after UnSubscrip(1) the next one gets 3. The same id from two different event
+                    // objects names two unrelated subscriptions.
+                    IntPtr intPtr = (IntPtr)index;
+                    index++;
+                    return intPtr;
+                }
             }
 
             /// <summary>
             /// Cancel all subscriptions without exception.
             /// </summary>
-            public void Clear() => _list.Clear();
+            public void Clear()
+            {
+                lock (_list)
+                {
+                    _list.Clear();
+                }
+            }
 
             #region Await
             /// <summary>
@@ -557,7 +574,13 @@ namespace EventBus
                 if (_list.Count == 0)
                     return;
 
-                foreach (var val in _list.Where(x => PropertiesToolkit.FilterRule(x.Properties, properties) && x.HasDelegate))
+                List<ActionValue<TData>> snapshot;
+                lock (_list)
+                {
+                    snapshot = _list.ToList();
+                }
+
+                foreach (var val in snapshot.Where(x => PropertiesToolkit.FilterRule(x.Properties, properties) && x.HasDelegate))
                 {
                     // Each handler runs on the thread pool but is awaited before the next one
                     // starts, so order and the Handle stop rule match the synchronous Publish. An
