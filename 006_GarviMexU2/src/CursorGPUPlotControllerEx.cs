@@ -109,6 +109,7 @@ namespace GarviMex.U2
         /// </summary>
         private void InitSources()
         {
+            _Sources.Clear();
             for (int i = 0; i < ChannelIdExt.AnaChnlNum; i++)
             {
                 _Sources.Add((ChannelId)i);
@@ -232,9 +233,10 @@ namespace GarviMex.U2
                     _HoriCursorPlot.TextVisible = _HoriCursorPlot.LeftText.Visibily = _HoriCursorPlot.MiddleText.Visibily = _HoriCursorPlot.RightText.Visibily = _Prsnt.DataDisplayMode && TextVisible;
                 }
 
-                // An unknown cursor source means the image lists no longer cover it. The sources
-                // and both plots' images are rebuilt together so the slot indices stay aligned.
-                if (!_Sources.Contains(_Prsnt.HCursor.Source))
+                // A cursor source that has a channel but no place in the list is not covered by
+                // the image lists. The sources and both plots' images are rebuilt together so the
+                // slot indices stay aligned; a source without a channel rebuilds nothing.
+                if (!_Sources.Contains(_Prsnt.HCursor.Source) && Program.Oscilloscope.TryGetChannel(_Prsnt.HCursor.Source, out _))
                 {
                     InitSources();
                     InitHoriCursorImages();
@@ -275,13 +277,13 @@ namespace GarviMex.U2
                     _VertCursorPlot.TextVisible = _VertCursorPlot.LeftText.Visibily = _VertCursorPlot.MiddleText.Visibily = _VertCursorPlot.RightText.Visibily = _Prsnt.DataDisplayMode && TextVisible;
                 }
 
-                int isVerticalSyncSourceAnalog = _Sources.FindIndex(s => s == _Prsnt.VCursor.Source);
-                if (!_Sources.Contains(_Prsnt.HCursor.Source))
+                if (!_Sources.Contains(_Prsnt.VCursor.Source) && Program.Oscilloscope.TryGetChannel(_Prsnt.VCursor.Source, out _))
                 {
                     InitSources();
                     InitHoriCursorImages();
                     InitVertCursorImages();
                 }
+                int isVerticalSyncSourceAnalog = _Sources.FindIndex(s => s == _Prsnt.VCursor.Source);
 
                 if (!_PlotBaseDictionary.ContainsKey(_Prsnt.SyncSource)) isVerticalSyncSourceAnalog = _Sources.Count - 1 + 1;
 
