@@ -76,6 +76,7 @@ namespace GarviMex.U2
             set
             {
                 _ScottPlotFormControl = value;
+                TmUpdate.SynchronizingObject = value;
 
                 CreatLine();
             }
@@ -104,8 +105,8 @@ namespace GarviMex.U2
             _PlotBaseDictionary = plotBaseDictionary;
             _Prsnt = prsnt;
 
-            // System.Timers.Timer raises Elapsed on a thread-pool thread, so UpdateDataView runs
-            // off the UI thread.
+            // Elapsed is marshalled to the plot control's thread through SynchronizingObject, so
+            // UpdateDataView runs on the UI thread once the control is set.
             TmUpdate.Elapsed += TmUpdate_Elapsed;
             TmUpdate.AutoReset = true;
         }
