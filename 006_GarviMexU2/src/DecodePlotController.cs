@@ -99,6 +99,7 @@ namespace GarviMex.U2
             if (this._VLIndicationAreaDictionary.ContainsKey(channelId))
             {
                 this._VLIndicationAreaDictionary.TryRemove(channelId, out VLIndicationArea vla);
+                this._IndicationAreaDictionary.TryRemove(channelId, out IndicationArea ia);
                 ScottPlotFormControl.Plot.Remove(vla);
             }
         }
@@ -253,7 +254,7 @@ namespace GarviMex.U2
             ivla.Margin = (0, 3, 0, 3);
             this._VLIndicationAreaDictionary.TryAdd(channel.Id, ivla);
             // The marker goes into both this controller's dictionary and the shared
-            // indication-area dictionary, and Remove only clears the first.
+            // indication-area dictionary, and Remove clears both.
             _IndicationAreaDictionary.TryAdd(channel.Id, ivla);
             ivla.Name = channel.Id.ToString();
             ivla.Color = channel.DrawColor;
