@@ -23,9 +23,14 @@ namespace GarviMex.U2
             get { return _ScottPlotFormControl; }
             set
             {
+                if (_ScottPlotFormControl != null)
+                {
+                    _ScottPlotFormControl.PlottableDropped -= ScottPlotFormControl_PlottableDropped;
+                    _ScottPlotFormControl.PlottableDragged -= ScottPlotFormControl_PlottableDragged;
+                }
                 _ScottPlotFormControl = value;
-                // Handlers are attached on every assignment and never detached here, so assigning
-                // the same control twice makes each drag and drop run twice.
+                // Handlers are moved from the previous control to the new one, so each drag and
+                // drop runs once.
                 ScottPlotFormControl.PlottableDropped += ScottPlotFormControl_PlottableDropped;
                 ScottPlotFormControl.PlottableDragged += ScottPlotFormControl_PlottableDragged;
             }
@@ -127,6 +132,10 @@ namespace GarviMex.U2
         /// </summary>
         public void ZoomUpdate(ChannelId curFigureFocusId, int centerX, double scaleX, int centerY, double scaleY)
         {
+            _CenterX = centerX;
+            _ScaleX = scaleX;
+            _CenterY = centerY;
+            _ScaleY = scaleY;
             foreach (var item in _DigitalWavePlotDictionary)
             {
                 if (Program.Oscilloscope.TryGetChannel(item.Key, out IChnlPrsnt chnlPrsnt))
@@ -270,6 +279,10 @@ namespace GarviMex.U2
         /// </summary>
         public void Update(ChannelId curFigureFocusId)
         {
+            _CenterX = 0;
+            _ScaleX = 1d;
+            _CenterY = 0;
+            _ScaleY = 1d;
             foreach (var item in _DigitalWavePlotDictionary)
             {
                 if (Program.Oscilloscope.TryGetChannel(item.Key, out IChnlPrsnt chnlPrsnt))
@@ -353,6 +366,11 @@ namespace GarviMex.U2
             }
             _DigitalWavePlotDictionary?.Clear();
             _VLArrowIndicationAreaDictionary?.Clear();
+            if (_ScottPlotFormControl != null)
+            {
+                _ScottPlotFormControl.PlottableDropped -= ScottPlotFormControl_PlottableDropped;
+                _ScottPlotFormControl.PlottableDragged -= ScottPlotFormControl_PlottableDragged;
+            }
         }
 
         private void ScottPlotFormControl_PlottableDragged(object sender, System.EventArgs e)
@@ -383,8 +401,8 @@ namespace GarviMex.U2
                         }
                     }
                     // Converts the dropped pixel back to plot units and undoes the zoom
-                    // (unit*scaleY + centerY). _ScaleY and _CenterY are never updated in this
-                    // class, so they stay 1 and 0.
+                    // (unit*scaleY + centerY). _ScaleY and _CenterY hold the values of the last
+                    // Update or ZoomUpdate.
                     digChnlPrst.SetPosIndexAt(bitIndex, ScottPlotFormControl.Plot.YAxis.Dims.GetUnit((float)item.GetIndicationValue()) * _ScaleY + _CenterY);
                     item.PosIndexEnabled = true;
                 }
