@@ -153,7 +153,7 @@ namespace GarviMex.U2.Figure.GPU.PlotController
 
         /// <summary>
         /// Unknown ids are ignored. Otherwise this detaches the plot from the series, disposes it,
-        /// and drops the first controller with the same ID.
+        /// and drops every controller with the same ID.
         /// </summary>
         public void Remove(Guid id)
         {
@@ -166,13 +166,15 @@ namespace GarviMex.U2.Figure.GPU.PlotController
                 if(_VeldridControl.Series.Contains(rect))
                     _VeldridControl.Series.Remove(rect);
                 rect.Dispose();
+                _IsDragRect = false;
             }
             _RectPlots.Remove(id);
 
             var controller = _Controllers.FirstOrDefault(c => c.ID == id);
-            if (controller != null)
+            while (controller != null)
             {
                 _Controllers.Remove(controller);
+                controller = _Controllers.FirstOrDefault(c => c.ID == id);
             }
         }
 
