@@ -264,7 +264,7 @@ namespace GarviMex.U2.Figure.GPU.PlotController
 
             #region 判断极值
             // Infinite, NaN or extreme sentinel values show as "--" instead of a number.
-            if (!double.IsFinite(_PwrPSRRPrsnt.Max) || _PwrPSRRPrsnt.Max == double.MaxValue || _PwrPSRRPrsnt.Max == double.MinValue)
+            if (!double.IsFinite(_PwrPSRRPrsnt?.Max ?? double.NaN) || _PwrPSRRPrsnt.Max == double.MaxValue || _PwrPSRRPrsnt.Max == double.MinValue)
             {
                 _StrMax = " --";
             }
@@ -272,7 +272,7 @@ namespace GarviMex.U2.Figure.GPU.PlotController
             {
                 _StrMax = " " + _PwrPSRRPrsnt.Max.ToString("##0.###") + "dB";
             }
-            if (!double.IsFinite(_PwrPSRRPrsnt.MaxFre) || _PwrPSRRPrsnt.MaxFre == double.MaxValue || _PwrPSRRPrsnt.MaxFre == double.MinValue)
+            if (!double.IsFinite(_PwrPSRRPrsnt?.MaxFre ?? double.NaN) || _PwrPSRRPrsnt.MaxFre == double.MaxValue || _PwrPSRRPrsnt.MaxFre == double.MinValue)
             {
                 _StrMax_freq = "--";
             }
@@ -280,7 +280,7 @@ namespace GarviMex.U2.Figure.GPU.PlotController
             {
                 _StrMax_freq = "@" + new Quantity(_PwrPSRRPrsnt.MaxFre, Prefix.Kilo, QuantityUnit.Hz).ToString("G3", true);
             }
-            if (!double.IsFinite(_PwrPSRRPrsnt.Min) || _PwrPSRRPrsnt.Min == double.MaxValue || _PwrPSRRPrsnt.Min == double.MinValue)
+            if (!double.IsFinite(_PwrPSRRPrsnt?.Min ?? double.NaN) || _PwrPSRRPrsnt.Min == double.MaxValue || _PwrPSRRPrsnt.Min == double.MinValue)
             {
                 _StrMin = " --";
             }
@@ -288,7 +288,7 @@ namespace GarviMex.U2.Figure.GPU.PlotController
             {
                 _StrMin = " " + _PwrPSRRPrsnt.Min.ToString("##0.###") + "dB";
             }
-            if (!double.IsFinite(_PwrPSRRPrsnt.MinFre) || _PwrPSRRPrsnt.MinFre == double.MaxValue || _PwrPSRRPrsnt.MinFre == double.MinValue)
+            if (!double.IsFinite(_PwrPSRRPrsnt?.MinFre ?? double.NaN) || _PwrPSRRPrsnt.MinFre == double.MaxValue || _PwrPSRRPrsnt.MinFre == double.MinValue)
             {
                 _StrMin_freq = "--";
             }
