@@ -169,6 +169,7 @@ namespace GarviMex.U2
                             true,
                             4);
                         UpdateHTIndicationArea(tp.PosIndexBymDiv, curFigureFocusId);
+                        _HTIndicationArea.IsVisible = true;
                     }
                     else if (channel.Sampling is SamplingPrsnt sampling)
                     {
@@ -518,7 +519,7 @@ namespace GarviMex.U2
                         {
                             // Levels are drawn only for analog sources; other sources hide marker
                             // A.
-                            if (alp.Source.Value.IsAnalog())
+                            if (alp.Source != null && alp.Source.Value.IsAnalog())
                             {
                                 _VRIndicationAreaA.IsVisible = true;
                                 var y = ScottPlotFormControl.Plot.YAxis.Dims.GetPixel(alp.RelPosIndex);
