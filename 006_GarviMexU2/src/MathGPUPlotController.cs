@@ -457,8 +457,8 @@ namespace GarviMex.U2
                     plot.SetVisiblities(args.NormalLine, args.MaxHoldLine, args.MinHoldLine, args.AverageLine);
 
                     plot.SetAllLinesDatas(args.VuDatabaseNormal.Current.Buffer.Cast<double>().Select(x => (float)x).ToArray(), args.VuDatabaseMaxHold.Current.Buffer.Cast<double>().Select(x => (float)x).ToArray(), args.VuDatabaseMinHold.Current.Buffer.Cast<double>().Select(x => (float)x).ToArray(), args.VuDatabaseAverage.Current.Buffer.Cast<double>().Select(x => (float)x).ToArray());
-                    // Gates and result text are refreshed only while EnableFreqMeasure is false.
-                    if (!args.EnableFreqMeasure && _FreqMeasureGates != null)
+                    // Gates and result text are refreshed only while EnableFreqMeasure is true.
+                    if (args.EnableFreqMeasure && _FreqMeasureGates != null)
                     {
                         _FreqMeasureGates.SetAllAreaBoundary(args.MeasureGates);
                         var textArray = GetMeasResultTextArray(args.MeasureResults);
@@ -861,9 +861,9 @@ namespace GarviMex.U2
             //光标拖拽时
             (linePlot.Cursors[0] as IDropRender).Dragged += (object sender, PointF args) =>
             {
-                // This handler stores args.Y without the unit conversion that the CreateLinePlot
+                // This handler stores args.Y with the same unit conversion that the CreateLinePlot
                 // handler uses.
-                channel.PosIndexBymDiv = Math.Clamp(args.Y, linePlot.LineRange.MinY, linePlot.LineRange.MaxY);
+                channel.PosIndexBymDiv = Math.Clamp(args.Y * 1000 / Constants.IDX_PER_YDIV, linePlot.LineRange.MinY, linePlot.LineRange.MaxY);
             };
             //光标被选中
             (linePlot.Cursors[0] as IDropRender).MouseDown += (object sender, PointF args) =>
