@@ -76,7 +76,7 @@ namespace GarviMex.U2
         {
             // A mode change rebuilds the plottable, since mask and limit tests use different
             // polygon types.
-            if (_PassFailMode != _Prsnt.Mode)
+            if (_Prsnt is not null && _PassFailMode != _Prsnt.Mode)
             {
                 
                 CreatPolygon();
@@ -111,6 +111,10 @@ namespace GarviMex.U2
                             }
 
                             _Polygons.Polys = allMask;
+                        }
+                        if (_LimitPolygon is not null)
+                        {
+                            _LimitPolygon.IsVisible = true;
                         }
                     }
                     else
