@@ -445,6 +445,14 @@ namespace GarviMex.U2
 
         public void Dispose()
         {
+            foreach (var kv in _WavePlotDictionary.ToList())
+            {
+                ScottPlotFormControl!.Plot.Remove(kv.Value);
+            }
+            foreach (var kv in _VLIndicationAreaDictionary.ToList())
+            {
+                ScottPlotFormControl!.Plot.Remove(kv.Value);
+            }
             _WavePlotDictionary.Clear();
             _VLIndicationAreaDictionary.Clear();
         }
