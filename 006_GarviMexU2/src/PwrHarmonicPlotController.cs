@@ -129,9 +129,9 @@ namespace GarviMex.U2
 
             var colors = new Color[hrIndexes.Count + 1];
             colors[0] = Color.Blue;
-            // Colors index 1 even when the list is empty, so at least one harmonic index is
-            // required.
-            colors[1] = Color.Blue;
+            // Colors index 1 only when at least one harmonic index is present.
+            if (colors.Length > 1)
+                colors[1] = Color.Blue;
             for (int i = 2; i < colors.Length; i++)
             {
                 colors[i] = Color.Green;
