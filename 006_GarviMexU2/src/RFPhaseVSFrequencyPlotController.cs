@@ -193,9 +193,9 @@ namespace GarviMex.U2
                         vlIndicationArea.Label = curChnl.PhaseVSFrequencyLabel;
                     }
 
-                    // The focused channel sets the vertical axis here; when data is present, the
-                    // block below sets it again for each active channel, so the last one looped
-                    // over decides it.
+                    // The focused channel sets the vertical axis here; when data is present and the
+                    // focus is on a channel this figure does not show, the block below sets it for
+                    // each active channel, so the last one looped over decides it.
                     if (pair.Key == DsoPrsnt.FocusId)
                     {
                         if (vlIndicationArea != null)
@@ -221,9 +221,9 @@ namespace GarviMex.U2
                         vlIndicationArea.SetPosition(ScottPlotFormControl.Plot.YAxis.Dims.GetPixel(curChnl.PhaseVSFrequencyPositionV));
                     }
 
-                    // The check reads channel.VuDatabase, while the samples below come from
-                    // VuDatabasePhaseVSFrequency.
-                    if (channel.VuDatabase?.Current != null)
+                    // The check reads VuDatabasePhaseVSFrequency, the same database the samples
+                    // below come from.
+                    if (curChnl.VuDatabasePhaseVSFrequency?.Current != null)
                     {
                         {
                             pair.Value.IsVisible = curChnl.PhaseVSFrequencyActive;
@@ -236,7 +236,8 @@ namespace GarviMex.U2
                         // channel's own prefix.
                         ScottPlotFormControl.Plot.ResetTimebaseParameter(curChnl.PhaseVSFrequencyPositionH, curChnl.PhaseVSFrequencyScaleH, ScottPlot.Prefix.Milli.ToString(), curChnl.PhaseVSFrequencyUnitH);
 
-                        ScottPlotFormControl.Plot.ResetChannelParameter(curChnl.PhaseVSFrequencyPositionV, curChnl.PhaseVSFrequencyScaleV, curChnl.Prefix.ToString(), curChnl.PhaseVSFrequencyUnitV.ToString());
+                        if (!_PlotBaseDictionary.ContainsKey(DsoPrsnt.FocusId))
+                            ScottPlotFormControl.Plot.ResetChannelParameter(curChnl.PhaseVSFrequencyPositionV, curChnl.PhaseVSFrequencyScaleV, curChnl.Prefix.ToString(), curChnl.PhaseVSFrequencyUnitV.ToString());
                     }
                 }
             }
