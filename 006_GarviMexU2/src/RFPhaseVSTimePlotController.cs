@@ -201,9 +201,9 @@ namespace GarviMex.U2
                         // so the marker follows scale changes.
                         indica.SetPosition(this.ScottPlotFormControl.Plot.YAxis.Dims.GetPixel(phaseVSTime.PhaseVSTimePositionV));
                     }
-                    // The check reads the general VuDatabase, but the data below comes from
-                    // VuDatabasePhaseVSTime.
-                    if (channel.VuDatabase?.Current != null)
+                    // The check reads the general VuDatabase and VuDatabasePhaseVSTime, which
+                    // supplies the data below.
+                    if (channel.VuDatabase?.Current != null && phaseVSTime.VuDatabasePhaseVSTime?.Current != null)
                     {
                         item.Value.IsVisible = phaseVSTime.PhaseVSTimeActive;
                         item.Value.YTs = phaseVSTime.VuDatabasePhaseVSTime.Current.Buffer;
