@@ -174,8 +174,8 @@ namespace GarviMex.U2
                         {
                             indica.IsFocused = true;
                         }
-                        // This focused-only reset is repeated unconditionally below. In the end
-                        // every active channel resets the axis, and the last one iterated wins.
+                        // While the focused channel is shown in this figure, only it resets the
+                        // vertical axis, so its scale, position and unit are the ones shown.
                         this.ScottPlotFormControl.Plot.ResetChannelParameter(rfPresent.PositionV, rfPresent.ScaleV, rfPresent.Prefix.ToString(), rfPresent.PUnit.ToString());
                     }
                     else
@@ -185,7 +185,10 @@ namespace GarviMex.U2
                             indica.IsFocused = false;
                         }
                     }
-                    this.ScottPlotFormControl.Plot.ResetChannelParameter(rfPresent.PositionV, rfPresent.ScaleV, rfPresent.Prefix.ToString(), rfPresent.PUnit.ToString());
+                    // With the focus on a channel this figure does not show, every active channel
+                    // resets the axis, and the last one iterated wins.
+                    if (!_PlotBaseDictionary.ContainsKey(DsoPrsnt.FocusId))
+                        this.ScottPlotFormControl.Plot.ResetChannelParameter(rfPresent.PositionV, rfPresent.ScaleV, rfPresent.Prefix.ToString(), rfPresent.PUnit.ToString());
                     if (indica != null && _IsDraging == false)
                     {
                         // The marker pixel comes from the reference level, measured from the
