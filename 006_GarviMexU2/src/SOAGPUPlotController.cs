@@ -120,14 +120,14 @@ namespace GarviMex.U2
             double xpos0 = Math.Log10(1 / _PwrSOAPrsnt.MinLogX) / xdiv * GarviMex.ComModel.Constants.MAX_XPOS_IDX;
 
             IChnlPrsnt xchannel = null;
-            if (Program.Oscilloscope.TryGetChannel(_PowerPrsnt.VoltageSrc1, out xchannel))
+            if (!Program.Oscilloscope.TryGetChannel(_PowerPrsnt.VoltageSrc1, out xchannel))
             {
-
+                return;
             }
             IChnlPrsnt ychannel = null;
-            if (Program.Oscilloscope.TryGetChannel(_PowerPrsnt.CurrentSrc1, out ychannel))
+            if (!Program.Oscilloscope.TryGetChannel(_PowerPrsnt.CurrentSrc1, out ychannel))
             {
-
+                return;
             }
 
             if (xchannel?.VuDatabase?.Current != null && ychannel?.VuDatabase?.Current != null)
