@@ -227,12 +227,12 @@ namespace GarviMex.U2
             {
                 //y轴自定义格式进行刻度标注
                 double ylgbyunit = Math.Log10(_PwrSOAPrsnt.MinLogY);
-                double yintbit = Math.Truncate(ylgbyunit);
-                // The offset of the first tick is the fractional part of the log of Min, in index
-                // units. With an integer decade such as Min = 0.01, m10 is 0 and ticks start at
-                // the bottom. For a negative fractional log, the absolute value puts the first
-                // tick above the bottom at the power of ten toward zero.
-                double m10 = Math.Abs(ylgbyunit - yintbit) * yScale;
+                double yintbit = Math.Ceiling(ylgbyunit);
+                // The offset of the first tick is the distance from the log of Min up to the next
+                // whole decade, in index units. With an integer decade such as Min = 0.01, m10 is 0
+                // and ticks start at the bottom. For a fractional log, the first tick sits above
+                // the bottom at the next power of ten above Min.
+                double m10 = (yintbit - ylgbyunit) * yScale;
 
                 // One tick per whole decade plus one. The truncation drops any partial decade at
                 // the top.
@@ -252,8 +252,8 @@ namespace GarviMex.U2
             {
                 // x轴自定义格式进行刻度标注
                 double xlgbxunit = Math.Log10(_PwrSOAPrsnt.MinLogX);
-                double xintbit = Math.Truncate(xlgbxunit);
-                double m11 = Math.Abs(xlgbxunit - xintbit) * xScale;
+                double xintbit = Math.Ceiling(xlgbxunit);
+                double m11 = (xintbit - xlgbxunit) * xScale;
 
                 int tickCount = (int)xdiv + 1;
                 double[] xticksPos = new double[tickCount];
