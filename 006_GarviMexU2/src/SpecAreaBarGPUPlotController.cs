@@ -125,7 +125,7 @@ public class SpecAreaBarGPUPlotController : IGPUPlotController, IDisposable
             _SpecAreaBarPlot.Datas = new double[0, 0];
             _SpecAreaBarPlot.UpdaeBarData();
         }
-        _SpecAreaBarPlot.BarPlotColor = chnlPrsnt.DrawColor;
+        if (isExist) _SpecAreaBarPlot.BarPlotColor = chnlPrsnt.DrawColor;
         return true;
     }
 
