@@ -85,7 +85,12 @@ namespace GarviMex.U2
             else
             {
                 (Program.Oscilloscope.View as DsoForm).Presenter.TryGetChannel(curFigureFocusId, out GarviMex.Core.IChnlPrsnt Ivm);
-                // If the channel lookup fails, Ivm is null and this dereference throws.
+                // If the channel lookup fails, the bars are cleared.
+                if (Ivm == null)
+                {
+                    _SpecAreaBarPlot.YTs = null;
+                    return;
+                }
                 if (Ivm.VuDatabase?.Current != null)
                 {
                     _SpecAreaBarPlot.YTs = Ivm.VuDatabase.Current.Buffer;
