@@ -417,17 +417,18 @@ namespace GarviMex.U2
 
 
             // Checks stop at the first channel that shows an error, so the label names at most one
-            // channel; channels are always CHAN_1 to CHAN_4, whichever group is selected.
-            var isError = ChannelOpenCheck(ChannelId.CHAN_1, RdoCondition1);
+            // channel; channels are the four sources of the selected group.
+            var ofs = (int)CbxSelectGroup.SelectValue * 4;
+            var isError = ChannelOpenCheck(_TrigSources[ofs], RdoCondition1);
             if (isError) return;
 
-            isError = ChannelOpenCheck(ChannelId.CHAN_2, RdoCondition2);
+            isError = ChannelOpenCheck(_TrigSources[ofs + 1], RdoCondition2);
             if (isError) return;
 
-            isError = ChannelOpenCheck(ChannelId.CHAN_3, RdoCondition3);
+            isError = ChannelOpenCheck(_TrigSources[ofs + 2], RdoCondition3);
             if (isError) return;
 
-            ChannelOpenCheck(ChannelId.CHAN_4, RdoCondition4);
+            ChannelOpenCheck(_TrigSources[ofs + 3], RdoCondition4);
         }
 
         private bool ChannelOpenCheck(ChannelId chnnelid, UIRadioButtonGroup uIRadioButton)
