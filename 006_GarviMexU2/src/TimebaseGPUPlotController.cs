@@ -386,7 +386,7 @@ public class TimebaseGPUPlotController : IGPUPlotController, IDisposable
                 }
 
             }
-            if (Program.Oscilloscope.TryGetChannel(_CurFigureFocusId, out var ch))
+            else if (Program.Oscilloscope.TryGetChannel(_CurFigureFocusId, out var ch))
             {
                 // FFT magnitude has no time position, so dragging does nothing for it.
                 if (ch is MathPrsnt math && math.Args?.Type == MathType.FFTMag)
