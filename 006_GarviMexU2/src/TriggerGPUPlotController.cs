@@ -384,6 +384,7 @@ namespace GarviMex.U2
 
 
                             _VisualTriggerPlot[index].RectaglePoints = (pf, pf2, pf3, pf4);
+                            _VisualTriggerPrsnt[index].RectanglePoints = (pf, pf2, pf3, pf4);
 
                             // The new scales and offsets are written back to the trigger item so
                             // the next pass compares against them. Without this the same shift
