@@ -369,9 +369,8 @@ namespace GarviMex.U2
 
             _WavePlot.UpdatePoints(xCurrent.Buffer, yCurrent.Buffer);
             this.ScottPlotFormControl.Series.Add(_WavePlot);
-            // Drag handlers are attached once, when the plot is created, and capture the channels
-            // current at that moment. A later change of source leaves them writing to the old
-            // channels.
+            // Drag handlers are attached once, when the plot is created, and look up the current
+            // X and Y source channels on each drag.
             AddDragArea();
         }
 
@@ -439,11 +438,15 @@ namespace GarviMex.U2
             {
                 // The Y drag is clamped to the visible Y range so the channel position cannot
                 // leave the screen.
+                if (!Program.Oscilloscope.TryGetChannel(_XYPrsnt.SourceY, out ychannel))
+                    return;
                 ychannel.PosIndexBymDiv = Math.Clamp(args.Y, _WavePlot.LineRange.MinY, _WavePlot.LineRange.MaxY);
             };
             this._WavePlot.XCursorPlot.Dragged += (object? sender, PointF args) =>
             {
                 // The X drag takes away half the X span, with no clamp.
+                if (!Program.Oscilloscope.TryGetChannel(_XYPrsnt.SourceX, out xchannel))
+                    return;
                 xchannel.PosIndexBymDiv = args.X - _WavePlot.LineRange.XLenght / 2;
             };
             this._WavePlot.YCursorPlot.MouseDown += (object? sender, PointF args) =>
@@ -647,9 +650,8 @@ namespace GarviMex.U2
             {
                 string yValue1 = ConvertHCursorToString(_XYPrsnt.HCursor[0].Value, _SourceY, out var info1);
                 string yValue2 = ConvertHCursorToString(_XYPrsnt.HCursor[1].Value, _SourceY, out var info2);
-                // A null value from either conversion makes the difference null, and it is passed
-                // on as null.
-                string deltaYValue = new Quantity(Math.Abs((double)(info2.Item1 - info1.Item1)), info1.Item2, info1.Item3).ToString("##0.###", true);
+                // A null value from either conversion leaves the difference as empty text.
+                string deltaYValue = info1.Item1 == null || info2.Item1 == null ? "" : new Quantity(Math.Abs((double)(info2.Item1 - info1.Item1)), info1.Item2, info1.Item3).ToString("##0.###", true);
 
                 if (_HoriCursorPlot != null && _XYPrsnt.DataType == LissajousDataType.Analog)
                 {
@@ -689,7 +691,7 @@ namespace GarviMex.U2
                 //计算水平值
                 var xValue1 = ConvertVCursorToString(_XYPrsnt.VCursor[0].Value, this._SourceX, out var vInfo1);
                 var xValue2 = ConvertVCursorToString(_XYPrsnt.VCursor[1].Value, this._SourceX, out var vInfo2);
-                var deltaXValue = new Quantity(Math.Abs((double)(vInfo2.Item1 - vInfo1.Item1)), vInfo1.Item2, vInfo1.Item3).ToString("##0.###", true);
+                var deltaXValue = vInfo1.Item1 == null || vInfo2.Item1 == null ? "" : new Quantity(Math.Abs((double)(vInfo2.Item1 - vInfo1.Item1)), vInfo1.Item2, vInfo1.Item3).ToString("##0.###", true);
 
                 if (_XYPrsnt.CursorType == LissajousCursorType.Cursor && _XYPrsnt.DataType == LissajousDataType.Analog)
                 {
@@ -716,15 +718,17 @@ namespace GarviMex.U2
             var xValue22 = ConvertVCursorToString(_VertCursorPlot.Node[1].X, this._SourceX, out var vInfo22);
             var yValue22 = ConvertHCursorToString(_VertCursorPlot.Node[1].Y, this._SourceY, out var hInfo22);
 
-            string xDelta = new Quantity(Math.Abs((double)(vInfo22.Item1 - vInfo11.Item1)), vInfo22.Item2, vInfo22.Item3).ToString("##0.###", true);
+            string xDelta = vInfo11.Item1 == null || vInfo22.Item1 == null ? "" : new Quantity(Math.Abs((double)(vInfo22.Item1 - vInfo11.Item1)), vInfo22.Item2, vInfo22.Item3).ToString("##0.###", true);
 
-            string yDelta = new Quantity(Math.Abs((double)(hInfo22.Item1 - hInfo11.Item1)), hInfo22.Item2, hInfo22.Item3).ToString("##0.###", true);
+            string yDelta = hInfo11.Item1 == null || hInfo22.Item1 == null ? "" : new Quantity(Math.Abs((double)(hInfo22.Item1 - hInfo11.Item1)), hInfo22.Item2, hInfo22.Item3).ToString("##0.###", true);
             // The radius is the magnitude of the converted X and Y values, sqrt(x²+y²), in the
-            // prefix of the X value. Example: x=3, y=4 gives r=5. The two prefixes are assumed to
-            // match.
-            rc = new Quantity(Math.Sqrt((double)(vInfo11.Item1 * vInfo11.Item1 + hInfo11.Item1 * hInfo11.Item1)), vInfo11.Item2, vInfo11.Item3).ToString("##0.###", true);
+            // prefix of the X value. Example: x=3, y=4 gives r=5. The Y value is first converted
+            // to the prefix of the X value.
+            var r1 = RadiusInXPrefix(vInfo11, hInfo11);
+            var r2 = RadiusInXPrefix(vInfo22, hInfo22);
+            rc = r1 == null ? "" : new Quantity(r1.Value, vInfo11.Item2, vInfo11.Item3).ToString("##0.###", true);
 
-            rn = new Quantity(Math.Sqrt((double)(vInfo22.Item1 * vInfo22.Item1 + hInfo22.Item1 * hInfo22.Item1)), vInfo22.Item2, vInfo22.Item3).ToString("##0.###", true);
+            rn = r2 == null ? "" : new Quantity(r2.Value, vInfo22.Item2, vInfo22.Item3).ToString("##0.###", true);
 
             if (_XYPrsnt.CursorType == LissajousCursorType.Node && _XYPrsnt.DataType == LissajousDataType.Analog)
             {
@@ -786,11 +790,13 @@ namespace GarviMex.U2
 
                 // The presenter receives the radius with no prefix and the angle, both rounded to
                 // three decimals.
-                _XYPrsnt.PosA = (
-                    Math.Round(Quantity.ConvertByPrefix(Math.Sqrt((double)(vInfo11.Item1 * vInfo11.Item1 + hInfo11.Item1 * hInfo11.Item1)), vInfo11.Item2, GarviMex.Core.Tools.Prefix.Empty), 3), Math.Round((double)d1, 3));
+                if (r1 != null)
+                    _XYPrsnt.PosA = (
+                        Math.Round(Quantity.ConvertByPrefix(r1.Value, vInfo11.Item2, GarviMex.Core.Tools.Prefix.Empty), 3), Math.Round((double)d1, 3));
 
-                _XYPrsnt.PosB = (
-                     Math.Round(Quantity.ConvertByPrefix(Math.Sqrt((double)(vInfo22.Item1 * vInfo22.Item1 + hInfo22.Item1 * hInfo22.Item1)), vInfo22.Item2, GarviMex.Core.Tools.Prefix.Empty), 3), Math.Round((double)d2, 3));
+                if (r2 != null)
+                    _XYPrsnt.PosB = (
+                         Math.Round(Quantity.ConvertByPrefix(r2.Value, vInfo22.Item2, GarviMex.Core.Tools.Prefix.Empty), 3), Math.Round((double)d2, 3));
 
                 this._VertCursorPlot.LeftText.Titles = new[] { "□", "    r：", "    ∂：" };
                 this._VertCursorPlot.LeftText.Infos = new[] { "", rc, dn };
@@ -815,6 +821,14 @@ namespace GarviMex.U2
             var (y, prefix, unit) = _XYPrsnt.GetHValueAxisInfo(hpos, sy);
             info = (y, prefix, unit);
             return new Quantity(y, prefix, unit).ToString("##0.###", true) ?? "";
+        }
+
+        private static double? RadiusInXPrefix((double?, Prefix, string) x, (double?, Prefix, string) y)
+        {
+            if (x.Item1 == null || y.Item1 == null)
+                return null;
+            double yx = Quantity.ConvertByPrefix(y.Item1.Value, y.Item2, x.Item2);
+            return Math.Sqrt(x.Item1.Value * x.Item1.Value + yx * yx);
         }
         #endregion
         public void Dispose()
