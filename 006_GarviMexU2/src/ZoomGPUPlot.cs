@@ -176,6 +176,7 @@ namespace GarviMex.U2
                         {
                             this._ControllerList.Remove(plot);
                         }
+                        plot.Dispose();
                     }
                     // prsnt must be a LissajousPrsnt here; any other type throws an
                     // InvalidCastException at this cast.
@@ -188,6 +189,7 @@ namespace GarviMex.U2
                         {
                             this._ControllerList.Remove(plot);
                         }
+                        plot.Dispose();
                     }
                     // Kept in a field as well, because horizontal dragging only works while a
                     // timebase controller exists.
@@ -201,6 +203,7 @@ namespace GarviMex.U2
                         {
                             this._ControllerList.Remove(plot);
                         }
+                        plot.Dispose();
                     }
                     plot = new DisplayGPUPlotController((DisplayPrsnt)prsnt) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -211,6 +214,7 @@ namespace GarviMex.U2
                         {
                             this._ControllerList.Remove(plot);
                         }
+                        plot.Dispose();
                     }
                     plot = new CursorGPUPlotControllerEx(this._PlotBaseDictionary, (CursorPrsnt)prsnt) { IsZoomMode = true, ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -221,6 +225,7 @@ namespace GarviMex.U2
                         {
                             this._ControllerList.Remove(plot);
                         }
+                        plot.Dispose();
                     }
                     plot = new TriggerGPUPlotController(this._PlotBaseDictionary) { IsNotZoomForm=false, ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -237,6 +242,7 @@ namespace GarviMex.U2
                         {
                             this._ControllerList.Remove(plot);
                         }
+                        plot.Dispose();
                     }
                     plot = new PassFailGPUPlotController(_PlotBaseDictionary,(PassFailPrsnt)prsnt) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -289,6 +295,7 @@ namespace GarviMex.U2
                     {
                         this._ControllerList.Remove(plot);
                     }
+                    plot.Dispose();
                 }
             }
         }
