@@ -118,7 +118,7 @@ namespace GarviMex.U2
                     minY -= maxY - (0d + halfRangeY);
                     maxY = 0d + halfRangeY;
                 }
-                if (maxLengthOfY > ConstsComModel.MAX_XPOS_IDX)
+                if (maxLengthOfY > 2d * halfRangeY)
                 {
                     minY = 0d - halfRangeY;
                     maxY = 0d + halfRangeY;
@@ -179,8 +179,8 @@ namespace GarviMex.U2
             {
                 // The difference between the timebase centre and the rectangle's current centre is
                 // passed as an offset. This makes SetAreaValue move the rectangle onto the
-                // timebase centre. Both centres are truncated to int before subtracting.
-                SetAreaValue(Program.Oscilloscope.Timebase.ZoomCenterX - (int)(rect.X + rect.Width / 2), Program.Oscilloscope.Timebase.ZoomScaleX, Program.Oscilloscope.Timebase.ZoomCenterY - (int)(rect.Y + rect.Height / 2), Program.Oscilloscope.Timebase.ZoomScaleY);
+                // timebase centre. The Y centre is truncated to int before subtracting.
+                SetAreaValue(Program.Oscilloscope.Timebase.ZoomCenterX - (rect.X + rect.Width / 2), Program.Oscilloscope.Timebase.ZoomScaleX, Program.Oscilloscope.Timebase.ZoomCenterY - (int)(rect.Y + rect.Height / 2), Program.Oscilloscope.Timebase.ZoomScaleY);
                 return true;
             }
             return false;
