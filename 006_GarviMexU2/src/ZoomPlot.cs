@@ -635,7 +635,7 @@ public class ZoomPlot : IDisposable
             if (Program.Oscilloscope.Cursor.Current.SelectedIndex == 0 || Program.Oscilloscope.Cursor.Current.SelectedIndex == 1)
             {
                 var curve = (CursorPlotController)_ControllerList.Find(a => a is CursorPlotController);
-                if (curve.IsZoomInCursorArea((int)x, (int)y))
+                if (curve != null && curve.IsZoomInCursorArea((int)x, (int)y))
                 {
                     _CapturePlotType = CapturePlotType.Cursor;
                     return;
