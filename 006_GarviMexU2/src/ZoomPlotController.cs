@@ -132,9 +132,9 @@ namespace GarviMex.U2
                 y1 -= y2 - (0d + Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV);
                 y2 = 0d + Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV;
             }
-            // This compares the height with the X limit, not the vertical span, so an oversized
-            // height is only reset when it also exceeds MAX_XPOS_IDX.
-            if (yRange > Constants.MAX_XPOS_IDX)
+            // A height larger than the visible span cannot be slid inside, so it is clamped to the
+            // full span.
+            if (yRange > Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV * 2d)
             {
                 y1 = 0d - Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV;
                 y2 = 0d + Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV;
