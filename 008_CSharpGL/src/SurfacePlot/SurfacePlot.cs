@@ -524,7 +524,7 @@ namespace CSharpGL.SurfacePlot
         /// </summary>
         private void DrawPlot()
         {
-            if (this.plotDatas == null || plotDatas.Count == 0)
+            if (this._Scene == null || this.plotDatas == null || plotDatas.Count == 0)
                 return;
             // Counts the fixed children (axis, grid, labels). Plot nodes are expected to sit after
             // all of them, so child constChildrenCount + i is the node for series i; adding a
@@ -606,7 +606,7 @@ namespace CSharpGL.SurfacePlot
         {
             // Only the first series is checked for being empty; a null or empty later series is
             // passed on to SetPlotData as is.
-            if (datas == null || datas.Count == 0 || datas[0].Length == 0)
+            if (this._Scene == null || datas == null || datas.Count == 0 || datas[0].Length == 0)
             {
                 this.ClearPlot();
                 return;
@@ -684,7 +684,7 @@ namespace CSharpGL.SurfacePlot
         public void DrawPlotData(List<float[]> datas)
         {
             // Only the first series is checked for being empty; later series are passed on as is.
-            if (datas == null || datas.Count == 0 || datas[0].Length == 0)
+            if (this._Scene == null || datas == null || datas.Count == 0 || datas[0].Length == 0)
             {
                 this.ClearPlot();
                 return;
@@ -780,6 +780,7 @@ namespace CSharpGL.SurfacePlot
         /// </summary>
         public void ClearPlot()
         {
+            this.plotDatas?.Clear();
             if (this._Scene == null)
                 return;
             // Plot nodes are hidden rather than removed, so the next draw reuses them in place.
