@@ -109,9 +109,9 @@ public partial class TopStrip : UserControl
     {
         if (e.KeyChar == '\r')
         {
-            // Enter stores one less than the typed number: typing 5 sets Page to 4 and rewrites
-            // the box to "4".
-            if (int.TryParse(TbxPage.Text, out var i)) Page = i - 1;
+            // Enter stores one less than the typed number: typing 5 sets Page to 4 and leaves
+            // the box showing "5".
+            if (int.TryParse(TbxPage.Text, out var i)) page = i - 1;
 
             // This is posted after Page is stored, even when the text does not parse.
             NativeMethods.PostMessage(ParentForm!.Handle, 0x400, 12, 50);
