@@ -49,6 +49,8 @@ namespace GarviMex.MathExt
                 // *.dll load
                 if (!File.Exists(workFolder + @"\" + strFileName + ".dll")) return;
                 var hdl = LoadLibrary(workFolder + @"\" + strFileName + ".dll", 0, 2);
+                try
+                {
                 var fPtr = GetProcAddress(hdl, "CPlusPlusFunc");
                 _CplusFuncDelegate = (CplusFuncDelegate)Marshal.GetDelegateForFunctionPointer(fPtr, typeof(CplusFuncDelegate));
                 // The buffer is sized by the result's column count, and the same length is passed
@@ -61,7 +63,11 @@ namespace GarviMex.MathExt
                 {
                     resultVector.Elements[0, i] = buf[i];
                 }
-                FreeLibrary(hdl);
+                }
+                finally
+                {
+                    FreeLibrary(hdl);
+                }
             }
             catch (Exception e)
             {
