@@ -90,7 +90,7 @@ namespace GarviMex.MathExt
                 // ?? binds before Replace, so spaces are stripped only from the empty fallback; a
                 // line read from the file keeps its spaces.
                 string? line = sr.ReadLine() ?? "".Replace(" ", "");
-                var arr = line.Split("=");
+                var arr = line.Split(new[] { '=' }, 2);
                 if (arr.Length < 2) continue;
                 // Script rows are 1-based ("3=A3*2" targets sheet row index 2); a non-numeric
                 // prefix throws here and a repeated row number makes Add throw, both ending in the
