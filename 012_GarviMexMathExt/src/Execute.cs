@@ -324,7 +324,7 @@ namespace GarviMex.MathExt
             if (stride <= 0) stride = 1;
             // A length of zero or less means "to the end of the row", taken from the column count
             // of Elements.
-            if (srcLength <= 0) srcLength = vec.Elements.GetLength(1);
+            if (srcLength <= 0) srcLength = vec.Elements.GetLength(1) - srcStartIdx;
             // A negative start is moved to zero and the length shortened by the same amount, so
             // the window still ends at srcStartIdx + srcLength. Example: start -3, length 10 gives
             // start 0, length 7, end 7.
@@ -363,9 +363,9 @@ namespace GarviMex.MathExt
             }
             else
             {
-                // For a negative shift, keep the first len + stidx columns and append -stidx NaN
+                // For a negative shift, keep the last len + stidx columns and append -stidx NaN
                 // at the end, again keeping length len.
-                var unDelay = y.Elements.SubColumnMatrix(Algorithm.Range(0, 1, len + stidx));
+                var unDelay = y.Elements.SubColumnMatrix(Algorithm.Range(-stidx, 1, len));
                 return new(unDelay.ToRowEnumerable().Select(row => row.Concat(Enumerable.Range(0, -stidx).Select(item => double.NaN))).ToRowMatrix(), y.XUnit, y.YUnit, y.SampInterval);
             }
         }
