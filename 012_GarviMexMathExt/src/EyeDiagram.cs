@@ -218,9 +218,9 @@ namespace GarviMex.MathExt
             // The inner edge gap is used when it is larger, which keeps the height from going
             // negative on noisy levels.
             eyeHeight = Math.Max(eyeHeight, (one1 - zero2)); //有时eyeHeight太小，为负
-            // Natural logarithm times ten of the level ratio; a zero level at bin 0 divides by
+            // Base-ten logarithm times ten of the level ratio; a zero level at bin 0 divides by
             // zero.
-            extincRatio = 10 * Math.Log(1.0 * oneLevel / zeroLevel);
+            extincRatio = 10 * Math.Log10(1.0 * oneLevel / zeroLevel);
             QFactor = (oneLevel - zeroLevel) / (nsigma1 + nsigma0);
         }
 
@@ -326,7 +326,7 @@ namespace GarviMex.MathExt
 
             amplitudePara.EyeHeight = (amplitudePara.OneLevel - amplitudePara.ZeroLevel) - nsigma1 * 3 - nsigma0 * 3;
             amplitudePara.EyeHeight = Math.Max(amplitudePara.EyeHeight, (one1 - zero2)); //有时eyeHeight太小，为负
-            amplitudePara.ExtincRatio = 10 * Math.Log(1.0 * amplitudePara.OneLevel / amplitudePara.ZeroLevel);
+            amplitudePara.ExtincRatio = 10 * Math.Log10(1.0 * amplitudePara.OneLevel / amplitudePara.ZeroLevel);
             amplitudePara.QFactor = (amplitudePara.OneLevel - amplitudePara.ZeroLevel) / (nsigma1 + nsigma0);
         }
 
