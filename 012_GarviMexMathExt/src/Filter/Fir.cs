@@ -7,15 +7,15 @@ namespace GarviMex.MathExt.Filter
     {
         /// <summary>
         /// Linearly interpolates the piecewise-linear magnitude spec (freqCoord in radians, 0..π)
-        /// at M1+1 evenly spaced points. freqCoord needs at least two entries, and N must be at
-        /// least 3, or dw divides by zero.
+        /// at M1+1 evenly spaced points. freqCoord needs at least two entries, and N must be
+        /// positive.
         /// </summary>
         private static double[] CreateDesiredAmpl(int N, double[] freqCoord, double[] magCoord)
         {
             var M1 = (N - 1) / 2;
             var amp = new double[M1 + 1];
-            // Spacing between samples. For example, N=21 gives M1=10 and dw=π/10.
-            var dw = Math.PI / M1;
+            // Spacing between samples matches the DFT bins 2πk/N. For example, N=21 gives M1=10 and dw=2π/21.
+            var dw = 2 * Math.PI / N;
             var coordIndex = 0;
             var freq = 0.0;
             for (var k = 0; k <= M1; k++)
@@ -93,8 +93,8 @@ namespace GarviMex.MathExt.Filter
                         for (var n = 0; n < N; n++)
                         {
                             // For even N the antisymmetric case has a Nyquist term at k=N/2,
-                            // weighted by sin(π(n-M2)).
-                            h = desiredFreqResponse[N / 2] * Math.Sin(Math.PI * (n - M2));
+                            // weighted by sin(π(M2-n)).
+                            h = desiredFreqResponse[N / 2] * Math.Sin(Math.PI * (M2 - n));
                             wk = 2 * Math.PI * (M2 - n) / N;
                             for (var k = 1; k <= N / 2 - 1; k++) h += 2.0 * desiredFreqResponse[k] * Math.Sin(wk * k);
                             hn[n] = h / N;
@@ -177,16 +177,18 @@ namespace GarviMex.MathExt.Filter
                 }
             }
 
+            if (filterType == FilterResponseType.HighPass || filterType == FilterResponseType.BandPass)
+                return h.Zip(Algorithm.GetWindowCoefficient(h.Length, window), (x, y) => x * y).ToArray();
             return Window(h, window);
         }
 
         /// <summary>
-        /// Ideal sinc lowpass with N taps. alpha uses integer division, so for even N the response
-        /// is centred on an integer tap and is not symmetric.
+        /// Ideal sinc lowpass with N taps. alpha is (N-1)/2 as a real number, so for even N the
+        /// response is centred between two taps and stays symmetric.
         /// </summary>
         public static double[] IdealLp(double wc, int N)
         {
-            var alpha = (N - 1) / 2;
+            var alpha = (N - 1) / 2.0;
             var hd = new double[N];
             var n = 0;
             while (n < N)
@@ -209,7 +211,7 @@ namespace GarviMex.MathExt.Filter
             var res = Algorithm.GetWindowCoefficient(N, window);
             var win = hd.Zip(res, (x, y) => x * y).ToArray();
             // Normalises the coefficients to sum to 1, which gives unity DC gain. This divides by
-            // zero if the sum is 0, as it can be for highpass taps.
+            // zero if the sum is 0, so highpass and bandpass taps are not passed here.
             var v = 1 / win.Sum();
             Algorithm.Multiply_(win, v);
             return win;
