@@ -113,7 +113,7 @@ public static class TransformFunction
     internal static void ConvertToBs(this Complex[] s, out Complex[] z, int n, double bw, double f0)
     {
         // Output length is at least n. The slots past 2·s.Length are filled with ±j·f0 pairs,
-        // which are not scaled by 2π unlike the mapped roots.
+        // which are scaled by 2π like the mapped roots.
         if (s.Length * 2 > n) n = s.Length * 2;
 
         z = new Complex[n];
@@ -128,8 +128,8 @@ public static class TransformFunction
 
         for (var k = s.Length; k < z.Length / 2; k++)
         {
-            z[k * 2] = Complex.ImaginaryOne * f0;
-            z[k * 2 + 1] = -Complex.ImaginaryOne * f0;
+            z[k * 2] = Complex.ImaginaryOne * (2 * Math.PI * f0);
+            z[k * 2 + 1] = -Complex.ImaginaryOne * (2 * Math.PI * f0);
         }
     }
 
