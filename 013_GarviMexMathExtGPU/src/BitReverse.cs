@@ -105,7 +105,9 @@ namespace GarviMex.MathExtGPU
             AlgorithmGpu.Default.GraphicsDevice.UpdateBuffer(_DeviceBufferTable[BitReverseEnum.Result], 0, new float[param.Nfft]);
             {
                 // A new source set is created on every call because the source buffer can differ
-                // each time; the previous set is replaced without being disposed.
+                // each time; the previous set is disposed before it is replaced.
+                if (_SetTable.TryGetValue(BitReverseEnum.Source, out var oldSourceSet))
+                    oldSourceSet.Dispose();
                 var sourceSetDescription = new ResourceSetDescription(_LayoutTable[BitReverseEnum.Source], sourceBuffer);
                 _SetTable[BitReverseEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(sourceSetDescription);
             }
