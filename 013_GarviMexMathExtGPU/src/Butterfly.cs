@@ -195,6 +195,8 @@ namespace GarviMex.MathExtGPU
 
             }
 
+            viewBuff?.Dispose();
+
             // The transform runs in place, so the result is the source buffer itself.
             resultBuffer = sourceBuffer;
 
@@ -236,6 +238,8 @@ namespace GarviMex.MathExtGPU
                 Buffer.MemoryCopy(resultView.Data.ToPointer(), ptr, result.Length * 4, result.Length * 4);
             }
             AlgorithmGpu.Default.GraphicsDevice.Unmap(viewBuff);
+            viewBuff.Dispose();
+            buff.Dispose();
             
             return true;
         }
