@@ -73,6 +73,8 @@ namespace GarviMex.MathExtGPU
 			//자원을 등록해준다.
 			ResourceSetDescription resultSrc = new ResourceSetDescription(_LayoutTable[ComplexToSingleEnum.Source], realBuffer);
 			// The set is rebuilt on every call because the source buffer may differ between calls.
+			if (_SetTable.ContainsKey(ComplexToSingleEnum.Source))
+				_SetTable[ComplexToSingleEnum.Source].Dispose();
 			_SetTable[ComplexToSingleEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(resultSrc);
 
 			// Clears the result before dispatch.
@@ -85,7 +87,7 @@ namespace GarviMex.MathExtGPU
 			foreach (var tI in Enum.GetValues<ComplexToSingleEnum>())
 				AlgorithmGpu.Default.Command.SetComputeResourceSet((uint)tI, _SetTable[tI]);
 
-			uint groupX = (uint)dataCnt / _ThreadX;
+			uint groupX = ((uint)dataCnt + _ThreadX - 1) / _ThreadX;
 			// At least one group is always dispatched.
 			AlgorithmGpu.Default.Command.Dispatch(groupX < 1 ? 1 : groupX, 1, 1);
 
