@@ -94,6 +94,8 @@ namespace GarviMex.MathExtGPU
                 InitDevice(buffersize);
 
             var sourcesetDesc = new ResourceSetDescription(_LayoutTable[ProductEnum.Source], sourceBuffer);
+            if (_SetTable.ContainsKey(ProductEnum.Source))
+                _SetTable[ProductEnum.Source].Dispose();
             // A new resource set for the source is created on every call, because the caller may
             // pass a different buffer each time.
             _SetTable[ProductEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(sourcesetDesc);
@@ -108,10 +110,9 @@ namespace GarviMex.MathExtGPU
             foreach (var o in Enum.GetValues<ProductEnum>())
                 AlgorithmGpu.Default.Command.SetComputeResourceSet((uint)o, _SetTable[o]);
 
-            // Integer division rounds down, unlike DotsProduct. For example, 1500 samples give 1
-            // group of 1024 threads, so the last 476 are not dispatched; at least one group is
-            // always sent.
-            var grounpCnt = (uint)dataCnt / _ThreadX;
+            // The group count is rounded up. For example, 1500 samples give 2 groups of 1024
+            // threads, so every sample is dispatched; at least one group is always sent.
+            var grounpCnt = ((uint)dataCnt + _ThreadX - 1) / _ThreadX;
             AlgorithmGpu.Default.Command.Dispatch(grounpCnt < 1 ? 1 : grounpCnt, 1, 1);
 
             // The copy to the staging buffer is recorded in the same command list, after the
