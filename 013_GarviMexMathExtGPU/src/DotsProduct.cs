@@ -71,9 +71,13 @@ namespace GarviMex.MathExtGPU
             if (!_DeviceBufferTable.ContainsKey(DotsProductEnum.Result) || _DeviceBufferTable[DotsProductEnum.Result].SizeInBytes != buffersize)
                 InitDevice(buffersize);
 
+            if (_SetTable.TryGetValue(DotsProductEnum.LeftSource, out var oldLeftSet))
+                oldLeftSet.Dispose();
             var leftsourcesetDesc = new ResourceSetDescription(_LayoutTable[DotsProductEnum.LeftSource], leftBuffer);
             _SetTable[DotsProductEnum.LeftSource] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(leftsourcesetDesc);
 
+            if (_SetTable.TryGetValue(DotsProductEnum.RightSource, out var oldRightSet))
+                oldRightSet.Dispose();
             var rightsourcesetDesc = new ResourceSetDescription(_LayoutTable[DotsProductEnum.RightSource], rightBuffer);
             _SetTable[DotsProductEnum.RightSource] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(rightsourcesetDesc);
 
@@ -109,11 +113,11 @@ namespace GarviMex.MathExtGPU
                 var gpuresult = new float[gpuParam.DataCnt];
                 unsafe
                 {
-                    // The copy is buffersize bytes into an array of dataCnt floats, so the input
-                    // buffers must not be larger than dataCnt*4 bytes. An empty array also throws
-                    // here.
+                    // The copy is at most dataCnt floats, so bytes beyond dataCnt*4 are not read
+                    // back. An empty array also throws here.
+                    long destbytes = (long)gpuresult.Length * sizeof(float);
                     fixed (float* resultdata = &gpuresult[0])
-                        System.Buffer.MemoryCopy(readvalue.Data.ToPointer(), resultdata, buffersize, buffersize);
+                        System.Buffer.MemoryCopy(readvalue.Data.ToPointer(), resultdata, destbytes, Math.Min(buffersize, destbytes));
                 }
                 AlgorithmGpu.Default.GraphicsDevice.Unmap(staticBuffer);
                 staticBuffer.Dispose();
