@@ -123,6 +123,8 @@ namespace GarviMex.MathExtGPU
             
             // A new Source set is created every call because the caller may pass a different
             // buffer each time.
+            if (_SetTable.ContainsKey(EdgeInsertEnum.Source))
+                _SetTable[EdgeInsertEnum.Source].Dispose();
             var useRes  = new ResourceSetDescription(_LayoutTable[EdgeInsertEnum.Source], sourceBuffer);
             _SetTable[EdgeInsertEnum.Source]  = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(useRes);
             // 更新指令
@@ -200,6 +202,7 @@ namespace GarviMex.MathExtGPU
                 var (fitSlope, fitYIntercept) = LinearFitting(arrayX, arrayY, 999997);
             }
 
+            cntViewBuffer.Dispose();
             return true;
         }
 
