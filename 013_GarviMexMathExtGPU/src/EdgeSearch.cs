@@ -101,6 +101,8 @@ namespace GarviMex.MathExtGPU
             AlgorithmGpu.Default.GraphicsDevice.UpdateBuffer(_DeviceBufferTable[EdgeSearchEnum.Result], 0, new float[param.DataCnt]);
             
             var useRes  = new ResourceSetDescription(_LayoutTable[EdgeSearchEnum.Source], sourceBuffer);
+            if (_SetTable.ContainsKey(EdgeSearchEnum.Source))
+                _SetTable[EdgeSearchEnum.Source].Dispose();
             _SetTable[EdgeSearchEnum.Source]  = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(useRes);
             // 更新指令
             AlgorithmGpu.Default.Command.Begin();
