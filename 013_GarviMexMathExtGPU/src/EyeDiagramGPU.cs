@@ -51,7 +51,7 @@ public class EyeDiagramGPU
         // runTime is the same list object as CostTime, not a copy, so later calls also change what
         // the caller holds.
         runTime = CostTime;
-        if (!bResult || resultBuff == null) return bResult;
+        if (!bResult || resultBuff == null) { sourceBuff.Dispose(); return bResult; }
 
         var copyBuff = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateBuffer(
             new BufferDescription(sourceBufferSizeInBytes, BufferUsage.Staging));
