@@ -60,7 +60,7 @@ namespace GarviMex.MathExtGPU
             CostTime.Add(sw_total.ElapsedMilliseconds);
 
             // FFT
-            bRet = Excute(buff, source.Length,
+            bRet = Excute(buff, Math.Min(source.Length, nfft),
                 wt, freqRes, resOpt, coordUnit,
                 nfft, out DeviceBuffer resultBuff,
                 false);
