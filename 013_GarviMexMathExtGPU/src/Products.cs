@@ -117,6 +117,8 @@ namespace GarviMex.MathExtGPU
 
 			//자원을 등록해준다.
 			ResourceSetDescription resultSrc = new ResourceSetDescription(_LayoutTable[ProductEnum.Source], sourceBuffer);
+			if (_SetTable.TryGetValue(ProductEnum.Source, out ResourceSet oldSrcSet))
+				oldSrcSet.Dispose();
 			// A new set is built on every call because the caller may pass a different source
 			// buffer each time.
 			_SetTable[ProductEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(resultSrc);
@@ -130,7 +132,7 @@ namespace GarviMex.MathExtGPU
 			foreach (var tI in Enum.GetValues<ProductEnum>())
 				AlgorithmGpu.Default.Command.SetComputeResourceSet((uint)tI, _SetTable[tI]);
 
-			uint groupX = (uint)dataCnt / _ThreadX;
+			uint groupX = ((uint)dataCnt + _ThreadX - 1) / _ThreadX;
 			// The group count is clamped so that at least one group is always dispatched.
 			AlgorithmGpu.Default.Command.Dispatch(groupX < 1 ? 1 : groupX, 1, 1);
 
