@@ -75,10 +75,12 @@ public class RefPositioning
         //关联资源集与缓冲
         ResourceSetDescription sourceRSDescription = new ResourceSetDescription(_LayoutTable[RefPositioningEnum.Source], sourceBuffer);
         // The Source and Cnt sets are made again on every call because the caller's buffers can
-        // change. The old sets are overwritten without being disposed.
+        // change. The old sets are disposed before being replaced.
+        if (_SetTable.TryGetValue(RefPositioningEnum.Source, out var oldSourceSet)) oldSourceSet.Dispose();
         _SetTable[RefPositioningEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(sourceRSDescription);
  
         ResourceSetDescription cntRSDescription = new ResourceSetDescription(_LayoutTable[RefPositioningEnum.Cnt], edgeCntBuffer);
+        if (_SetTable.TryGetValue(RefPositioningEnum.Cnt, out var oldCntSet)) oldCntSet.Dispose();
         _SetTable[RefPositioningEnum.Cnt] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(cntRSDescription);
         
         //设置，计算，更新 
