@@ -84,6 +84,7 @@ namespace GarviMex.MathExtGPU
                         realBuffer);
             // A new Source set is created on every call because the caller may pass a different
             // buffer each time.
+            if (_SetTable.ContainsKey(SingleToComplexEnum.Source)) _SetTable[SingleToComplexEnum.Source].Dispose();
             _SetTable[SingleToComplexEnum.Source] = Default.GraphicsDevice.ResourceFactory.CreateResourceSet(setRowDescription);
 
             // Zeroes the result buffer before dispatch so no values from an earlier run remain.
@@ -93,9 +94,9 @@ namespace GarviMex.MathExtGPU
             Default.Command.SetPipeline(_Pipeline);
             foreach (var it in System.Enum.GetValues<SingleToComplexEnum>())
                 Default.Command.SetComputeResourceSet((uint)it, _SetTable[it]);
-            // Integer division, so 1024 samples give 1 group and 1500 give 1, leaving 476 samples
-            // unprocessed. Counts below 1024 are clamped to a single group.
-            uint dispatch = (uint)dataCnt / _ThreadX;
+            // Rounded-up division, so 1024 samples give 1 group and 1500 give 2. Counts below 1024
+            // are clamped to a single group.
+            uint dispatch = ((uint)dataCnt + _ThreadX - 1) / _ThreadX;
             Default.Command.Dispatch(dispatch < 1 ? 1 : dispatch, 1, 1);
             if (bViewResult && readback != null)
                 Default.Command.CopyBuffer(_DeviceBufferTable[SingleToComplexEnum.Result], 0, readback, 0, resultBufferSize);
