@@ -111,6 +111,8 @@ namespace GarviMex.MathExtGPU
                         sourceBuffer);
             // A new Source set is created on every call, since the caller may pass a different
             // buffer each time.
+            if (_SetTable.TryGetValue(SumEnum.Source, out ResourceSet previousSourceSet))
+                previousSourceSet.Dispose();
             _SetTable[SumEnum.Source] = Default.GraphicsDevice.ResourceFactory.CreateResourceSet(setSourceDescription);
 
             Default.Command.Begin();
