@@ -97,21 +97,16 @@ public class Superpose
         , DeviceBuffer edgeCntBuffer, int height, float UIPoints, float UILengthOnScreen
         , [NotNullWhen(true)] out DeviceBuffer? resultBuffer, bool bViewResult = false)
     { 
-        // The debug copies into the staging buffers are recorded before Command.Begin, so they
-        // depend on the command list's state from earlier. Begin below starts a new recording.
+        // The debug copies into the staging buffers are recorded right after Command.Begin, so
+        // they belong to the same recording as the dispatch below.
         DeviceBuffer saveSourceBuff = bViewResult == false ? null : 
             AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateBuffer(new BufferDescription(
                 sourceBuffer.SizeInBytes, BufferUsage.Staging))!;
-
-        if( bViewResult && saveSourceBuff!=null ) 
-            AlgorithmGpu.Default.Command.CopyBuffer(sourceBuffer, 0, saveSourceBuff, 0, sourceBuffer.SizeInBytes);
 
         DeviceBuffer saveEdgeBuff = bViewResult == false ? null : 
             AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateBuffer(new BufferDescription(
                 edgeBuffer.SizeInBytes, BufferUsage.Staging))!;
 
-        if( bViewResult && saveEdgeBuff!=null ) 
-            AlgorithmGpu.Default.Command.CopyBuffer(edgeBuffer, 0, saveEdgeBuff, 0, edgeBuffer.SizeInBytes);
     
         // 生成并传入算法约束参数
         // 注意资源的字节要和shader中的资源类型一致，不然无法对齐
@@ -143,17 +138,25 @@ public class Superpose
 
         //关联资源集与缓冲
         ResourceSetDescription sourceRSDescription = new ResourceSetDescription(_LayoutTable[SuperposeEnum.Source], sourceBuffer);
+        if (_SetTable.ContainsKey(SuperposeEnum.Source)) _SetTable[SuperposeEnum.Source].Dispose();
         _SetTable[SuperposeEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(sourceRSDescription);
 
         ResourceSetDescription edgeRSDescription = new ResourceSetDescription(_LayoutTable[SuperposeEnum.Edge], edgeBuffer);
+        if (_SetTable.ContainsKey(SuperposeEnum.Edge)) _SetTable[SuperposeEnum.Edge].Dispose();
         _SetTable[SuperposeEnum.Edge] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(edgeRSDescription);
 
         ResourceSetDescription cntRSDescription = new ResourceSetDescription(_LayoutTable[SuperposeEnum.Cnt], edgeCntBuffer);
+        if (_SetTable.ContainsKey(SuperposeEnum.Cnt)) _SetTable[SuperposeEnum.Cnt].Dispose();
         _SetTable[SuperposeEnum.Cnt] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(cntRSDescription);
         
 
         //设置，计算，更新
         AlgorithmGpu.Default.Command.Begin( );
+
+        if( bViewResult && saveSourceBuff!=null ) 
+            AlgorithmGpu.Default.Command.CopyBuffer(sourceBuffer, 0, saveSourceBuff, 0, sourceBuffer.SizeInBytes);
+        if( bViewResult && saveEdgeBuff!=null ) 
+            AlgorithmGpu.Default.Command.CopyBuffer(edgeBuffer, 0, saveEdgeBuff, 0, edgeBuffer.SizeInBytes);
 
         // 设置管线列标
         AlgorithmGpu.Default.Command.SetPipeline(_Pipeline!);
@@ -230,11 +233,11 @@ public class Superpose
             var MatrixEyeDiagram = GetEyeDiagramMatrix(height, 0.0f, 1,  vs1, vs2, realNum, UIPoints, UILengthOnScreen, out var MatrixEyeLevHist);
 
             List<int> cpueyeDiagramMatrix = new List<int>();
-            // The CPU dump walks only the first 20 by 4096 cells of a matrix laid out as [width,
-            // height]. That range must fit inside the matrix or the indexing throws.
-            for (var i = 0; i < 20; i++)
+            // The CPU dump walks every cell of a matrix laid out as [width,
+            // height].
+            for (var i = 0; i < MatrixEyeDiagram.GetLength(0); i++)
             {
-                for (var j = 0; j < 4096; j++)
+                for (var j = 0; j < MatrixEyeDiagram.GetLength(1); j++)
                 {
                     if (MatrixEyeDiagram[i, j] == 0) continue;// 稀疏矩阵
                     cpueyeDiagramMatrix.Add(i);
