@@ -196,9 +196,9 @@ public static class ArrayExtension
             // ArithmeticException on NaN.
             if (Math.Sign(buffer[i] - value) != Math.Sign(buffer[i + 1] - value))
             {
-                // Returns only the fraction between i and i + 1, without adding i. For 1 → 3 at
-                // level 2 this gives 0.5.
-                double SLA = (value - buffer[i]) / (buffer[i + 1] - buffer[i]);
+                // Adds i to the fraction between i and i + 1. For 1 → 3 at
+                // level 2 this gives i + 0.5.
+                double SLA = (value - buffer[i]) / (buffer[i + 1] - buffer[i]) + i;
                 return SLA;
             }
             else
@@ -227,7 +227,7 @@ public static class ArrayExtension
         {
             if (Math.Sign(buffer[i] - value) != Math.Sign(buffer[i + 1] - value))
             {
-                double SLA = (value - buffer[i]) / (buffer[i + 1] - buffer[i]);
+                double SLA = (value - buffer[i]) / (buffer[i + 1] - buffer[i]) + i;
                 return SLA;
             }
             else
@@ -254,7 +254,7 @@ public static class ArrayExtension
         {
             if (Math.Sign(buffer[i - 1] - value) != Math.Sign(buffer[i] - value))
             {
-                double SLA = (value - buffer[i - 1]) / (buffer[i] - buffer[i - 1]);
+                double SLA = (value - buffer[i - 1]) / (buffer[i] - buffer[i - 1]) + (i - 1);
                 return SLA;
             }
             else
@@ -283,7 +283,7 @@ public static class ArrayExtension
             double data2 = selector(buffer[i + 1]);
             if (Math.Sign(data1 - svalue) != Math.Sign(data2 - svalue))
             {
-                double SLA = (svalue - data1) / (data2 - data1);
+                double SLA = (svalue - data1) / (data2 - data1) + i;
                 return SLA;
             }
             else
@@ -319,7 +319,8 @@ public static class ArrayExtension
                 // Adds i, so the result is an absolute position. For buffer[5] = 1, buffer[6] = 3
                 // and level 2, this gives 5.5.
                 double SLA = (value - buffer[i]) / (buffer[i + 1] - buffer[i]) + i;
-                ret.Add(SLA);
+                if (ret.Count == 0 || ret[ret.Count - 1] != SLA)
+                    ret.Add(SLA);
             }
             else
             {
@@ -346,7 +347,7 @@ public static class ArrayExtension
 
     /// <summary>
     /// Has no startidx or length check, so an out-of-range window throws from the list indexer.
-    /// Crossings are added as fractions without i.
+    /// Crossings are added as absolute positions.
     /// </summary>
     public static List<double> Solve<T>(this List<T> buffer, int startidx, int length, T value, Func<T, double> selector) where T : struct
     {
@@ -358,7 +359,7 @@ public static class ArrayExtension
             double data2 = selector(buffer[i + 1]);
             if (Math.Sign(data1 - svalue) != Math.Sign(data2 - svalue))
             {
-                double SLA = (svalue - data1) / (data2 - data1);
+                double SLA = (svalue - data1) / (data2 - data1) + i;
                 ret.Add(SLA);
             }
             else
