@@ -657,7 +657,7 @@ namespace GarviMex.Measure
         public List<(double, double)> TakeIndexOfAllPeriods(int type = 0)
         {
             TakeOrderIndexesBy();
-            return TakeIndexOfAllPeriods(_OrderIndexes);
+            return TakeIndexOfAllPeriods(_OrderIndexes, type);
         }
         /// <summary>
         /// Replaces the shared _OrderIndexes with crossings at the given levels, so later
@@ -666,7 +666,7 @@ namespace GarviMex.Measure
         public List<(double, double)> TakeIndexOfAllPeriodsBy(int type = 0, int mp = 50, int bp = 10, int tp = 90)
         {
             TakeOrderIndexesBy(mp, bp, tp);
-            return TakeIndexOfAllPeriods(_OrderIndexes);
+            return TakeIndexOfAllPeriods(_OrderIndexes, type);
         }
         public List<(double, double)> TakeIndexOfAllPeriods(List<(double, int)> orderindexes, int type = 0)
         {
@@ -996,7 +996,7 @@ namespace GarviMex.Measure
                 {
                     return new List<double>() { orderindexes[leftItem2].Item1, orderindexes[rightItem2].Item1 };
                 }
-                rightItem2 = orderindexes.FindLastIndex(rightItem2 - 1, o => o.Item2 == 0);
+                rightItem2 = rightItem2 > 0 ? orderindexes.FindLastIndex(rightItem2 - 1, o => o.Item2 == 0) : -1;
                 if (rightItem2 < 0) { return null; }
                 if (rightItem2 - 1 >= 0 && orderindexes[rightItem2 - 1].Item2 == -orderindexes[leftItem2 + 1].Item2)
                 {
@@ -1112,7 +1112,7 @@ namespace GarviMex.Measure
         /// </summary>
         private List<double> TakeBurstLength()
         {
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             double first = Take(MeasParameter.FirstMid).First();
             double last = Take(MeasParameter.LastMid).First();
             return new List<double>() { first, last };
@@ -1302,7 +1302,7 @@ namespace GarviMex.Measure
             else
             {
                 ed = (int)_OrderIndexes[ed - 2].Item1 - width;
-                if (ed < 0) return _Range.Take(-ed);
+                if (ed < 0) return _Range.Take(width + ed);
                 return _Range.Skip(ed).Take(width);
             }
 
@@ -1759,11 +1759,11 @@ namespace GarviMex.Measure
         }
         private double TakeFirstCycPostiveSum()
         {
-            return TakeFirstPeriodSpan()?.Where(x => x > 0)?.Sum() ?? Take(MeasParameter.AbsoluteSum).First();
+            return TakeFirstPeriodSpan()?.Where(x => x > 0)?.Sum() ?? Take(MeasParameter.PosArea).First();
         }
         private double TakeFirstCycNegativeSum()
         {
-            return TakeFirstPeriodSpan()?.Where(x => x < 0)?.Sum() ?? Take(MeasParameter.AbsoluteSum).First();
+            return TakeFirstPeriodSpan()?.Where(x => x < 0)?.Sum() ?? Take(MeasParameter.NegArea).First();
         }
         private double TakeFirstCycAbsoluteSum()
         {
@@ -1812,6 +1812,7 @@ namespace GarviMex.Measure
             {
                 if (orderindexes[startindex + 2].Item2 != type)
                     startindex++;
+                if (startindex + 2 >= orderindexes.Count) return null;
             }
             else return null;
 
