@@ -166,6 +166,7 @@ namespace GarviMex.Measure
                 BinWidth = (Max - Min) / HistBuffer.Length;
                 if (BinWidth < 1e-14) BinWidth = 1e-14;
 
+                HistBuffer = new int[HistBuffer.Length];
                 for (int i = 0; i < data.Length; i++)
                 {
                     int tmp = (int)Math.Floor(((data[i] - Min) / BinWidth));
@@ -428,7 +429,7 @@ namespace GarviMex.Measure
             if (be >= HistBuffer.Length)
             {
                 be = HistBuffer.Length - 1;
-                length = (be - bs + 1) * BinWidth;
+                length = Min + (be + 1) * BinWidth - startval;
             }
 
             int bl = be - bs;
@@ -653,6 +654,7 @@ namespace GarviMex.Measure
         /// </summary>
         private double GetPeakWidth(double pop, int startbin, int length)
         {
+            if (length < 2) return 0.0;
             double val = BinWidth / (HistBuffer[startbin + 1] - HistBuffer[startbin]);
             double diff = pop - HistBuffer[startbin];
             double first = GetValueAt(startbin) + val * diff;
@@ -682,7 +684,7 @@ namespace GarviMex.Measure
                 int? tophistvalue = vals.Max();
                 int idx = vals.FirstIndex(x => x == tophistvalue)!.Value + startidx;
                 // Centre of the most populated bin in the top region, the first one on ties.
-                return (double)((decimal)BinWidth * idx + (decimal)_SampleBuffer.Min() + (decimal)BinWidth / 2);
+                return (double)((decimal)BinWidth * idx + (decimal)Min + (decimal)BinWidth / 2);
             }
         }
 
@@ -705,7 +707,7 @@ namespace GarviMex.Measure
                     return Max;
                 }
 
-                return BinWidth * idx + _SampleBuffer.Min() + BinWidth / 2;
+                return BinWidth * idx + Min + BinWidth / 2;
             }
         }
 
@@ -730,7 +732,7 @@ namespace GarviMex.Measure
                     return Min;
                 }
 
-                return BinWidth * idx + _SampleBuffer.Min() + BinWidth / 2;
+                return BinWidth * idx + Min + BinWidth / 2;
             }
         }
 
@@ -751,7 +753,7 @@ namespace GarviMex.Measure
                 int? tophistvalue = vals.Max();
                 int idx = vals.FindIndex(x => x == tophistvalue);
                 // Centre of the most populated bin in the base region, the first one on ties.
-                return (double)((decimal)BinWidth * idx + (decimal)_SampleBuffer.Min() + (decimal)BinWidth / 2);
+                return (double)((decimal)BinWidth * idx + (decimal)Min + (decimal)BinWidth / 2);
             }
         }
 
