@@ -215,8 +215,8 @@ namespace GarviMex.Measure
 
 		public double GetValueAt(int bin)
 		{
-			// This gives the bin centre measured from Min, the voltage of MinAdcValue.
-			return bin * BinWidth + Min + BinWidth / 2;
+			// This gives the bin centre measured from _BinStart, the voltage of code 0.
+			return bin * BinWidth + (double)_BinStart + BinWidth / 2;
 		}
 
 		//获取统计数据的最大值
@@ -296,10 +296,10 @@ namespace GarviMex.Measure
 			{
 				double result = Math.Sqrt((double)HistBuffer.Select((count, index) =>
 				{
-					decimal volt = ((decimal)index - (decimal)_HistConfig.Pos0ByAdc) * ((decimal)BinWidth);
+					decimal volt = ((decimal)index - (decimal)_HistConfig.Pos0ByAdc) * ((decimal)BinWidth) + (decimal)_HistConfig.ChannelBias;
 					return count * volt * volt;
 				}).Sum() / totalpop);
-				return result + _HistConfig.ChannelBias;
+				return result;
 			}
 		}
 
@@ -383,7 +383,7 @@ namespace GarviMex.Measure
 				{
 					// Interpolates inside bin b: if the bin holds 40 and the running sum
 					// overshoots pos by 10, the point lies 30/40 of a bin past its lower edge.
-					return b * BinWidth + Min + (HistBuffer[b] - (totalSum - pos)) * BinWidth / HistBuffer[b];
+					return b * BinWidth + (double)_BinStart + (HistBuffer[b] - (totalSum - pos)) * BinWidth / HistBuffer[b];
 				}
 			}
 			double pmin = GetValueAt(Array.FindIndex(HistBuffer, startbin, length, pop => pop != 0));
@@ -407,13 +407,13 @@ namespace GarviMex.Measure
 		{
 			// Counts samples between startval and startval + length volts, weighting the end bins
 			// by their overlapped fraction and clamping to the buffer.
-			int binstart = (int)Math.Floor((startval - Min) / BinWidth);
+			int binstart = (int)Math.Floor((startval - (double)_BinStart) / BinWidth);
 			if (binstart < 0)
 			{
 				binstart = 0;
-				startval = Min;
+				startval = (double)_BinStart;
 			}
-			int binend = (int)Math.Floor((startval + length - Min) / BinWidth);
+			int binend = (int)Math.Floor((startval + length - (double)_BinStart) / BinWidth);
 			if (binend >= HistBuffer.Length)
 			{
 				binend = HistBuffer.Length - 1;
@@ -431,8 +431,8 @@ namespace GarviMex.Measure
 			{
 				double result = 0;
 				if (totalbins > 1) result = HistBuffer.Skip(binstart + 1).Take(totalbins - 1).Sum();
-				result += ((Min + (binstart + 1) * BinWidth - startval) / BinWidth) * HistBuffer[binstart];
-				result += (startval + length - (Min + binend * BinWidth)) / BinWidth * HistBuffer[binend];
+				result += (((double)_BinStart + (binstart + 1) * BinWidth - startval) / BinWidth) * HistBuffer[binstart];
+				result += (startval + length - ((double)_BinStart + binend * BinWidth)) / BinWidth * HistBuffer[binend];
 				return result;
 			}
 		}
@@ -693,7 +693,7 @@ namespace GarviMex.Measure
 						}
 					}
 					//增加右侧面积比值小于1.5%不取幅值
-					if (((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
+					if (TotalPop == 0 || ((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
 					{
 						return Max;
 					}
@@ -744,7 +744,7 @@ namespace GarviMex.Measure
 						}
 					}
 					//增加右侧面积比值小于1.5%不取幅值
-					if (((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
+					if (TotalPop == 0 || ((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
 					{
 						return Max;
 					}
@@ -798,7 +798,7 @@ namespace GarviMex.Measure
 						}
 					}
 					//增加左侧面积比值小于1.5%不取幅值
-					if (((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
+					if (TotalPop == 0 || ((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
 					{
 						return Min;
 					}
@@ -843,7 +843,7 @@ namespace GarviMex.Measure
 						}
 					}
 					//增加左侧面积比值小于1.5%不取幅值
-					if (((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
+					if (TotalPop == 0 || ((decimal)HistBuffer[hh] / TotalPop) < HistAreaThreshold)
 					{
 						return Min;
 					}
