@@ -61,6 +61,7 @@ namespace GarviMex.Protocol.ARINC429
         {
             this.LblErrorType.Text = LanguageManger.Instance.GetIDMessage("CuoWuLeiXing");
             InitErrorType();
+            if (Presenter != null) UpdateErrorType();
         }
 
         private void InitErrorType()
