@@ -157,9 +157,9 @@ namespace GarviMex.Protocol.ARINC429
                 .Select(x =>
                 {
                     var name = string.Empty;
-                    // The token is the declaring type's full name, the enum name and the member,
-                    // e.g. "Outer.DataRelation.Equal" for a nested enum.
-                    var token = x.GetType().ReflectedType.FullName + "." + x.GetType().Name + "." + x.ToString();
+                    // The token is the declaring type's full name (or the namespace for a top-level
+                    // enum), the enum name and the member, e.g. "Outer.DataRelation.Equal" for a nested enum.
+                    var token = (x.GetType().ReflectedType?.FullName ?? x.GetType().Namespace) + "." + x.GetType().Name + "." + x.ToString();
                     var message = LanguageManger.Instance.GetIDMessage(token, "text", null);
                     // The lookup returns the token itself when no translation exists, so that case
                     // falls back to the embedded resource string and then to the enum name.
