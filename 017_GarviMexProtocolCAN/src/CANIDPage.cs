@@ -79,10 +79,7 @@ namespace GarviMex.Protocol.CAN
             LblStandardID.Text = LanguageManger.Instance.GetIDMessage("BiaoZhunID", Kind.text);
             LblExtendID.Text = LanguageManger.Instance.GetIDMessage("KuoZhanID", Kind.text);
 
-            CbxIDFrameDirection.SelectedIndexChanged -= (sender, args) =>
-            {
-                Presenter.IDFrameDirection = (IDFrameDirection)CbxIDFrameDirection.SelectValue;
-            };
+            CbxIDFrameDirection.SelectedIndexChanged -= CbxIDFrameDirection_SelectedIndexChanged;
             CbxIDFrameDirection.DataSource = Enum.GetValues<IDFrameDirection>().Select(x =>
             {
                 string txt = string.Empty;
@@ -110,6 +107,7 @@ namespace GarviMex.Protocol.CAN
                 }
                 return new KeyValuePair<string, object>(txt, x);
             }).ToList();
+            CbxIDFrameDirection.SelectedIndexChanged += CbxIDFrameDirection_SelectedIndexChanged;
             // Same detach and reattach as SetIDStandard when the language is reloaded.
             CbxIDStandard.SelectedIndexChanged -= CbxIDStandard_SelectedValueChanged;
             CbxIDStandard.DataSource = Enum.GetValues<IDStandard>().Select(x =>
@@ -331,6 +329,7 @@ namespace GarviMex.Protocol.CAN
         /// </summary>
         private void SetFrameType()
         {
+            CbxIDFrameDirection.SelectedIndexChanged -= CbxIDFrameDirection_SelectedIndexChanged;
             CbxIDFrameDirection.DataSource = Enum.GetValues<IDFrameDirection>().Select(x =>
             {
                 string txt = string.Empty;
@@ -352,12 +351,14 @@ namespace GarviMex.Protocol.CAN
                 }
                 return new KeyValuePair<string, object>(txt, x);
             }).ToList();
-            // A new handler is added on each call. This private method is called only from
-            // InitView, so the subscription is made once.
-            CbxIDFrameDirection.SelectedIndexChanged += (sender, args) =>
-            {
-                Presenter.IDFrameDirection = (IDFrameDirection)CbxIDFrameDirection.SelectValue;
-            };
+            // The handler is removed before the rebind and added after it, so exactly one
+            // subscription exists.
+            CbxIDFrameDirection.SelectedIndexChanged += CbxIDFrameDirection_SelectedIndexChanged;
+        }
+
+        private void CbxIDFrameDirection_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Presenter.IDFrameDirection = (IDFrameDirection)CbxIDFrameDirection.SelectValue;
         }
 
         [UpdateProperty(nameof(Presenter.IDFrameDirection))]
