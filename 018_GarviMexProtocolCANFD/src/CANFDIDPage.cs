@@ -93,6 +93,8 @@ namespace GarviMex.Protocol.CANFD
                 }
                 return new KeyValuePair<string, object>(text, x);
             }).ToList();
+            if (Presenter != null)
+                CbxIDFrameDirection.SelectValue = Presenter.IDFrameDirection;
             CbxIDFrameDirection.SelectedIndexChanged += CbxIDFrameDirection_SelectedValueChanged;
 
             CbxIDStandard.SelectedIndexChanged -= CbxIDStandard_SelectedValueChanged;
@@ -115,6 +117,8 @@ namespace GarviMex.Protocol.CANFD
                 }
                 return new KeyValuePair<string, object>(text, x);
             }).ToList();
+            if (Presenter != null)
+                CbxIDStandard.SelectValue = Presenter.IDStandard;
             CbxIDStandard.SelectedIndexChanged += CbxIDStandard_SelectedValueChanged;
         }
 
@@ -282,14 +286,16 @@ namespace GarviMex.Protocol.CANFD
         }
         /// <summary>
         /// Both UpdateExtendID and UpdateStandardID write BtnStandardID.Text. A full refresh runs
-        /// every [UpdateProperty] method in reflection order, so the text that stays may belong to
-        /// the ID the current standard does not edit.
+        /// every [UpdateProperty] method in reflection order, so each writes only when the current
+        /// standard edits its ID.
         /// </summary>
         [UpdateProperty("ExtendedID")]
         private void UpdateExtendID()
         {
             // Shows the extended ID as eight uppercase hex digits, e.g. 0x1ABCDE becomes
             // "0x001ABCDE". PadLeft only pads, so a longer value is shown in full.
+            if (Presenter.IDStandard == IDStandard.ID11 || Presenter.IDStandard == IDStandard.FD11)
+                return;
             BtnStandardID.Text = "0x" + Convert.ToString(Presenter.ExtendedID, 16).ToUpper().PadLeft(8, '0');
         }
         [UpdateProperty("IDStandard")]
@@ -330,6 +336,8 @@ namespace GarviMex.Protocol.CANFD
         private void UpdateStandardID()
         {
             // Shows the standard ID as three uppercase hex digits, e.g. 0x7F becomes "0x07F".
+            if (Presenter.IDStandard == IDStandard.ID29 || Presenter.IDStandard == IDStandard.FD29)
+                return;
             BtnStandardID.Text = "0x" + Convert.ToString(Presenter.StandardID, 16).ToUpper().PadLeft(3, '0');
         }
     }
