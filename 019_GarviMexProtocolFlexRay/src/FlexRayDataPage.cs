@@ -301,55 +301,55 @@ namespace GarviMex.Protocol.FlexRay
             if (BtnTrigDataLen.Value != Presenter.ByteCount + 1)
             {
                 BtnTrigDataLen.Value = Presenter.ByteCount + 1;
-                LblDataH.Visible = Presenter.ByteCount > TpLength - 1;
-                BtnDataH.Visible = LblDataH.Visible;
-                if (BtnTrigDataLen.Value <= TpLength)
-                {
-                    // At 8 bytes or less the high word is unused and is cleared, so stale bits do
-                    // not stay in the trigger.
-                    Presenter.DataH = 0;
-                }
-                else if (BtnTrigDataLen.Value > TpLength)
-                {
-                    if (Presenter.DataH != 0)
-                    {
-                        string s = Presenter.DataH.ToString("X");
-                        // Keeps only the low (length − 8) bytes of the high word by cutting the
-                        // hex string. Example: length 9, DataH 0xABCD becomes 0xCD.
-                        int tpLen = ((int)BtnTrigDataLen.Value - TpLength) * 2;
-                        if (tpLen < s.Length)
-                        {
-                            s = s.Substring(s.Length - tpLen);
-                            if (!string.IsNullOrEmpty(s))
-                            {
-                                Presenter.DataH = Convert.ToUInt64(s, 16);
-                            }
-                        }
-                    }
-                }
-                if (Presenter.ByteCount < TpLength)
-                {
-                    if (Presenter.DataL != 0)
-                    {
-                        string s = Presenter.DataL.ToString("X");
-                        // When the length drops below 8 bytes, the top bytes of the low word are
-                        // cut the same way. Example: length 2, DataL 0x123456 becomes 0x3456.
-                        if (s.Length > BtnTrigDataLen.Value * 2)
-                        {
-                            s = s.Substring(s.Length - (int)BtnTrigDataLen.Value * 2);
-                            if (!string.IsNullOrEmpty(s))
-                            {
-                                Presenter.DataL = Convert.ToUInt64(s, 16);
-                            }
-                        }
-                    }
-                }
-
-                // Both texts are redrawn because their padding depends on the new length, even
-                // when the values stayed the same.
-                UpdateDataH();
-                UpdateDataL();
             }
+            LblDataH.Visible = Presenter.ByteCount > TpLength - 1;
+            BtnDataH.Visible = LblDataH.Visible;
+            if (BtnTrigDataLen.Value <= TpLength)
+            {
+                // At 8 bytes or less the high word is unused and is cleared, so stale bits do
+                // not stay in the trigger.
+                Presenter.DataH = 0;
+            }
+            else if (BtnTrigDataLen.Value > TpLength)
+            {
+                if (Presenter.DataH != 0)
+                {
+                    string s = Presenter.DataH.ToString("X");
+                    // Keeps only the low (length − 8) bytes of the high word by cutting the
+                    // hex string. Example: length 9, DataH 0xABCD becomes 0xCD.
+                    int tpLen = ((int)BtnTrigDataLen.Value - TpLength) * 2;
+                    if (tpLen < s.Length)
+                    {
+                        s = s.Substring(s.Length - tpLen);
+                        if (!string.IsNullOrEmpty(s))
+                        {
+                            Presenter.DataH = Convert.ToUInt64(s, 16);
+                        }
+                    }
+                }
+            }
+            if (Presenter.ByteCount < TpLength)
+            {
+                if (Presenter.DataL != 0)
+                {
+                    string s = Presenter.DataL.ToString("X");
+                    // When the length drops below 8 bytes, the top bytes of the low word are
+                    // cut the same way. Example: length 2, DataL 0x123456 becomes 0x3456.
+                    if (s.Length > BtnTrigDataLen.Value * 2)
+                    {
+                        s = s.Substring(s.Length - (int)BtnTrigDataLen.Value * 2);
+                        if (!string.IsNullOrEmpty(s))
+                        {
+                            Presenter.DataL = Convert.ToUInt64(s, 16);
+                        }
+                    }
+                }
+            }
+
+            // Both texts are redrawn because their padding depends on the new length, even
+            // when the values stayed the same.
+            UpdateDataH();
+            UpdateDataL();
 
         }
 
