@@ -103,7 +103,7 @@ public partial class FlexRayErrorPage : UserControl, ITriggerSerialView, IStyliz
                 // Lookup key is the declaring type's full name, the enum type name and the member
                 // name; when the language manager returns the key unchanged, the string is taken
                 // from the assembly resources instead.
-                var uid = x.GetType().ReflectedType.FullName + "." + x.GetType().Name + "." + x;
+                var uid = (x.GetType().ReflectedType?.FullName ?? x.GetType().Namespace) + "." + x.GetType().Name + "." + x;
                 var id = LanguageManger.Instance.GetIDMessage(uid);
                 if (uid == id)
                     key = Resources.ResourceManager.GetString(uid);
