@@ -104,7 +104,7 @@ public partial class FlexRayFrameTailPage : UserControl, ITriggerSerialView, ISt
             var key = string.Empty;
             // Key is the declaring type's full name, the enum type name and the member name; a key
             // returned unchanged means no translation, so resources are tried next.
-            var uid = x.GetType().ReflectedType.FullName + "." + x.GetType().Name + "." + x;
+            var uid = (x.GetType().ReflectedType?.FullName ?? x.GetType().Namespace) + "." + x.GetType().Name + "." + x;
             var id = LanguageManger.Instance.GetIDMessage(uid);
             if (uid == id)
                 key = Resources.ResourceManager.GetString(uid);
