@@ -290,7 +290,7 @@ namespace GarviMex.Protocol.LIN
             }
             // A hidden panel collapses to zero height. Until the first condition update, the
             // designer height of 76 applies.
-            Height = Visible ? 66 : 0;
+            Height = Presenter.Condition is Condition.DataRelation or Condition.ID or Condition.DataRelationAndData ? 76 : 0;
         }
 
         private void SetColnum(int colnum, int maxColnumCount, params Control[] controls)
