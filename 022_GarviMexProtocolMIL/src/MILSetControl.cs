@@ -402,13 +402,15 @@ public class MILSetControl : UserControl, IProtocolView, IView<IProtocolPrsnt>, 
 		// refreshes everything.
 		if (!this.Created) return;
 		// This stays set while the Update methods write to the controls, so the change events they
-		// raise do not write back into the presenter. It is cleared by UpdateView on the full
-		// refresh path, or at the end of the named path.
+		// raise do not write back into the presenter. Its previous value is restored at the end
+		// of either path.
+		bool argToCtrl = this._ArgToCtrl;
 		this._ArgToCtrl = true;
 		DecodeSynchronization(propertyName);
 		if (string.IsNullOrEmpty(propertyName))
 		{
 			UpdateView();
+			_ArgToCtrl = argToCtrl;
 		}
 		else
 		{
@@ -431,7 +433,7 @@ public class MILSetControl : UserControl, IProtocolView, IView<IProtocolPrsnt>, 
 				{
 					x?.Invoke(this, null);
 				});
-			_ArgToCtrl = false;
+			_ArgToCtrl = argToCtrl;
 		}
 	}
 	public void UpdateThresholdUnit()
