@@ -95,9 +95,9 @@ public partial class SENTFastError : UserControl, ITriggerSerialView, IStylize
         CbxFastyError.DataSource = Enum.GetValues<FastError>().Select(x =>
         {
             string text = string.Empty;
-            // The lookup key is the declaring type's full name, the enum type name and the member
-            // name, joined by dots.
-            var key = x.GetType().ReflectedType.FullName + "." + x.GetType().Name + "." + x.ToString();
+            // The lookup key is the declaring type's full name (or the namespace for a top-level
+            // enum), the enum type name and the member name, joined by dots.
+            var key = (x.GetType().ReflectedType?.FullName ?? x.GetType().Namespace) + "." + x.GetType().Name + "." + x.ToString();
             var wat = LanguageManger.Instance.GetIDMessage(key);
             // An unchanged key counts as "no translation". In that case the key is looked up in
             // the resource file instead.
