@@ -160,7 +160,7 @@ namespace GarviMex.Protocol.SENT
                      // member, e.g. "Outer.SlowMessageCondition.X". When the language lookup
                      // returns the key unchanged it has no entry, so the embedded resources are
                      // tried next and the enum member name is the last resort.
-                     var key = x.GetType().ReflectedType.FullName + '.' + x.GetType().Name + '.' + x.ToString();
+                     var key = (x.GetType().ReflectedType?.FullName ?? x.GetType().Namespace) + '.' + x.GetType().Name + '.' + x.ToString();
                      string resourceString = LanguageManger.Instance.GetIDMessage(key, "text");
                      if (key == resourceString)
                          text = Properties.Resources.ResourceManager.GetString(key);
@@ -185,7 +185,7 @@ namespace GarviMex.Protocol.SENT
                  .Select(x =>
                  {
                      string text = string.Empty;
-                     var key = x.GetType().ReflectedType.FullName + '.' + x.GetType().Name + '.' + x.ToString();
+                     var key = (x.GetType().ReflectedType?.FullName ?? x.GetType().Namespace) + '.' + x.GetType().Name + '.' + x.ToString();
                      string resourceString = LanguageManger.Instance.GetIDMessage(key, "text");
                      if (key == resourceString)
                          text = Properties.Resources.ResourceManager.GetString(key);
