@@ -99,6 +99,7 @@ namespace GarviMex.Protocol.SPI
             LblCLKEdge.Text = LanguageManger.Instance.GetIDMessage("ShiZhongYan");
             CLKThreshold.Text = LanguageManger.Instance.GetIDMessage("ShiZhongYuZhi");
 
+            RbgCLKEdge.IndexChanged -= RbgCLKEdge_IndexChanged;
             RbgCLKEdge.ButtonItems = Enum.GetValues<Edge>().Select(x =>
             {
                 var text = string.Empty;
@@ -122,6 +123,7 @@ namespace GarviMex.Protocol.SPI
                 }
                 return new RadioButtonItem() { Tag = x, Text = text };
             }).ToArray();
+            RbgCLKEdge.IndexChanged += RbgCLKEdge_IndexChanged;
         }
 
         #region 接口实现
