@@ -139,18 +139,18 @@ namespace GarviMex.Protocol.SPI
         /// </summary>
         public void ReLoadSource()
         {
-            ReloadLang();
-
             _ArgToCtrl = true;
             _ReLoadSource = true;
 
-            CbxCS.DataSource = SPIDecodePrsnt.ActivedChannels.GetDecodeChannels();
+            ReloadLang();
+
             if (SPIDecodePrsnt != null)
             {
+                CbxCS.DataSource = SPIDecodePrsnt.ActivedChannels.GetDecodeChannels();
                 CbxCS.SelectValue = SPIDecodePrsnt.CS;
-            }
 
-            InitCSEdgeState();
+                InitCSEdgeState();
+            }
 
             _ReLoadSource = false;
 
@@ -354,6 +354,8 @@ namespace GarviMex.Protocol.SPI
 
         private void RbgCSEdge_IndexChanged(object sender, EventArgs e)
         {
+            if (_ReLoadSource) return;
+
             SPIDecodePrsnt.CSLevelState = (LevelState)RbgCSEdge.ButtonItems[RbgCSEdge.ChoosedButtonIndex].Tag;
         }
 
