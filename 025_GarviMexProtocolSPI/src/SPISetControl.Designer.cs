@@ -248,8 +248,8 @@ namespace GarviMex.Protocol.SPI
         [UpdatePropertyAttribute(nameof(SPIDecodePrsnt.DecodeChannel))]
         private void SetDecodeChannel()
         {
-            _MISOPage.Visible = false;
-            _MOSIPage.Visible = true;
+            _MISOPage.Visible = SPIDecodePrsnt.DecodeChannel != ProtocolSPI.DecodeChannel.MOSI;
+            _MOSIPage.Visible = SPIDecodePrsnt.DecodeChannel == ProtocolSPI.DecodeChannel.MOSI;
         }
 
         [UpdatePropertyAttribute(nameof(SPIDecodePrsnt.FramingMode))]
