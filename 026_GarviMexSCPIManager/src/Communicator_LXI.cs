@@ -82,6 +82,7 @@ namespace GarviMex.SCPIManager
                     Thread_VXI_Server.Abort();
                 }
                 catch (Exception ex) { SCPIManager.Default.SysLogger?.Invoke(ex.Message, "Info"); }
+                Thread_VXI_Server = null;
             }
             if (Thread_VXI_PortMap != null)
             {
@@ -92,6 +93,7 @@ namespace GarviMex.SCPIManager
                     Thread_VXI_PortMap.Abort();
                 }
                 catch (Exception ex) { SCPIManager.Default.SysLogger?.Invoke(ex.Message, "Info"); }
+                Thread_VXI_PortMap = null;
             }
         }
 
