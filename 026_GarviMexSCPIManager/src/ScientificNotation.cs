@@ -58,7 +58,7 @@ namespace GarviMex.SCPIManager
             else
             {
                 string template = "0000000000000";
-                string digit = bef.ToString();
+                string digit = bef.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 if (digit.Length <= 2)
                 {
                     return $"{digit[0].ToString()}.{template.Substring(0, afterDotCount)}";
@@ -113,10 +113,11 @@ namespace GarviMex.SCPIManager
         /// <summary>
         /// Normalizes the absolute value into [1,10) by repeated *10 or /10 and counts the steps.
         /// Zero skips the loop and gives "0.000e+000". Repeated floating-point steps can leave tiny
-        /// errors that ReturnBef then cuts off. NaN or infinity never leaves the loop.
+        /// errors that ReturnBef then cuts off. Infinity is returned as its plain text.
         /// </summary>
         public static string ToScientNum(double num)
         {
+            if (double.IsInfinity(num)) return num.ToString();
             double v1 = Math.Abs(num);
             int p1 = 0;
             //使底数大于等于1且小于10
@@ -148,6 +149,7 @@ namespace GarviMex.SCPIManager
         }
         public static string ToScientNum(double num, int afterDotCount)
         {
+            if (double.IsInfinity(num)) return num.ToString();
             double v1 = Math.Abs(num);
             int p1 = 0;
             //使底数大于等于1且小于10
@@ -258,14 +260,21 @@ namespace GarviMex.SCPIManager
                 List<string> strs = new List<string>(strData.Split('^'));
                 decimal bef = 0;
                 decimal aft = 0;
-                if (strs.Count != 2 || !decimal.TryParse(strs[0], out bef) || !decimal.TryParse(strs[1], out aft))
+                if (strs.Count != 2 || !decimal.TryParse(strs[0], out bef) || !decimal.TryParse(strs[1], out aft) || aft != decimal.Truncate(aft))
                 {
                     return false;
                 }
                 num = 1;
-                for (int i = 0; i < aft; i++)
+                try
                 {
-                    num = num * bef;
+                    for (int i = 0; i < Math.Abs(aft); i++)
+                    {
+                        num = aft > 0 ? num * bef : num / bef;
+                    }
+                }
+                catch (ArithmeticException)
+                {
+                    return false;
                 }
                 return true;
             }
@@ -308,13 +317,11 @@ namespace GarviMex.SCPIManager
         /// <returns></returns>
         private static bool ChangeNumToD(string strData, ref decimal num)
         {
-            // Only an uppercase "E" is accepted, so a lowercase "e" that did not parse earlier
-            // gives false. decimal.Parse throws rather than returning false on bad text or
-            // overflow.
-            if (strData.Contains("E"))
+            // Either an uppercase "E" or a lowercase "e" is accepted. Bad text or overflow gives
+            // false.
+            if (strData.Contains("E") || strData.Contains("e"))
             {
-                num = Convert.ToDecimal(decimal.Parse(strData.ToString(), System.Globalization.NumberStyles.Float));
-                return true;
+                return decimal.TryParse(strData.ToString(), System.Globalization.NumberStyles.Float, null, out num);
             }
             return false;
         }
