@@ -96,9 +96,9 @@ namespace GarviMex.SCPIManager
             }
 
             string[] cmdNodes;
-            // The leading-colon check uses the raw unit, not the trimmed header, so a unit
-            // starting with a space keeps an empty first node that fails the lookup.
-            if (cmdMsgUnit.IndexOf(':') == 0)
+            // The leading-colon check uses the trimmed header, so a unit starting with a space
+            // and then a colon has that colon removed before the lookup.
+            if (cmdMsg.IndexOf(':') == 0)
             {
                 cmdNodes = cmdMsg.Substring(1).Split(':');
             }
@@ -177,15 +177,15 @@ namespace GarviMex.SCPIManager
 
         public static bool Process(byte[] content, int length)
         {
-            // Second half of a WFILE exchange: a payload containing "[CH:" gets a "WFILE #3nnn"
-            // header, where nnn is its length padded to three digits, so it is handled as block
-            // data below.
+            // Second half of a WFILE exchange: a payload containing "[CH:" gets a "WFILE #dnnn"
+            // header, where nnn is its length padded to at least three digits and d is the digit
+            // count, so it is handled as block data below.
             if (bUnitAWG_CaliWriteFile)
             {
                 var text = Encoding.UTF8.GetString(content);
                 if (text.Contains("[CH:"))
                 {
-                    var head = Encoding.UTF8.GetBytes($"WFILE #3{length:d3}");
+                    var head = Encoding.UTF8.GetBytes($"WFILE #{length.ToString("d3").Length}{length:d3}");
                     var fileData = new byte[length + head.Length];
                     Array.Copy(head, fileData, head.Length);
                     Array.Copy(content, 0, fileData, head.Length, content.Length);
@@ -315,7 +315,7 @@ namespace GarviMex.SCPIManager
         {
             // Headers starting with ':' or '*' are already in the current form and are left
             // unchanged.
-            if (cmd[0] == ':' || cmd[0] == '*') return false;
+            if (cmd.Length == 0 || cmd[0] == ':' || cmd[0] == '*') return false;
 
             foreach (var cm in _SpecialFactoryCMDStart)
             {
