@@ -58,10 +58,12 @@ namespace GarviMex.SCPIManager.WebSocket
             var strptr = Marshal.StringToHGlobalAnsi(Cmd);
             bool writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
             byte[] receiveDataBytes = new byte[4096];
-            IntPtr receiveDataPtr = Marshal.UnsafeAddrOfPinnedArrayElement(receiveDataBytes, 0);
+            GCHandle receiveDataHandle = GCHandle.Alloc(receiveDataBytes, GCHandleType.Pinned);
+            IntPtr receiveDataPtr = receiveDataHandle.AddrOfPinnedObject();
             bool hasAppendedSegmentFlag = true;
             int readCount = ScpiCore.ResponseRead(receiveDataPtr, ref hasAppendedSegmentFlag, 4096);
             var ReceiveMessage = Marshal.PtrToStringAnsi(receiveDataPtr);
+            receiveDataHandle.Free();
             if (ReceiveMessage.Length > readCount)
             {
                 ReceiveMessage = ReceiveMessage[..readCount];
@@ -106,13 +108,15 @@ namespace GarviMex.SCPIManager.WebSocket
             strptr = Marshal.StringToHGlobalAnsi(Cmd);
             writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
             receiveDataBytes = new byte[4096];
-            receiveDataPtr = Marshal.UnsafeAddrOfPinnedArrayElement(receiveDataBytes, 0);
+            receiveDataHandle = GCHandle.Alloc(receiveDataBytes, GCHandleType.Pinned);
+            receiveDataPtr = receiveDataHandle.AddrOfPinnedObject();
             readCount = ScpiCore.ResponseRead(receiveDataPtr, ref hasAppendedSegmentFlag, 4096);
             string 制造商信息 = "";
             if(readCount > 0)
             {
                 制造商信息 = Marshal.PtrToStringUTF8(receiveDataPtr);
             }
+            receiveDataHandle.Free();
 
 
             return new
