@@ -14,8 +14,10 @@ namespace GarviMex.SCPIManager.WebSocket
 
             var strptr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Cmd);
             byte[] receiveDataBytes = new byte[4096];
-            IntPtr receiveDataPtr = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(receiveDataBytes, 0);
+            System.Runtime.InteropServices.GCHandle receiveDataHandle = default;
+            IntPtr receiveDataPtr;
             bool writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(strptr);
             if (!writeSucceed)
             {
                 string JsonMessage = JsonConvert.SerializeObject(new
@@ -35,6 +37,8 @@ namespace GarviMex.SCPIManager.WebSocket
                 var readRawText = "";
                 try
                 {
+                    receiveDataHandle = System.Runtime.InteropServices.GCHandle.Alloc(receiveDataBytes, System.Runtime.InteropServices.GCHandleType.Pinned);
+                    receiveDataPtr = receiveDataHandle.AddrOfPinnedObject();
                     int readCount = ScpiCore.ResponseRead(receiveDataPtr, ref hasAppendedSegmentFlag, 4096);
                     // The bytes read, in the system's code page (Mono's PtrToStringAnsi throws on a binary block).
                     readRawText = System.Text.Encoding.Default.GetString(receiveDataBytes, 0, readCount);
@@ -48,6 +52,13 @@ namespace GarviMex.SCPIManager.WebSocket
                 {
                     SCPIManager.Default.SysLogger?.Invoke(ex.Message, "Info");
                     return;
+                }
+                finally
+                {
+                    if (receiveDataHandle.IsAllocated)
+                    {
+                        receiveDataHandle.Free();
+                    }
                 }
                 Send(JsonMessage);
             }
