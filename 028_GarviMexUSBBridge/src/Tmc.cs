@@ -61,7 +61,7 @@ public class Tmc
     public static Tmc Default;
     private bool _updating;
     /// <summary>
-    /// Filled by the transfer thread and drained by ReadThread. Both use it without a lock.
+    /// Filled by the transfer thread and drained by ReadThread. Both lock it while using it.
     /// </summary>
     private Queue<TmcPacket> _tmcRecives = new();
     private ResponseWrite _responseWrite;
@@ -114,11 +114,16 @@ public class Tmc
         _responseWrite = responseWriteIn;
         _responseRead = getSendPackageIn;
         // The working flag is set before the device scan, so the attach and remove handlers no
-        // longer rescan on their own. If no device is found, Open returns false but the flag stays
-        // set.
+        // longer rescan on their own. If no device is found, the flag is cleared again and Open
+        // returns false.
         _working = true;
+        _updating = false;
         RefreshDeviceTree();
-        if (_myDevice == null) return false;
+        if (_myDevice == null)
+        {
+            _working = false;
+            return false;
+        }
 
         UsbtmcBridge_QueryVersion();
         // The capability query is only sent to firmware newer than 1.0.2.0. On older firmware
@@ -330,9 +335,13 @@ public class Tmc
         while (!_updating && _working)
         {
             Thread.Sleep(1);
-            if (_tmcRecives.Count <= 0) continue;
-            _gotBuferCount++;
-            var package = _tmcRecives.Dequeue();
+            TmcPacket package;
+            lock (_tmcRecives)
+            {
+                if (_tmcRecives.Count <= 0) continue;
+                _gotBuferCount++;
+                package = _tmcRecives.Dequeue();
+            }
             if (!package.IsMsgValid || package.TransferSize == 0) continue;
             switch (package.MsgId)
             {
@@ -344,8 +353,16 @@ public class Tmc
                     _nextIdForReadRequest = 0;
                     // Keeps the length of the previous packet when this one reports zero. Packets
                     // with zero size are already skipped above, though.
-                    if (package.TransferSize != 0) len = (int)package.TransferSize;
-                    _responseWrite.Invoke(BytesToIntptr(package.Datas), len);
+                    if (package.TransferSize != 0) len = package.TransferSize > package.Datas.Length ? package.Datas.Length : (int)package.TransferSize;
+                    var pinData = GCHandle.Alloc(package.Datas, GCHandleType.Pinned);
+                    try
+                    {
+                        _responseWrite.Invoke(BytesToIntptr(package.Datas), len);
+                    }
+                    finally
+                    {
+                        pinData.Free();
+                    }
                     Console.WriteLine(
                         $"Time:{DateTime.Now}, [OUT] TAGID:0x{package.TagId:X2} , MSGID:0x{(byte)package.MsgId:X2} ,DataSize:{package.TransferSize}");
                     break;
@@ -366,14 +383,22 @@ public class Tmc
                         _totalReadRequestCount = 0;
                         _requestBackCount = 0;
                         // Called only at the start of a read request. The host writes up to 1 MiB
-                        // into _getBackBuffer and returns the byte count. A zero return ends the
-                        // whole dispatch loop, not just this request.
-                        var upBack = _responseRead.Invoke(BytesToIntptr(_getBackBuffer), ref isLast, 1024 * 1024);
-                        if (upBack == 0) return;
-                        // The reply is split when it is larger than the device asked for or larger
-                        // than 248 bytes. For example, a 1000-byte reply goes out as 248 bytes now
-                        // and the rest on later requests.
-                        var bMutilSend = upBack > package.TransferSize || upBack > 248;
+                        // into _getBackBuffer and returns the byte count. A zero return skips only
+                        // this request.
+                        int upBack;
+                        var pinBack = GCHandle.Alloc(_getBackBuffer, GCHandleType.Pinned);
+                        try
+                        {
+                            upBack = _responseRead.Invoke(BytesToIntptr(_getBackBuffer), ref isLast, 1024 * 1024);
+                        }
+                        finally
+                        {
+                            pinBack.Free();
+                        }
+                        if (upBack == 0) break;
+                        // The reply is split when it is larger than 248 bytes. For example, a
+                        // 1000-byte reply goes out as 248 bytes now and the rest on later requests.
+                        var bMutilSend = upBack > 248;
                         if (bMutilSend)
                         {
                             // 需要分包发送
@@ -456,8 +481,8 @@ public class Tmc
     }
 
     /// <summary>
-    /// Returns the address of element 0. The array is not pinned here, so the pointer is only good
-    /// while the GC does not move the array during the callback.
+    /// Returns the address of element 0. The array is not pinned here, so callers pin it for the
+    /// duration of the callback.
     /// </summary>
     private static IntPtr BytesToIntptr(byte[] array)
     {
@@ -623,7 +648,7 @@ public class Tmc
                 _successes++;
                 // The packet is built from the slot buffer before that buffer is queued for
                 // reading again.
-                _tmcRecives.Enqueue(new TmcPacket(xBufs[k]));
+                lock (_tmcRecives) _tmcRecives.Enqueue(new TmcPacket(xBufs[k]));
             }
             else
             {
