@@ -15,7 +15,7 @@ record Version
     {
         // Anchored only at the start, so trailing text is left out of Datas but kept in
         // VersionStr.
-        var reg = new Regex(@"^\d+.\d+.\d+.\d+");
+        var reg = new Regex(@"^\d+\.\d+\.\d+\.\d+");
 
         inputStr = inputStr.Trim();
 
