@@ -396,8 +396,8 @@ namespace GarviMex.UserControls.Controls.TextBoxs
                 return;
             // The inner box width leaves a border and 4 pixels of padding on each side, plus room
             // for the icon square and a gap when the icon is shown. For Width 200, Height 30,
-            // border 1 and icon shown: 200 - 2 - 8 - 22 = 168.
-            textBox.Width = Width - BorderThickness * 2 - 8 - (iconVisibility ? (int)(Height * 0.6) + 4 : 0);
+            // border 1 and icon shown: 200 - 2 - 8 - 34 = 156.
+            textBox.Width = Width - BorderThickness * 2 - 8 - (iconVisibility ? Height + 4 : 0);
             int top = 4;
             switch (VerticalAlignment)
             {
@@ -414,8 +414,8 @@ namespace GarviMex.UserControls.Controls.TextBoxs
                     break;
             }
             textBox.Top = top;
-            // The left offset reserves the full control height for the icon area, not the 60% icon
-            // width used in the width calculation.
+            // The left offset reserves the full control height for the icon area, as the width
+            // calculation does.
             textBox.Left = 4 + BorderThickness + (iconVisibility ? Height + 4 : 0);
             // Only a multiline inner box is stretched to fill the height inside the border and
             // padding; a single-line box keeps its own height.
