@@ -67,6 +67,7 @@ namespace GarviMex.UserControls
         { 
             this.Columns.Add("层级视图",this.Width);
             CurrentDirPath = _CurrentDirPath;
+            RefreshTlvDirs();
         }
         #endregion
 
@@ -124,7 +125,7 @@ namespace GarviMex.UserControls
             foreach (var drv in Environment.GetLogicalDrives())
             {
                 var node = AddOneItem(Items, new FileorDirInfo(new DirectoryInfo(drv)));
-                if (_CurrentDirPath.StartsWith(drv))
+                if (_CurrentDirPath.StartsWith(drv) && Directory.Exists(_CurrentDirPath))
                 {
                     Stack<string> parentsdirs = new Stack<string>();
                     var dir = _CurrentDirPath;
