@@ -204,6 +204,12 @@ namespace GarviMex.UserControls
                     var value = (int)(Math.Log10(SIHelper.SIChangeToValue("1" + _SI[index], "", 1000)));
 
                     int thisValue = value;
+                    // Sub-unit prefixes stay disabled when no decimals are allowed.
+                    if (decimalNumber <= 0 && thisValue < 0)
+                    {
+                        x.Key.Enabled = false;
+                        return;
+                    }
                     // For an all-positive range, only prefixes between the lower and upper
                     // exponents stay enabled.
                     if (min > 0)
@@ -609,11 +615,11 @@ namespace GarviMex.UserControls
                     DecimalToString(MinValue, out var unitMin, out var numberMin, DecimalNumber, _LastunitStr);
                     DecimalToString(val, out var curunitstr, out var curnumberstr, DecimalNumber, _LastunitStr);
 
-                    if (curunitstr.Equals(unitMax) && curnumberstr.Equals(numberMax))
+                    if (string.Equals(curunitstr, unitMax) && curnumberstr.Equals(numberMax))
                     {
                         error = false;
                     }
-                    else if (curunitstr.Equals(unitMin) && curnumberstr.Equals(numberMin))
+                    else if (string.Equals(curunitstr, unitMin) && curnumberstr.Equals(numberMin))
                     {
                         error = false;
                     }
