@@ -393,7 +393,8 @@ namespace GarviMex.UserControls
         {
             _FirstEnter = true;
 
-            DecimalToString(MaxValue, out string unitstr, out string numberstr, DecimalNumber, _LastunitStr);
+            double max = _LastunitStr == "Vpp" ? MaxVpp : _LastunitStr == "Vrms" ? MaxVrms : _LastunitStr == "dBm" ? MaxdBm : MaxValue;
+            DecimalToString(max, out string unitstr, out string numberstr, DecimalNumber, _LastunitStr);
             Text = numberstr;
             UnitStr = unitstr;
             // With no last unit the SI prefix is left as it was.
@@ -578,9 +579,9 @@ namespace GarviMex.UserControls
 
 
 
-            // The parsed value is formatted with DecimalNumber decimals and parsed again, so the
-            // range check and the returned value use the rounded figure the panel can show.
-            value = StringToDecimal(SIHelper.ValueChangeToSI(value, DecimalNumber, UnitStr, 1000, true), UnitStr);
+            // The parsed value is rounded to DecimalNumber decimals (with SI it is formatted and parsed
+            // again), so the range check and the returned value use the rounded figure the panel can show.
+            value = UseSI ? StringToDecimal(SIHelper.ValueChangeToSI(value, DecimalNumber, UnitStr, 1000, true), UnitStr) : Math.Round(value, DecimalNumber);
 
 
             // MaxValue and MinValue are set in the typed unit, so mVpp and mVrms take the volt
@@ -633,7 +634,7 @@ namespace GarviMex.UserControls
             // Outside the range is an error only when the value was typed; a value reached through
             // Max or Min is accepted as it is, since EnterCommand sets _IsMax or _IsMin only for
             // those two keys and clears both on every other key.
-            error = ((value - MaxValue > 0 || MinValue - value > 0) && !(_IsMax || _IsMin)) || value == double.NaN;
+            error = ((value - MaxValue > 0 || MinValue - value > 0) && !(_IsMax || _IsMin)) || double.IsNaN(value);
 
             // The error is cleared when the typed value, formatted the same way as the bounds,
             // shows the same digits and unit as the maximum or the minimum, so a value that
