@@ -186,7 +186,8 @@ namespace GarviMex.UserControls
             // Files are added before folders, so folders appear after all files.
             fileorDirInfoCollection.ToList().ForEach(fileInfo => AddOneItem(Items, fileInfo));
             dirorDirInfoCollection.ToList().ForEach(dirInfo => AddOneItem(Items, dirInfo));
-            // This raises PropertyChanged for FileName. _FileFullName keeps its previous value.
+            // This raises PropertyChanged for FileName. _FileFullName is cleared as well.
+            _FileFullName = "";
             FileName = "";//重置选择文件
         }
 
