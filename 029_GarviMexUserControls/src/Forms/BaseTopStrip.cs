@@ -134,6 +134,7 @@ namespace GarviMex.UserControls.Forms
             set
             {
                 _toolIconSize = value;
+                FourToolBtn.IconSize = _toolIconSize;
                 ExtraToolBtn.IconSize = _toolIconSize;
                 // Each visible tool column is icon width plus interval, e.g. 28 + 10 = 38. Hidden
                 // columns stay at 0.
@@ -264,11 +265,11 @@ namespace GarviMex.UserControls.Forms
             }
             set
             {
+                _isTitleIconShow = value;
                 if (value)
                     TitleIconSize = _titleIconSize;
                 else
-                    TitleIconSize = new Size(0, 0);
-                _isTitleIconShow = value;
+                    TableLayoutPanel.ColumnStyles[_titlePbColumnIndex].Width = 0;
             }
         }
 
@@ -411,8 +412,8 @@ namespace GarviMex.UserControls.Forms
             set
             {
                 _isIndicatorShow = value;
-                LbIndicator.Visible = false;
-                this.TableLayoutPanel.ColumnStyles[_indicatorColumnIndex].Width = 0;
+                LbIndicator.Visible = value;
+                this.TableLayoutPanel.ColumnStyles[_indicatorColumnIndex].Width = value ? _IndicatorWidth : 0;
             }
         }
         #endregion
