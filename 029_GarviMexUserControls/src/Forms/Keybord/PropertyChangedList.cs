@@ -53,6 +53,7 @@ public class PropertyChangedList<T> : List<T> where T : BaseInfo
     public new void AddRange(IEnumerable<T> collection)
     {
         if (collection == null) throw new ArgumentNullException(nameof(collection));
+        collection = collection.ToList();
         // An empty sequence throws instead of doing nothing; the event passes only the first item.
         if (collection.Count() == 0) throw new ArgumentException(nameof(collection) + " Count is 0");
 
