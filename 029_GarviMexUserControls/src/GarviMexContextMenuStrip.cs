@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Svg;
 using System.Linq;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using GarviMex.Controls.Language;
 using GarviMex.Controls.Common.Helper;
 using GarviMex.Controls.LanguageDefinition;
@@ -35,6 +36,8 @@ namespace GarviMex.UserControls
 
         private bool autoSize = false;
 
+        private readonly ConditionalWeakTable<ToolStripMenuItem, object> styledItems = new ConditionalWeakTable<ToolStripMenuItem, object>();
+
         public GarviMexContextMenuStrip()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
@@ -45,13 +48,12 @@ namespace GarviMex.UserControls
             // Assigns the AutoSize declared below, which only stores the flag.
             AutoSize = false;
 
-            // Items are restyled on every opening; the cast fails if any item is not a
-            // ToolStripMenuItem, and the empty catch then leaves the menu unstyled.
+            // Items are restyled on every opening; only ToolStripMenuItem entries are styled.
             Opened += (object sender, EventArgs args) =>
             {
                 try
                 {
-                    DropOpen(Items.Cast<ToolStripMenuItem>());
+                    DropOpen(Items.OfType<ToolStripMenuItem>());
                 }
                 catch
                 {
@@ -79,7 +81,7 @@ namespace GarviMex.UserControls
             {
                 try
                 {
-                    DropOpen(Items.Cast<ToolStripMenuItem>());
+                    DropOpen(Items.OfType<ToolStripMenuItem>());
                 }
                 catch
                 {
@@ -113,10 +115,13 @@ namespace GarviMex.UserControls
 
                     x.BackColor = System.Drawing.Color.Transparent;
 
+                    if (styledItems.TryGetValue(x, out _))
+                        return;
+                    styledItems.Add(x, null);
+
                     if (x.DropDown != null)
                     {
-                        // Handlers are added on each call, so with repeated openings the same item
-                        // collects several Paint handlers that all draw in turn.
+                        // Handlers are added only the first time an item is styled.
                         x.DropDown.Paint += (object sender, PaintEventArgs args) =>
                         {
                             args.Graphics.Clear(BackColor);
@@ -194,7 +199,7 @@ namespace GarviMex.UserControls
                     {
                         x.DropDownOpened += (object sender, EventArgs args) =>
                         {
-                            DropOpen(x.DropDownItems.Cast<ToolStripMenuItem>());
+                            DropOpen(x.DropDownItems.OfType<ToolStripMenuItem>());
                         };
                     }
                 });
