@@ -752,11 +752,11 @@ namespace GarviMex.UserControls
             else
                 _isfocus = IsFocusClicked;
 
-            // ClickedBorderColor is used while active, BorderColor otherwise. This is chosen after
-            // the selection colour test above.
+            // ClickedBorderColor is used while active. Otherwise the colour from the selection
+            // test above is kept, falling back to BorderColor.
             if (_isfocus)
                 color = ClickedBorderColor;
-            else if (!_isfocus)
+            else if (!(EnbleSelectBorder && SelectedColor != Color.Transparent && (focused || MouseEnterState)))
                 color = BorderColor;
             // A disabled control keeps the chosen hue but mixes it by 20 through ColorHelper, so
             // the border still matches its state.
