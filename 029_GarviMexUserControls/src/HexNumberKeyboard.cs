@@ -1150,13 +1150,13 @@ namespace GarviMex.UserControls
                     switch (ValueType)
                     {
                         case HexValueType.Bin:
-                            _ValueControl!.Text = FormatText(ConvertToBinary(value));
+                            _ValueControl!.Text = FormatText(ConvertToBinary(result));
                             break;
                         case HexValueType.Dec:
-                            _ValueControl!.Text = FormatText(value.ToString("D"), 3, ',');
+                            _ValueControl!.Text = FormatText(result.ToString("D"), 3, ',');
                             break;
                         case HexValueType.Hex:
-                            _ValueControl!.Text = FormatText(value.ToString("X").ToUpper());
+                            _ValueControl!.Text = FormatText(result.ToString("X").ToUpper());
                             break;
                         case HexValueType.Oct:
                             _ValueControl!.Text = FormatText(ConvertToOctal(result), 3);
