@@ -16,13 +16,13 @@ namespace GarviMex.UserControls.Style
         {
             try
             {
-                // Failures at any step, including a path with no directory part, are swallowed, so
+                // Failures at any step are swallowed, so
                 // the caller gets no sign that the write failed.
                 string json = JsonConvert.SerializeObject(obj, Formatting.Indented);
                 string dictionaryPath = Path.GetDirectoryName(path);
                 // The directory is created first because File.WriteAllText does not create missing
                 // folders.
-                if (!Directory.Exists(dictionaryPath))
+                if (!string.IsNullOrEmpty(dictionaryPath) && !Directory.Exists(dictionaryPath))
                     Directory.CreateDirectory(dictionaryPath); // 自动创建目录
                 File.WriteAllText(path, json);
             }
@@ -44,7 +44,7 @@ namespace GarviMex.UserControls.Style
                 string dictionaryPath = Path.GetDirectoryName(path);
                 // A missing directory means no file can exist yet; it is created so a later save
                 // succeeds, and null is returned.
-                if (!Directory.Exists(dictionaryPath))
+                if (!string.IsNullOrEmpty(dictionaryPath) && !Directory.Exists(dictionaryPath))
                 {
                     Directory.CreateDirectory(dictionaryPath); // 自动创建目录
                     return default(T);
