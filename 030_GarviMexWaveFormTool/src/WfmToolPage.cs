@@ -352,9 +352,12 @@ public partial class WfmToolPage : UserControl, IStylize
         }
         // Axes are reset first so a previous zoom does not hide the new trace.
         // InvalidatePlot(true) makes OxyPlot re-read ItemsSource.
-        PlotVu.Model.ResetAllAxes();
-        _WavePlot.ItemsSource = points;
-        PlotVu.InvalidatePlot(true);
+        Invoke(() =>
+        {
+            PlotVu.Model.ResetAllAxes();
+            _WavePlot.ItemsSource = points;
+            PlotVu.InvalidatePlot(true);
+        });
     }
 
     private void PlotVu_DoubleClick(object sender, EventArgs e)
