@@ -7,6 +7,8 @@ namespace GarviMex.Tests
     {
         private record TriggerMsg(int Value);
 
+        private record FrameMsg(int Value);
+
         [Fact]
         public void PublishReachesSubscriberAndFilterRuleExcludesOthers()
         {
@@ -23,6 +25,35 @@ namespace GarviMex.Tests
 
             Assert.Equal(new[] { 5 }, all);
             Assert.Equal(new[] { 7 }, onlyCh1);
+        }
+
+        [Fact]
+        public void SubscribingFromAnotherThreadDuringAPublishLeavesThePublishRunning()
+        {
+            var evt = EventBroker.Instance.GetEvent<FrameMsg>();
+            var seen = new List<string>();
+            using var inHandler = new ManualResetEventSlim();
+            using var subscribed = new ManualResetEventSlim();
+            evt.Subscrip((s, e) =>
+            {
+                seen.Add("first " + e.Data.Value);
+                inHandler.Set();
+                subscribed.Wait(TimeSpan.FromSeconds(5));
+            });
+            evt.Subscrip((s, e) => seen.Add("second " + e.Data.Value));
+            // Another thread subscribes while the first handler of the publish is running.
+            var other = Task.Run(() =>
+            {
+                inHandler.Wait(TimeSpan.FromSeconds(5));
+                evt.Subscrip((s, e) => seen.Add("third " + e.Data.Value));
+                subscribed.Set();
+            });
+
+            evt.Publish(this, new FrameMsg(1));
+            other.Wait();
+            evt.Publish(this, new FrameMsg(2));
+
+            Assert.Equal(new[] { "first 1", "second 1", "first 2", "second 2", "third 2" }, seen);
         }
     }
 }
