@@ -155,6 +155,21 @@ namespace U2Cpu.Tests
         }
 
         [Fact]
+        public void EdgeTriggerWithoutASourceDrawsNoLevelMarker()
+        {
+            using var scope = new RfScope();
+            scope.Frames(1);
+            IEnumerable<VRIndicationArea> Levels() => scope.Window.Waveform.ScottPlotFormControl.Plot.GetPlottables().OfType<VRIndicationArea>().Where(p => p.IsVisible);
+            Assert.Single(Levels());
+
+            // Frames asserts that the figures logged no failed draw.
+            ((TrigEdgePrsnt)scope.Dso.CurrentTrigger).Source = null;
+            scope.Frames(1);
+
+            Assert.Empty(Levels());
+        }
+
+        [Fact]
         public void SearchMarksTheRisingEdgesWithTriangles()
         {
             using var scope = new RfScope();
