@@ -79,6 +79,7 @@ namespace GarviMex.U2
             set
             {
                 _ScottPlotFormControl = value;
+                _TmUpdate.SynchronizingObject = value;
                 // Assigning the control builds the cursor plots. _Prsnt must already be set,
                 // otherwise no plots are created and UpdateCursorVisible dereferences null.
                 CreatCurLines();
@@ -88,8 +89,8 @@ namespace GarviMex.U2
         public bool TextVisible { get; set; } = true;
 
         /// <summary>
-        /// Readouts refresh every 500 ms with AutoReset. Elapsed runs on a thread-pool thread, not
-        /// the UI thread.
+        /// Readouts refresh every 500 ms with AutoReset. Elapsed is marshalled to the plot
+        /// control's thread through SynchronizingObject once the control is set.
         /// </summary>
         private readonly System.Timers.Timer _TmUpdate = new System.Timers.Timer(500);
 
