@@ -397,15 +397,16 @@ namespace GarviMex.U2
             if (!_ArgToCtrl)
             {
                     // Each check hides the error label first, so only the first closed channel
-                    // that is still set to H gets reported.
-                    var isError = ChannelOpenCheck(ChannelId.CHAN_1, RdoAllThrold);
+                    // of the selected group that is still set to H gets reported.
+                    var ofs = (int)CbxSelectGroup.SelectValue * 4;
+                    var isError = ChannelOpenCheck(_TrigSources[ofs], RdoAllThrold);
                     if (isError) return;
-                    isError = ChannelOpenCheck(ChannelId.CHAN_2, RdoAllThrold);
+                    isError = ChannelOpenCheck(_TrigSources[ofs + 1], RdoAllThrold);
                     if (isError) return;
-                    isError = ChannelOpenCheck(ChannelId.CHAN_3, RdoAllThrold);
+                    isError = ChannelOpenCheck(_TrigSources[ofs + 2], RdoAllThrold);
                     if (isError) return;
                     // This result is not checked because this is the last channel in the sequence.
-                    isError = ChannelOpenCheck(ChannelId.CHAN_4, RdoAllThrold);
+                    isError = ChannelOpenCheck(_TrigSources[ofs + 3], RdoAllThrold);
                     
             }
 
