@@ -158,6 +158,7 @@ namespace GarviMex.U2
                         {
                             _ControllerList.Remove(controller);
                         }
+                        controller.Dispose();
                     }
                     controller = new XYGPUPlotController((LissajousPrsnt)prsnt, Program.Oscilloscope.Cursor) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -168,6 +169,7 @@ namespace GarviMex.U2
                         {
                             _ControllerList.Remove(controller);
                         }
+                        controller.Dispose();
                     }
                     _TimebaseGPUPlotController = new TimebaseGPUPlotController(_PlotBaseDictionary, (TimebasePrsnt)prsnt) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     controller = _TimebaseGPUPlotController;
@@ -179,6 +181,7 @@ namespace GarviMex.U2
                         {
                             _ControllerList.Remove(controller);
                         }
+                        controller.Dispose();
                     }
                     controller = new DisplayGPUPlotController((DisplayPrsnt)prsnt) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -189,6 +192,7 @@ namespace GarviMex.U2
                         {
                             _ControllerList.Remove(controller);
                         }
+                        controller.Dispose();
                     }
                     controller = new CursorGPUPlotControllerEx(_PlotBaseDictionary, (CursorPrsnt)prsnt) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm, IsZoomMode = false };
                     break;
@@ -209,6 +213,7 @@ namespace GarviMex.U2
                         {
                             _ControllerList.Remove(controller);
                         }
+                        controller.Dispose();
                     }
                     controller = new TriggerGPUPlotController(_PlotBaseDictionary) { IsNotZoomForm = true, ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -252,6 +257,7 @@ namespace GarviMex.U2
                         {
                             _ControllerList.Remove(controller);
                         }
+                        controller.Dispose();
                     }
                     controller = new PassFailGPUPlotController(_PlotBaseDictionary, (PassFailPrsnt)prsnt) { ScottPlotFormControl = ScottPlotFormControl, IsMainForm = IsMainForm };
                     break;
@@ -362,6 +368,7 @@ namespace GarviMex.U2
                     {
                         _ControllerList.Remove(controller);
                     }
+                    controller.Dispose();
                 }
             }
         }
