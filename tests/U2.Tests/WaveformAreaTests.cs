@@ -157,6 +157,25 @@ namespace U2.Tests
         }
 
         [Fact]
+        public void VisualTriggerAreaStaysWhereAScaleChangeMovedIt()
+        {
+            using var scope = new Scope();
+            VisualTriggerEntry.Switch(scope.Dso.VisualTrigger);
+            scope.Frame();
+            var area = scope.Shown<VisualTriggerPlot>().Single()[0];
+            var before = area.RectaglePoints;
+
+            // A coarser CH1 scale moves the area with the level window it stands for; the next frames keep it there.
+            scope.Channel<AnalogPrsnt>(ChannelId.CH1).ScaleIndex += 1;
+            scope.Frame();
+            var moved = area.RectaglePoints;
+            Assert.NotEqual(before, moved);
+            scope.Frame(2);
+            Assert.Equal(moved, area.RectaglePoints);
+            Assert.Empty(scope.Errors);
+        }
+
+        [Fact]
         public void MathChannelSwitchedOnIsDrawnAndTakenOffWhenSwitchedOff()
         {
             using var scope = new Scope();
