@@ -134,6 +134,8 @@ namespace GarviMex.MathExtGPU
             // Direction -1 selects the forward transform factors.
             InitDftDevice(nfft, -1);
             {
+                if (_SetTable.TryGetValue(ButterflyEnum.Source, out var oldSourceSet))
+                    oldSourceSet.Dispose();
                 var sourceSetDescription = new ResourceSetDescription(_LayoutTable[ButterflyEnum.Source], sourceBuffer);
                 _SetTable[ButterflyEnum.Source] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateResourceSet(sourceSetDescription);
             }
