@@ -56,6 +56,24 @@ public class SurfacePlotTests
     }
 
     [Fact]
+    public void A_series_added_after_clearing_is_drawn_alone()
+    {
+        float[] Peak(int at) => Enumerable.Range(0, 200).Select(i => (float)(-150 + 120 * Math.Exp(-Math.Pow((i - at) / 15.0, 2)))).ToArray();
+        using var fresh = CreatePlot();
+        fresh.AddData(0, 0.5f, Peak(140));
+        using var expected = Paint(fresh);
+
+        using var plot = CreatePlot();
+        plot.AddData(0, 0.5f, Peak(40));
+        plot.ClearPlot();
+        plot.AddData(0, 0.5f, Peak(140));
+        using var drawn = Paint(plot);
+
+        Assert.Single(plot.GetPlotDatas());
+        Assert.Equal(0, CountPixels(drawn, (x, y) => drawn.GetPixel(x, y) != expected.GetPixel(x, y)));
+    }
+
+    [Fact]
     public void Dragging_the_top_colour_bar_marker_recolours_values_above_the_first_threshold()
     {
         using var plot = CreatePlot(plotWidth: 4);
