@@ -59,5 +59,19 @@ namespace MathExt.Tests
             Assert.Equal(1, middle.Max(), 1);
             Assert.Equal(-1, middle.Min(), 1);
         }
+
+        [Fact]
+        public void FirHighPassKeepsHighToneOnly()
+        {
+            // The same two tones through a 100 kHz windowed-FIR high-pass (cut-off given as f1).
+            var x = new Vector(Enumerable.Range(0, 400).Select(i => Math.Sin(2 * Math.PI * i / 50) + 0.3 * Math.Sin(2 * Math.PI * i / 4)), "s", "V", Dt);
+
+            var y = Execute.Filter(x, "", 100e3, 0, FilterResponseType.HighPass, 40);
+
+            Assert.Equal(400, y.Elements.GetLength(1));
+            var middle = y.Elements.ToEnumerable().Skip(50).Take(300).ToArray();
+            Assert.Equal(0.3, middle.Max(), 1);
+            Assert.Equal(-0.3, middle.Min(), 1);
+        }
     }
 }
