@@ -27,5 +27,24 @@ namespace MathExt.Tests
                 if (cpu[k] > (unit == FFTCoordUnit.Vrms ? 1e-4 : -20))
                     Assert.Equal(cpu[k], gpu[k], unit == FFTCoordUnit.Vrms ? 1e-4 : 1e-2);
         }
+
+        [Fact]
+        public void FftGpuOfALongerSourceTransformsItsFirstNfftSamples()
+        {
+            const int nfft = 1024;
+            var sine = SpectrumTests.Sine(1500, 100, nfft, 2);
+            var cpu = Execute.FFT(new Vector(sine.Take(nfft), "s", "V", SpectrumTests.Dt), WindowType.Hann, FFTResultOpt.Ampltd, nfft, FFTCoordUnit.Vrms)
+                .Elements.ToEnumerable().ToArray();
+
+            var fft = new FFTGPU();
+            Assert.True(fft.Excute(sine.Select(o => (float)o).ToArray(), WindowType.Hann, (float)(1 / (SpectrumTests.Dt * nfft)),
+                FFTResultOpt.Ampltd, FFTCoordUnit.Vrms, nfft, out var gpu));
+
+            Assert.Equal(nfft / 2, gpu.Length);
+            Assert.Equal(2, gpu[100], 2);
+            for (int k = 0; k < gpu.Length; k++)
+                if (cpu[k] > 1e-4)
+                    Assert.Equal(cpu[k], gpu[k], 1e-4);
+        }
     }
 }
