@@ -30,6 +30,16 @@ namespace MathExt.Tests
         }
 
         [Fact]
+        public void DeskewWithANegativeDelayShiftsTheSamplesLeft()
+        {
+            MathVecBuffer.Default.Provide("C1", Ramp(0, "V"));
+
+            var code = new DynamicCode("C1.Deskew(-2e-3)");
+            Assert.True(code.Run(false, out var v), code.ErrMessage);
+            Assert.Equal(new[] { 2.0, 3, 4, 5, 6, 7, double.NaN, double.NaN }, v.Elements.ToEnumerable());
+        }
+
+        [Fact]
         public void SyntaxErrorIsReportedNotThrown()
         {
             var code = new DynamicCode("C1 +* ");
