@@ -360,7 +360,8 @@ public static class ArrayExtension
             if (Math.Sign(data1 - svalue) != Math.Sign(data2 - svalue))
             {
                 double SLA = (svalue - data1) / (data2 - data1) + i;
-                ret.Add(SLA);
+                if (ret.Count == 0 || ret[ret.Count - 1] != SLA)
+                    ret.Add(SLA);
             }
             else
             {
