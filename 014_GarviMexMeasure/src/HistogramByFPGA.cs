@@ -417,7 +417,7 @@ namespace GarviMex.Measure
 			if (binend >= HistBuffer.Length)
 			{
 				binend = HistBuffer.Length - 1;
-				length = (binend - binstart + 1) * BinWidth;
+				length = (double)_BinStart + (binend + 1) * BinWidth - startval;
 			}
 			int totalbins = binend - binstart;
 
