@@ -627,6 +627,7 @@ namespace GarviMex.Measure
 
 		private double GetPeakWidth(double pop, int startbin, int length)
 		{
+			if (length < 2) return 0.0;
 			// Interpolates the rising edge: counts 20 then 60 with pop 50 and BinWidth 0.1 put the
 			// crossing 0.075 past the centre of startbin.
 			double ratio = BinWidth / (HistBuffer[startbin + 1] - HistBuffer[startbin]);
