@@ -1121,7 +1121,7 @@ namespace GarviMex.Measure
         {
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             if (_OrderIndexes.Count < 4) return null;
             if (GetNMids(false) is not null)
                 if (GetAverageMax(GetNMids(false), 0.05) is not null)
@@ -1134,7 +1134,7 @@ namespace GarviMex.Measure
         {
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             if (_OrderIndexes.Count < 4) return null;
             if (GetNMids(true) is not null)
                 if (GetAverageMax(GetNMids(true), 0.05) is not null)
@@ -1147,7 +1147,7 @@ namespace GarviMex.Measure
         {
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             if (_OrderIndexes.Count < 4) return null;
             // Returns the smaller of the gap counts from the width search and the interval search.
             if (GetNMids(true) is not null && GetNMids(false) is not null)
@@ -1340,7 +1340,7 @@ namespace GarviMex.Measure
 
         private List<double> TakeCycles()
         {
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
             return TakeCycleIndexs(_OrderIndexes);
@@ -1373,7 +1373,7 @@ namespace GarviMex.Measure
         }
         private List<(double, double)> TakeEdges(int type = 1)
         {
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
             int start = 0;
@@ -1496,7 +1496,7 @@ namespace GarviMex.Measure
 
         public List<double> TakeNPeriods()
         {
-            if (Take(MeasParameter.Pk2Pk).First() <= MinPk2Pk) return null;
+            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
             return TakeNPeriods(_OrderIndexes);
