@@ -308,16 +308,18 @@ namespace GarviMex.Protocol.ARINC429
         {
             // Nothing is done before the control's handle exists.
             if (!Created) return;
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             /// 呈现同步
             DecodeSynchronization(propertyName);
 
-            // With an empty name, UpdateView refreshes everything and clears the flag itself. With
-            // a name, only the method tagged with that property name runs. If no method carries
-            // the tag, no control changes.
+            // With an empty name, UpdateView refreshes everything. With a name, only the method
+            // tagged with that property name runs. If no method carries the tag, no control
+            // changes. Either way the flag goes back to its previous value.
             if (String.IsNullOrEmpty(propertyName))
             {
                 UpdateView();
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
@@ -326,7 +328,7 @@ namespace GarviMex.Protocol.ARINC429
                     .FirstOrDefault();
                 mtd?.Invoke(this, null);
 
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
         private void InitHotKnob()
