@@ -486,11 +486,13 @@ namespace GarviMex.Protocol.AudioBus
              // load.
              if (!this.Created)
                 return;
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             DecodeSynchronization(propertyName);
             if (string.IsNullOrEmpty(propertyName))
             {
                 UpdateView();
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
@@ -503,8 +505,7 @@ namespace GarviMex.Protocol.AudioBus
                    return pro != null && pro.PropertyName == propertyName;
                })
                .FirstOrDefault()?.Invoke(this, null);
-                // In the empty-name branch, UpdateView clears the flag itself.
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
 
