@@ -309,12 +309,14 @@ namespace GarviMex.Protocol.CAN
             // Skips updates before the handle exists or after it is destroyed, because a handle is
             // needed to touch the child controls.
             if (this.Created == false) return;
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             DecodeSynchronization(propertyName);
             if (string.IsNullOrEmpty(propertyName))
             {
                 UpdateView();
                 //没有固定的对象，更新所有的属性
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
@@ -327,7 +329,7 @@ namespace GarviMex.Protocol.CAN
                     return (attr != null && attr.PropertyName == propertyName);
                 }).FirstOrDefault()?.
                 Invoke(this, null);
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
 
