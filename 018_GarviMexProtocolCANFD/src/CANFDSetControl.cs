@@ -362,21 +362,23 @@ namespace GarviMex.Protocol.CANFD
                 return;
             // The guard is raised before synchronising so that control refreshes triggered by the
             // update are not taken as user input.
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             DecodeSynchronization(propertyName);
 
-            // A full refresh goes through UpdateView, which lowers the guard itself. The
-            // single-property branch lowers it here.
+            // A full refresh goes through UpdateView. Either branch puts the guard back as it
+            // was.
             if (string.IsNullOrEmpty(propertyName))
             {
                 UpdateView();
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
                 // Only the first method whose UpdateProperty attribute matches the name is run. A
                 // name with no matching method only synchronises the partner.
                 GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Where(x => x.GetCustomAttribute<UpdatePropertyAttribute>()?.PropertyName == propertyName).FirstOrDefault()?.Invoke(this, null);
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
 
