@@ -214,12 +214,13 @@ namespace GarviMex.Protocol.FlexRay
             // Nothing is refreshed before the control exists; OnLoad runs a full Init at that
             // point.
             if (Created is false) return;
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             DecodeSynchronization(propertyName);
-            // In this branch UpdateView clears _ArgToCtrl when it finishes.
             if (string.IsNullOrEmpty(propertyName))
             {
                 UpdateView();
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
@@ -231,7 +232,7 @@ namespace GarviMex.Protocol.FlexRay
                         var attr = x.GetCustomAttribute<UpdatePropertyAttribute>();
                         return (attr is not null && attr.PropertyName == propertyName);
                     })?.FirstOrDefault()?.Invoke(this, null);
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
         public void UpdateThresholdUnit()
