@@ -489,10 +489,12 @@ public partial class LINSetControl : UserControl, IProtocolView, IStylize
     private void Update(object presenter, string propertyName){
         // Ignore updates that arrive before the handle exists.
         if (!Created) return;
+        bool argToCtrl = _ArgToCtrl;
         _ArgToCtrl = true;
         DecodeSynchronization(propertyName);
         if(string.IsNullOrEmpty(propertyName)){
             UpdateView();
+            _ArgToCtrl = argToCtrl;
         }else{
             // Runs the first method whose UpdateProperty attribute names this property. An unknown
             // name does nothing. Matched methods must take no parameters.
@@ -502,7 +504,7 @@ public partial class LINSetControl : UserControl, IProtocolView, IStylize
                     var attribute = x.GetCustomAttribute<UpdatePropertyAttribute>();
                     return attribute != null && attribute.PropertyName == propertyName;
                 }).FirstOrDefault()?.Invoke(this, null);
-            _ArgToCtrl = false;
+            _ArgToCtrl = argToCtrl;
         }
     }
     public void UpdateThresholdUnit(){
