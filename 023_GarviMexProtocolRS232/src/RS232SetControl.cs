@@ -566,12 +566,14 @@ namespace GarviMex.Protocol.RS232
 
             // Updates that arrive before the control's handle is created are dropped.
             if (!Created) return;
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             // The change is mirrored to the target decoder before the controls are refreshed.
             DecodeSynchronization(propertyName);
             if (string.IsNullOrEmpty(propertyName))
             {
                 UpdateView();
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
@@ -581,7 +583,7 @@ namespace GarviMex.Protocol.RS232
                     .Where(x => x.GetCustomAttribute<UpdatePropertyAttribute>() is not null)
                     .FirstOrDefault(x => x.GetCustomAttribute<UpdatePropertyAttribute>()!.PropertyName == propertyName)
                     ?.Invoke(this, null);
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
 
