@@ -586,15 +586,16 @@ namespace GarviMex.Protocol.SENT
         public void Update(object presenter, string propertyName)
         {
             if (!Created) return;
+            bool argToCtrl = _ArgToCtrl;
             _ArgToCtrl = true;
             // The pair is copied before the view refreshes. An empty name copies every property,
             // otherwise only the named one.
             DecodeSynchronization(propertyName);//联动同步
             if (string.IsNullOrEmpty(propertyName))
             {
-                // An empty name means every view method runs. UpdateView lowers _ArgToCtrl itself
-                // when it ends.
+                // An empty name means every view method runs.
                 UpdateView();
+                _ArgToCtrl = argToCtrl;
             }
             else
             {
@@ -605,7 +606,7 @@ namespace GarviMex.Protocol.SENT
                     var att = x.GetCustomAttribute<UpdatePropertyAttribute>();
                     return att != null && att.PropertyName == propertyName;
                 }).FirstOrDefault()?.Invoke(this, null);
-                _ArgToCtrl = false;
+                _ArgToCtrl = argToCtrl;
             }
         }
 
