@@ -225,6 +225,32 @@ namespace Protocols.Tests
         }
 
         [Fact]
+        public void CanFdIdButtonShowsTheIdOfTheChosenStandard()
+        {
+            Ui.Run(() =>
+            {
+                var prsnt = (CANFDTrigSerialPrsnt)Decodes.GetTrigSerialPrsnt(SerialProtocolType.CANFD);
+                prsnt.Condition = ProtocolCANFD.Condition.IDField;
+                prsnt.IDStandard = ProtocolCANFD.IDStandard.ID29;
+                prsnt.StandardID = 0x7F;
+                prsnt.ExtendedID = 0x1ABCDE;
+                var view = Decodes.CreateTriggerSerialView(SerialProtocolType.CANFD);
+                using var form = Ui.Show((Control)view);
+                var button = Ui.Field<Control>(view, "_IDPage.BtnStandardID");
+                Assert.Equal("0x001ABCDE", button.Text);
+
+                prsnt.StandardID = 0x12;
+                Application.DoEvents();
+                Assert.Equal("0x001ABCDE", button.Text);
+
+                prsnt.IDStandard = ProtocolCANFD.IDStandard.ID11;
+                prsnt.ExtendedID = 0x2345;
+                Application.DoEvents();
+                Assert.Equal("0x012", button.Text);
+            });
+        }
+
+        [Fact]
         public void HotKnobAdjustsThePropertyOfTheClickedControl()
         {
             Ui.Run(() =>
