@@ -251,6 +251,40 @@ namespace Protocols.Tests
         }
 
         [Fact]
+        public void FlexRayDataLengthStepPastEightBytesShowsTheHighWord()
+        {
+            var prsnt = (FlexRayTrigSerialPrsnt)Decodes.GetTrigSerialPrsnt(SerialProtocolType.FlexRay);
+            var condition = prsnt.Condition;
+            var count = prsnt.ByteCount;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    prsnt.Condition = ProtocolFlexRay.Condition.IDData;
+                    prsnt.ByteCount = 7;
+                    var view = Decodes.CreateTriggerSerialView(SerialProtocolType.FlexRay);
+                    using var form = Ui.Show((Control)view);
+                    var box = Ui.Field<Control>(view, "_DataPage.BtnTrigDataLen");
+                    var high = Ui.Field<Control>(view, "_DataPage.BtnDataH");
+                    Assert.False(high.Visible);
+
+                    var add = new Point(box.Width - 2, box.Height / 2);
+                    Ui.MouseDown(box, add);
+                    Ui.MouseUp(box, add);
+                    Application.DoEvents();
+
+                    Assert.Equal(8, prsnt.ByteCount);
+                    Assert.True(high.Visible);
+                });
+            }
+            finally
+            {
+                prsnt.Condition = condition;
+                prsnt.ByteCount = count;
+            }
+        }
+
+        [Fact]
         public void HotKnobAdjustsThePropertyOfTheClickedControl()
         {
             Ui.Run(() =>
