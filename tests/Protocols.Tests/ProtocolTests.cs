@@ -285,6 +285,27 @@ namespace Protocols.Tests
         }
 
         [Fact]
+        public void LinTriggerPanelShowsItsButtonsWholeAfterAConditionChangeWhileHidden()
+        {
+            Ui.Run(() =>
+            {
+                var prsnt = (LINTrigSerialPrsnt)Decodes.GetTrigSerialPrsnt(SerialProtocolType.LIN);
+                prsnt.Condition = ProtocolLIN.Condition.DataRelation;
+                var view = (Control)Decodes.CreateTriggerSerialView(SerialProtocolType.LIN);
+                using var form = Ui.Show(view);
+                form.Hide();
+                prsnt.Condition = ProtocolLIN.Condition.ID;
+                Application.DoEvents();
+                form.Show();
+                Application.DoEvents();
+
+                var button = Ui.Field<Control>(view, "BtnID");
+                Assert.True(button.Visible);
+                Assert.InRange(button.Bottom, 1, view.Height);
+            });
+        }
+
+        [Fact]
         public void HotKnobAdjustsThePropertyOfTheClickedControl()
         {
             Ui.Run(() =>
