@@ -73,17 +73,17 @@ public partial class MOSIPage : UserControl, IProtocolView, IStylize
     }
     public void ReLoadSource()
     {
-        ReloadLang();
-        // Both flags stay set while the channel list is swapped, because replacing DataSource can
-        // raise the selection event and must not overwrite the presenter's channel.
+        // Both flags stay set while the polarity items and the channel list are swapped, because
+        // replacing them can raise the selection events and must not overwrite the presenter.
         _ArgToCtrl = true;
         _ReLoadSource = true;
-        // This dereferences the presenter before the null check on the next line, so ReLoadSource
-        // requires a presenter to be set.
-        CbxMOSI.DataSource = SPIDecodePrsnt!.ActivedChannels.GetDecodeChannels();
+        ReloadLang();
         if (SPIDecodePrsnt != null)
+        {
+            CbxMOSI.DataSource = SPIDecodePrsnt.ActivedChannels.GetDecodeChannels();
             CbxMOSI.SelectValue = SPIDecodePrsnt.MOSI;
-        InitMOSIEdgeState();
+            InitMOSIEdgeState();
+        }
         _ReLoadSource = false;
         _ArgToCtrl = false;
     }
@@ -231,6 +231,8 @@ public partial class MOSIPage : UserControl, IProtocolView, IStylize
     }
     private void RbgMOSIEdge_IndexChanged(object sender, EventArgs e)
     {
+        if (_ReLoadSource)
+            return;
         SPIDecodePrsnt.MOSIPolarity = (Polarity)RbgMOSIEdge.ButtonItems[RbgMOSIEdge.ChoosedButtonIndex].Tag;
     }
     [UpdateProperty(nameof(SPIDecodePrsnt.MOSI))]
