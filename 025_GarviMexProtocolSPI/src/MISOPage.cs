@@ -125,21 +125,21 @@ public class MISOPage : UserControl, IProtocolView, IStylize
     /// </summary>
     public void ReLoadSource()
     {
+        this._ArgToCtrl = true;
+        this._ReLoadSource = true;
+
         // Captions are reloaded first so a language change is reflected when the source is
         // refreshed.
         ReloadLang();     // 及时更新多语言
 
-        this._ArgToCtrl = true;
-        this._ReLoadSource = true;
-
-        // 这个数据源
-        this.CbxMISO.DataSource = SPIDecodePrsnt.ActivedChannels.GetDecodeChannels(true).ToList();
         if (SPIDecodePrsnt != null)
         {
+            // 这个数据源
+            this.CbxMISO.DataSource = SPIDecodePrsnt.ActivedChannels.GetDecodeChannels(true).ToList();
             this.CbxMISO.SelectValue = this.SPIDecodePrsnt.MISO;
-        }
 
-        this.InitMISOPolarity();
+            this.InitMISOPolarity();
+        }
         this._ReLoadSource = false;
         this._ArgToCtrl = false;
     }
@@ -324,6 +324,7 @@ public class MISOPage : UserControl, IProtocolView, IStylize
     {
         // The Tag of each item holds its Polarity value, so the presenter receives the enum rather
         // than the index.
+        if (this._ReLoadSource) return;
         this.SPIDecodePrsnt.MISOPolarity = (Polarity)this.RbgMISOEdge.ButtonItems[this.RbgMISOEdge.ChoosedButtonIndex].Tag;
     }
 
