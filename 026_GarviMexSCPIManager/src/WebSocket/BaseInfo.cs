@@ -50,13 +50,16 @@ namespace GarviMex.SCPIManager.WebSocket
         {
             var Cmd = ":FACT:WEB:LANG " + language.Replace("-", "_");
             var strptr = Marshal.StringToHGlobalAnsi(Cmd);
-            return ScpiCore.ResponseWrite(strptr, Cmd.Length);
+            bool writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
+            Marshal.FreeHGlobal(strptr);
+            return writeSucceed;
         }
         private object GetInfo()
         {
             var Cmd = ":SYST:INFO?";
             var strptr = Marshal.StringToHGlobalAnsi(Cmd);
             bool writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
+            Marshal.FreeHGlobal(strptr);
             byte[] receiveDataBytes = new byte[4096];
             GCHandle receiveDataHandle = GCHandle.Alloc(receiveDataBytes, GCHandleType.Pinned);
             IntPtr receiveDataPtr = receiveDataHandle.AddrOfPinnedObject();
@@ -107,6 +110,7 @@ namespace GarviMex.SCPIManager.WebSocket
             Cmd = ":FACT:WEB:MAN?";
             strptr = Marshal.StringToHGlobalAnsi(Cmd);
             writeSucceed = ScpiCore.ResponseWrite(strptr, Cmd.Length);
+            Marshal.FreeHGlobal(strptr);
             receiveDataBytes = new byte[4096];
             receiveDataHandle = GCHandle.Alloc(receiveDataBytes, GCHandleType.Pinned);
             receiveDataPtr = receiveDataHandle.AddrOfPinnedObject();
