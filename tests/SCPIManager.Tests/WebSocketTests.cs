@@ -69,6 +69,14 @@ namespace GarviMex.SCPIManager.Tests
         }
 
         [Fact]
+        public void CommandsJoinedBySemicolonAndSpaceAllRun()
+        {
+            var reply = Assert.Single(Exchange("/WebSCPI", 1, Scpi(":CHAN4:SCAL 0.4; :CHAN4:SCAL?")));
+            Assert.Equal(0.4, Instrument.Scale[4]);
+            Assert.Equal("4.00000E-001", (string)reply["Msg"]);
+        }
+
+        [Fact]
         public void SettingsAreRefusedWhileTheKeyboardIsLocked()
         {
             Instrument.KeyBoardLocked = true;
