@@ -48,6 +48,33 @@ namespace GarviMex.SCPIManager.Tests
         }
 
         [Fact]
+        public void ReadRequestWithNothingToReadLeavesLaterCommandsWorking()
+        {
+            var instrument = new TestInstrument();
+            Assert.True(instrument.Start(CommunicationType.USB));
+            try
+            {
+                // A setting has no reply, so the read request after it finds nothing to send.
+                var setting = Encoding.ASCII.GetBytes(":CHAN1:SCAL 0.5\n");
+                Device.ClientSend(ClientPacket(1, 1, setting, (uint)setting.Length));
+                Device.ClientSend(ClientPacket(2, 2, new byte[0], 1024));
+                var command = Encoding.ASCII.GetBytes("*IDN?\n");
+                Device.ClientSend(ClientPacket(1, 3, command, (uint)command.Length));
+                Device.ClientSend(ClientPacket(2, 4, new byte[0], 1024));
+
+                var reply = Device.ClientReceive(5000);
+                Assert.NotNull(reply);
+                Assert.Equal(new byte[] { 2, 4, unchecked((byte)~4) }, reply.Take(3));
+                Assert.Equal(TestInstrument.Idn, Encoding.ASCII.GetString(reply, 12, BitConverter.ToInt32(reply, 4)));
+                Assert.Equal(0.5, instrument.Scale[1]);
+            }
+            finally
+            {
+                SCPIManager.Default.Stop();
+            }
+        }
+
+        [Fact]
         public void FirmwareUpdateProgramsTheImageAndTheAppRestarts()
         {
             var image = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7)).ToList();
