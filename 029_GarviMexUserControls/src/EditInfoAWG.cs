@@ -410,7 +410,8 @@ namespace GarviMex.UserControls
             _FirstEnter = true;
 
 
-            DecimalToString(MinValue, out string unitstr, out string numberstr, DecimalNumber, _LastunitStr);
+            double min = _LastunitStr == "Vpp" ? MinVpp : _LastunitStr == "Vrms" ? MinVrms : _LastunitStr == "dBm" ? MindBm : MinValue;
+            DecimalToString(min, out string unitstr, out string numberstr, DecimalNumber, _LastunitStr);
             Text = numberstr;
             UnitStr = unitstr;
             if (string.IsNullOrEmpty(_LastunitStr))
