@@ -100,5 +100,36 @@ namespace UserControls.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void DirectoryBrowserOpenedWithoutAPathListsTheDrivesWithTheDesktopChosen()
+        {
+            var desktop = Path.Combine(Path.GetTempPath(), "dirbrowser-" + Guid.NewGuid().ToString("N"), "Desktop");
+            Directory.CreateDirectory(desktop);
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+            try
+            {
+                List<string> drives = null;
+                string selected = null;
+                Ui.Run(() =>
+                {
+                    using var form = new DirectoryBrowserForm();
+                    Ui.WhenIdle(() =>
+                    {
+                        var page = Ui.Field<DirectoryTlv>(form, "DirectoryPage");
+                        drives = page.Items.Select(x => x.Text).ToList();
+                        selected = page.SelectedItems.Cast<TreeListViewItem>().Single().FullPath;
+                        Ui.Click(Ui.Field<Control>(form, "BtnCancel"));
+                    });
+                    form.ShowDialog();
+                });
+                Assert.NotEmpty(drives);
+                Assert.Equal(desktop, selected);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(desktop), true);
+            }
+        }
     }
 }
