@@ -59,6 +59,28 @@ namespace UserControls.Tests
         }
 
         [Fact]
+        public void UnsignedHexPadShowsTheCappedValueWhenTypingPastItsLimit()
+        {
+            long result = 0;
+            string shown = null;
+            Ui.Run(() =>
+            {
+                Ui.WhenIdle(() =>
+                {
+                    var pad = Ui.OpenForm<FloatForm>().Controls.OfType<HexNumberKeyboard>().Single();
+                    // 1 followed by 16 zeros in hex is past the largest 64-bit value.
+                    Press(pad, "BtnClear", "BtnOne");
+                    Press(pad, Enumerable.Repeat("BtnZero", 16).ToArray());
+                    shown = Ui.Field<Control>(pad, "LblValue").Text;
+                    Press(pad, "BtnOk");
+                });
+                result = KeyboardToolkit.ShowHexNumberKeyboard(new Panel(), "hex", 0, -1, 0, HexValueType.UINT64);
+            });
+            Assert.Equal("FFFF FFFF FFFF FFFF", shown);
+            Assert.Equal(ulong.MaxValue, unchecked((ulong)result));
+        }
+
+        [Fact]
         public void NumberPadReturnsTheTypedValueWithItsSiPrefix()
         {
             double result = double.NaN;
