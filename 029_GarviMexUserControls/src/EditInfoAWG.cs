@@ -646,11 +646,11 @@ namespace GarviMex.UserControls
                 string t2 = DecimalToString(maxv, out string unitStr2, out string numberStr2, DecimalNumber, _LastunitStr);
                 string t3 = DecimalToString(minv, out string unitStr3, out string numberStr3, DecimalNumber, _LastunitStr);
                 string t4 = DecimalToString(value, out string unitStr4, out string numberStr4, DecimalNumber, _LastunitStr);
-                if (unitStr4.Equals(unitStr2) && numberStr4.Equals(numberStr2))
+                if (string.Equals(unitStr4, unitStr2) && numberStr4.Equals(numberStr2))
                 {
                     error = false;
                 }
-                else if (unitStr4.Equals(unitStr3) && numberStr4.Equals(numberStr3))
+                else if (string.Equals(unitStr4, unitStr3) && numberStr4.Equals(numberStr3))
                 {
                     error = false;
                 }
