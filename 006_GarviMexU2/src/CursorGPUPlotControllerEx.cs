@@ -245,18 +245,18 @@ namespace GarviMex.U2
                 }
                 // FindIndex returns -1 when the source is still absent, which makes the formula
                 // below yield -2 or -1.
-                int isHorizontalSyncSourceAnalog = _Sources.FindIndex(s => s == _Prsnt.HCursor.Source);
+                int horizontalSourceIndex = _Sources.FindIndex(s => s == _Prsnt.HCursor.Source);
 
                 // _Sources.Count is one past the last source pair. It selects the white image pair
                 // appended after the per-source loop, so the cursor is drawn neutral when the sync
                 // source has no plot.
-                if (!_PlotBaseDictionary.ContainsKey(_Prsnt.SyncSource)) isHorizontalSyncSourceAnalog = _Sources.Count - 1 + 1;
+                if (!_PlotBaseDictionary.ContainsKey(_Prsnt.SyncSource)) horizontalSourceIndex = _Sources.Count;
 
                 // Each source owns two consecutive image slots, filled by
                 // InitHoriCursorImages/InitVertCursorImages as V then H. So index*2 picks the V
                 // image for the Position1 (vertical) plot and index*2+1 picks the H image for the
                 // others. For example, source index 3 on the horizontal plot gives 3*2+1 = 7.
-                _HoriCursorPlot.CursorB.CursorIndex = _HoriCursorPlot.CursorA.CursorIndex = isHorizontalSyncSourceAnalog * 2 + (_HoriCursorPlot.MutiCursorPosition == Position.Position1 ? 0 : 1);
+                _HoriCursorPlot.CursorB.CursorIndex = _HoriCursorPlot.CursorA.CursorIndex = horizontalSourceIndex * 2 + (_HoriCursorPlot.MutiCursorPosition == Position.Position1 ? 0 : 1);
 
                 _HoriCursorPlot.IsSyncMove = Program.Oscilloscope.Cursor.IsSyncMove;
             }
@@ -284,11 +284,11 @@ namespace GarviMex.U2
                     InitHoriCursorImages();
                     InitVertCursorImages();
                 }
-                int isVerticalSyncSourceAnalog = _Sources.FindIndex(s => s == _Prsnt.VCursor.Source);
+                int verticalSourceIndex = _Sources.FindIndex(s => s == _Prsnt.VCursor.Source);
 
-                if (!_PlotBaseDictionary.ContainsKey(_Prsnt.SyncSource)) isVerticalSyncSourceAnalog = _Sources.Count - 1 + 1;
+                if (!_PlotBaseDictionary.ContainsKey(_Prsnt.SyncSource)) verticalSourceIndex = _Sources.Count;
 
-                _VertCursorPlot.CursorB.CursorIndex = _VertCursorPlot.CursorA.CursorIndex = isVerticalSyncSourceAnalog * 2 + (_VertCursorPlot.MutiCursorPosition == Position.Position1 ? 0 : 1);
+                _VertCursorPlot.CursorB.CursorIndex = _VertCursorPlot.CursorA.CursorIndex = verticalSourceIndex * 2 + (_VertCursorPlot.MutiCursorPosition == Position.Position1 ? 0 : 1);
 
                 _VertCursorPlot.IsSyncMove = Program.Oscilloscope.Cursor.IsSyncMove;
             }
