@@ -1,5 +1,5 @@
 // Stand-in for CyUSB.dll, the Cypress FX3 USB device library (Windows only; it needs its kernel
-// driver). Only the members that 028 GarviMex.USBBridge calls. Instead of the USB bus it lists the one
+// driver). Only the members that GarviMex.USBBridge calls. Instead of the USB bus it lists the one
 // in-memory device of UsbBridgeDevice.Default; the endpoints hand bytes to and from that device, and
 // the overlapped-transfer events are managed wait handles instead of kernel32 events.
 using System.Runtime.InteropServices;

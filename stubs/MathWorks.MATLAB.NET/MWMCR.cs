@@ -1,6 +1,6 @@
 // Stand-in for the MATLAB Runtime's .NET utility class MWMCR (MathWorks.MATLAB.NET.Utility, MWArray.dll).
 // The MATLAB Runtime is a native host program that is not installed here: MCRAppInitialized reports
-// false, so the generated wrappers (003, 004) and MatlabEngine (012) record "could not be
+// false, so the generated wrappers (func_20Gsps_8GHz_TI_Mag_Phase, smoothfastedge) and MatlabEngine (GarviMex.MathExt) record "could not be
 // initialized" and fail cleanly; creating a runtime instance throws the same way.
 using MathWorks.MATLAB.NET.Arrays;
 

@@ -1,4 +1,4 @@
-// The compute kernels behind the Veldrid stand-in, keyed by the shader names 013 (GarviMex.MathExtGPU)
+// The compute kernels behind the Veldrid stand-in, keyed by the shader names GarviMex.MathExtGPU
 // loads. The project's GLSL shaders are not in the repo; these C# bodies are that shader logic, run
 // once per invocation (global id X) over the buffers bound at each set slot, binding 0, in the slot
 // order each stage's enum gives. Uniform blocks are read field by field as the stages upload them.
@@ -46,7 +46,7 @@ namespace Veldrid
             uint countX = groupsX * d.ThreadGroupSizeX;
             uint countYZ = groupsY * d.ThreadGroupSizeY * groupsZ * d.ThreadGroupSizeZ;
             var kernel = d.ComputeShader.Kernel;
-            // Every stage of 013 works along X only; Y and Z repeat the same X invocations.
+            // Every stage of GarviMex.MathExtGPU works along X only; Y and Z repeat the same X invocations.
             for (uint yz = 0; yz < countYZ; yz++)
                 for (uint x = 0; x < countX; x++)
                     kernel(new Invocation(x, countX, sets));

@@ -1,5 +1,5 @@
 // Test helper: a small WebSocket server on 127.0.0.1 that answers the paths the way the program's
-// SCPI server (026 WebSocket/*) does: JSON {Code, Msg} text frames, sent in 1016-byte fragments.
+// SCPI server (GarviMex.SCPIManager WebSocket/*) does: JSON {Code, Msg} text frames, sent in 1016-byte fragments.
 using System.Collections.Concurrent;
 using System.Net.WebSockets;
 using System.Text;

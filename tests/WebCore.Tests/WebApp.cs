@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace WebCore.Tests;
 
-/// <summary>The web app (031) in a test host, pointed at a program's WebSocket port; web root in a temp folder.</summary>
+/// <summary>The web app (Web_Core) in a test host, pointed at a program's WebSocket port; web root in a temp folder.</summary>
 public sealed class WebApp(int tcpPort) : WebApplicationFactory<Program>
 {
     public string WebRoot { get; } = Directory.CreateTempSubdirectory("webcore").FullName;

@@ -1,5 +1,5 @@
 // Stand-in for CSharpGL (OpenGL scene library, not served): the WinForms canvas, the GL calls and the
-// render actions that 008 SurfacePlot calls. There is no OpenGL context: WinGLCanvas paints with GDI+
+// render actions that CSharpGL.SurfacePlot calls. There is no OpenGL context: WinGLCanvas paints with GDI+
 // and, while its OpenGLDraw handlers run, the GL calls and render methods draw on that paint's Graphics.
 using System.Diagnostics;
 

@@ -1,5 +1,5 @@
 // Stand-in for CSharpGL (OpenGL scene library, not served): the vector/matrix types and glm helpers
-// that 008 SurfacePlot calls. Matrices are column-major as in OpenGL.
+// that CSharpGL.SurfacePlot calls. Matrices are column-major as in OpenGL.
 using System.Runtime.InteropServices;
 
 namespace CSharpGL

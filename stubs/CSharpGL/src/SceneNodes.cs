@@ -1,5 +1,5 @@
 // Stand-in for CSharpGL (OpenGL scene library, not served): scene, camera and node types that
-// 008 SurfacePlot calls. Nodes keep their transform; the GDI+ renderer walks the tree.
+// CSharpGL.SurfacePlot calls. Nodes keep their transform; the GDI+ renderer walks the tree.
 using System.Collections.ObjectModel;
 
 namespace CSharpGL

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Windows devcon tool and the HID touch screen it switches (027 Touch):
+// Part of the stand-in for the Windows devcon tool and the HID touch screen it switches (GarviMex.Touch):
 // the devices of this machine as Windows lists them, i.e. HidSharp's own list plus the enabled
 // touch screens of the device list file (a disabled device drops out, as on Windows).
 using HidSharp;

@@ -1,4 +1,4 @@
-// Stand-in for the Windows devcon tool (027 Touch writes it to HIDDevice.DevConPath and runs it):
+// Stand-in for the Windows devcon tool (GarviMex.Touch writes it to HIDDevice.DevConPath and runs it):
 // "devcon enable|disable @<instance id>" switches that device of the touch screen list
 // (TouchScreens). Exit code 0 done, 2 no such device, 3 wrong command line, as devcon's.
 namespace DevCon

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Windows devcon tool and the HID touch screen it switches (027 Touch):
+// Part of the stand-in for the Windows devcon tool and the HID touch screen it switches (GarviMex.Touch):
 // one touch screen of the device list file as a HID device. Its report descriptor is a Digitizer /
 // Touch Screen application collection (one finger: tip switch, X, Y); it sends no reports.
 using System.Text.RegularExpressions;

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Windows devcon tool and the HID touch screen it switches (027 Touch).
+// Part of the stand-in for the Windows devcon tool and the HID touch screen it switches (GarviMex.Touch).
 // No touch screen exists here: the touch screens of this machine are the lines of a device list
 // file named by the environment variable DEVCON_DEVICES, one per line, "enabled <instance id>" or
 // "disabled <instance id>" (e.g. "enabled HID\VID_0EEF&PID_C000&COL01\7&2A8E5F0&0&0000").

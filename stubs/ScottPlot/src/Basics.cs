@@ -1,5 +1,5 @@
 // Stand-in for the maker's modified ScottPlot 4 (not served): the small value types of namespace
-// ScottPlot that 006's plot controllers use (axis limits, plot dimensions, alignment, unit prefixes,
+// ScottPlot that GarviMex.U2's plot controllers use (axis limits, plot dimensions, alignment, unit prefixes,
 // data generation). Written from the callers; no ScottPlot source was used.
 namespace ScottPlot
 {

@@ -1,5 +1,5 @@
 // Stand-in for the maker's modified ScottPlot 4 (not served): GDI+ drawing helpers the plottables share
-// (namespace ScottPlot.Plottables, which one 006 file imports).
+// (namespace ScottPlot.Plottables, which one GarviMex.U2 file imports).
 using System.Drawing.Drawing2D;
 using ScottPlot.Plottable;
 using ScottPlot.Renderable;

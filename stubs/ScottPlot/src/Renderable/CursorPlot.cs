@@ -1,6 +1,6 @@
 // Stand-in for the maker's modified ScottPlot 4 (not served): the A/B measurement cursors and the bar
 // chart of the CPU plot family, and the line styles they take. They live in ScottPlot.Renderable, a
-// namespace 006's GPU plot files do not import, so that the GPU plot library's own CursorPlot,
+// namespace GarviMex.U2's GPU plot files do not import, so that the GPU plot library's own CursorPlot,
 // BarPlot and LineStyle keep their plain names there.
 using ScottPlot.Plottable;
 using ScottPlot.Plottables;
