@@ -134,7 +134,7 @@ namespace GarviMex.U2
             }
             // A height larger than the visible span cannot be slid inside, so it is clamped to the
             // full span.
-            if (yRange > Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV * 2d)
+            if (yRange > Constants.VIS_YDIVS_NUM * Constants.IDX_PER_YDIV)
             {
                 y1 = 0d - Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV;
                 y2 = 0d + Constants.VIS_YDIVS_NUM / 2d * Constants.IDX_PER_YDIV;
