@@ -1015,6 +1015,14 @@ namespace GarviMex.Measure
             return new List<double> { max, min };
         }
         /// <summary>
+        /// True when the peak-to-peak span (Max − Min) is MinPk2Pk or less.
+        /// </summary>
+        private bool IsFlat()
+        {
+            var peak = Take(MeasParameter.Pk2Pk);
+            return peak[0] - peak[1] <= MinPk2Pk;
+        }
+        /// <summary>
         /// Amplitude is reported as [Top, Base].
         /// </summary>
         private List<double> TakeAmplitude()
@@ -1112,7 +1120,7 @@ namespace GarviMex.Measure
         /// </summary>
         private List<double> TakeBurstLength()
         {
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             double first = Take(MeasParameter.FirstMid).First();
             double last = Take(MeasParameter.LastMid).First();
             return new List<double>() { first, last };
@@ -1121,7 +1129,7 @@ namespace GarviMex.Measure
         {
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             if (_OrderIndexes.Count < 4) return null;
             if (GetNMids(false) is not null)
                 if (GetAverageMax(GetNMids(false), 0.05) is not null)
@@ -1134,7 +1142,7 @@ namespace GarviMex.Measure
         {
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             if (_OrderIndexes.Count < 4) return null;
             if (GetNMids(true) is not null)
                 if (GetAverageMax(GetNMids(true), 0.05) is not null)
@@ -1147,7 +1155,7 @@ namespace GarviMex.Measure
         {
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             if (_OrderIndexes.Count < 4) return null;
             // Returns the smaller of the gap counts from the width search and the interval search.
             if (GetNMids(true) is not null && GetNMids(false) is not null)
@@ -1340,7 +1348,7 @@ namespace GarviMex.Measure
 
         private List<double> TakeCycles()
         {
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
             return TakeCycleIndexs(_OrderIndexes);
@@ -1373,7 +1381,7 @@ namespace GarviMex.Measure
         }
         private List<(double, double)> TakeEdges(int type = 1)
         {
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
             int start = 0;
@@ -1496,7 +1504,7 @@ namespace GarviMex.Measure
 
         public List<double> TakeNPeriods()
         {
-            if (Take(MeasParameter.Pk2Pk)[0] - Take(MeasParameter.Pk2Pk)[1] <= MinPk2Pk) return null;
+            if (IsFlat()) return null;
             if (_OrderIndexes is null)
                 TakeOrderIndexesBy();
             return TakeNPeriods(_OrderIndexes);
