@@ -185,7 +185,8 @@ namespace GarviMex.SCPIManager
                 var text = Encoding.UTF8.GetString(content);
                 if (text.Contains("[CH:"))
                 {
-                    var head = Encoding.UTF8.GetBytes($"WFILE #{length.ToString("d3").Length}{length:d3}");
+                    var digits = length.ToString("d3");
+                    var head = Encoding.UTF8.GetBytes($"WFILE #{digits.Length}{digits}");
                     var fileData = new byte[length + head.Length];
                     Array.Copy(head, fileData, head.Length);
                     Array.Copy(content, 0, fileData, head.Length, content.Length);
