@@ -753,11 +753,9 @@ namespace GarviMex.UserControls
                 _isfocus = IsFocusClicked;
 
             // ClickedBorderColor is used while active. Otherwise the colour from the selection
-            // test above is kept, falling back to BorderColor.
+            // test above is kept (BorderColor when that test fails).
             if (_isfocus)
                 color = ClickedBorderColor;
-            else if (!(EnbleSelectBorder && SelectedColor != Color.Transparent && (focused || MouseEnterState)))
-                color = BorderColor;
             // A disabled control keeps the chosen hue but mixes it by 20 through ColorHelper, so
             // the border still matches its state.
             if (!Enabled)
