@@ -18,9 +18,6 @@ namespace GarviMex.ComModel
             public static ChannelId CHAN_2 => ChannelId.CH2;
             public static ChannelId CHAN_3 => ChannelId.CH3;
             public static ChannelId CHAN_4 => ChannelId.CH4;
-            /// <summary>Inputs 1 and 2 as trigger sources.</summary>
-            public static ChannelId RSRC_CH1 => ChannelId.CH1;
-            public static ChannelId RSRC_CH2 => ChannelId.CH2;
             /// <summary>First and last of the analog colour/indicator range.</summary>
             public static ChannelId M1 => ChannelId.CH1;
             public static ChannelId M8 => ChannelId.CH1 + 7;

@@ -42,9 +42,9 @@ namespace GarviMex.U2
 			{
 				tip += LanguageManger.Instance.GetIDMessage("WaiChuFa", "text", null);
 
-				// Only an edge trigger sourced from input 1 or 2 is changed; other trigger types
-				// and sources keep their impedance.
-				if ((Program.Oscilloscope.View as DsoForm).Presenter.CurrentTrigger is TrigEdgePrsnt edgePrsnt && (edgePrsnt.Source == ChannelId.RSRC_CH1 || edgePrsnt.Source == ChannelId.RSRC_CH2))
+				// Only an edge trigger sourced from the external input is changed; other trigger
+				// types and sources keep their impedance.
+				if ((Program.Oscilloscope.View as DsoForm).Presenter.CurrentTrigger is TrigEdgePrsnt edgePrsnt && edgePrsnt.Source == ChannelId.CHAN_EXT)
                 {
 					edgePrsnt.Impedance = TriggerImpedance.CT5010_TRIGGER_50M;
 				}

@@ -1,6 +1,7 @@
 using GarviMex.ComModel;
 using GarviMex.Controls.Language;
 using GarviMex.Core;
+using GarviMex.Core.Model;
 using GarviMex.Oscilloscope;
 using Xunit;
 
@@ -33,6 +34,30 @@ namespace U2.Tests
                 Assert.Contains(Tips(), x => x.Text == warning);
                 Assert.Equal(AnaChnlCoupling.DC, ch2.Coupling);
                 Assert.Equal(AnaChnlCoupling.AC, ch1.Coupling);
+            }
+            finally
+            {
+                AppConfig.GetIntance("").PRODUCT = "";
+            }
+        }
+
+        [Fact]
+        public void OverVoltageOfTheExternalTriggerInputSwitchesTheImpedanceOfAnEdgeTriggerOnIt()
+        {
+            AppConfig.GetIntance("").PRODUCT = PlatformEntry.UPO7000L;
+            try
+            {
+                using var scope = new Scope();
+                var platform = PlatformEntry.Register(scope.Form);
+                var edge = Assert.IsType<TrigEdgePrsnt>(scope.Dso.CurrentTrigger);
+                edge.Impedance = TriggerImpedance.CT5010_TRIGGER_1M;
+
+                platform.HardwareWarningEventHandler(new HardwareWarningEventMessageArgs { ExtTrigger = true });
+                Assert.Equal(TriggerImpedance.CT5010_TRIGGER_1M, edge.Impedance);
+
+                edge.Source = ChannelId.CHAN_EXT;
+                platform.HardwareWarningEventHandler(new HardwareWarningEventMessageArgs { ExtTrigger = true });
+                Assert.Equal(TriggerImpedance.CT5010_TRIGGER_50M, edge.Impedance);
             }
             finally
             {
