@@ -190,16 +190,14 @@ namespace GarviMex.MathExtGPU
                     }
                 }
 
-                // The loop count is fixed rather than taken from dataCnt, so this block depends on
-                // dataCnt being at least that many samples.
                 var arrayX = new double[param.DataCnt];
                 var arrayY = new double[param.DataCnt];
-                for (int n = 0; n < 999997; n++)
+                for (int n = 0; n < param.DataCnt; n++)
                 {
                     arrayX[n] = n;
                     arrayY[n] = resPeak[n];
                 }
-                var (fitSlope, fitYIntercept) = LinearFitting(arrayX, arrayY, 999997);
+                var (fitSlope, fitYIntercept) = LinearFitting(arrayX, arrayY, param.DataCnt);
             }
 
             cntViewBuffer.Dispose();
