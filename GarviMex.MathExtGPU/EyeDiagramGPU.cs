@@ -103,6 +103,7 @@ public class EyeDiagramGPU
         CostTime.Add(sw.ElapsedMilliseconds);
         if (!bResult) return false;
 
+        resultBuff = edgeBuffer;
         return true;
     }
     

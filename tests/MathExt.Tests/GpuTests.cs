@@ -46,5 +46,16 @@ namespace MathExt.Tests
                 if (cpu[k] > 1e-4)
                     Assert.Equal(cpu[k], gpu[k], 1e-4);
         }
+
+        [Fact]
+        public void EyeDiagramGpuGivesTheEdgePositionsOfItsSource()
+        {
+            var square = Enumerable.Range(0, 200).Select(i => (float)(i / 10 % 2)).ToArray();
+            var eye = new EyeDiagramGPU();
+
+            Assert.True(eye.Excute(square, 1, 0, 0.2f, 256, 20, out var result, out _));
+            Assert.Equal(Enumerable.Range(1, 19).Select(k => 10 * k - 0.5f), result.Take(19));
+            Assert.All(result.Skip(19), x => Assert.Equal(0, x));
+        }
     }
 }
