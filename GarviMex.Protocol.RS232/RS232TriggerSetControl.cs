@@ -80,15 +80,19 @@ namespace GarviMex.Protocol.RS232
         /// </summary>
         private void SetControl(Conditions conditions)
         {
-            // 开始, 停止 and EOP all collapse the panel. Any condition not listed leaves the current
-            // layout as it is.
+            // 开始 and 停止 collapse the panel. Any condition not listed leaves the current layout
+            // as it is.
             switch (conditions)
             {
                 case Conditions.开始:
                 case Conditions.停止:
-                case Conditions.EOP:
                     {
                         StartAutoLayout();
+                    }
+                    break;
+                case Conditions.EOP:
+                    {
+                        EOPAutoLayout();
                     }
                     break;
                 case Conditions.数据:

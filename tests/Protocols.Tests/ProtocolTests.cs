@@ -306,6 +306,25 @@ namespace Protocols.Tests
         }
 
         [Fact]
+        public void Rs232TriggerPanelShowsTheEndOfPacketCharacterForTheEopCondition()
+        {
+            Ui.Run(() =>
+            {
+                var prsnt = (RS232TrigSerialPrsnt)Decodes.GetTrigSerialPrsnt(SerialProtocolType.RS232);
+                prsnt.Conditions = ProtocolRS232.Conditions.数据;
+                prsnt.EOPChar = '\n';
+                var view = (Control)Decodes.CreateTriggerSerialView(SerialProtocolType.RS232);
+                using var form = Ui.Show(view);
+                prsnt.Conditions = ProtocolRS232.Conditions.EOP;
+                Application.DoEvents();
+
+                var button = Ui.Field<Control>(view, "BtnValue");
+                Assert.True(button.Visible);
+                Assert.StartsWith("0x0A", button.Text);
+            });
+        }
+
+        [Fact]
         public void HotKnobAdjustsThePropertyOfTheClickedControl()
         {
             Ui.Run(() =>
