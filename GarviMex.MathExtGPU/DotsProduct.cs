@@ -141,9 +141,7 @@ namespace GarviMex.MathExtGPU
             if (_SetTable.ContainsKey(DotsProductEnum.Result))
                 _SetTable[DotsProductEnum.Result].Dispose();
 
-            // The structured stride is 16 bytes (Vector4), not 4 as in ConvertUnit. The buffer
-            // size must be valid for this stride.
-            var resultBufferDesc = new BufferDescription(buffersize, BufferUsage.StructuredBufferReadWrite, (uint)Unsafe.SizeOf<Vector4>());
+            var resultBufferDesc = new BufferDescription(buffersize, BufferUsage.StructuredBufferReadWrite, (uint)Unsafe.SizeOf<float>());
             _DeviceBufferTable[DotsProductEnum.Result] = AlgorithmGpu.Default.GraphicsDevice.ResourceFactory.CreateBuffer(resultBufferDesc);
 
             var resultsetDesc = new ResourceSetDescription(_LayoutTable[DotsProductEnum.Result], _DeviceBufferTable[DotsProductEnum.Result]);
