@@ -736,7 +736,7 @@ namespace GarviMex.Measure
             }
         }
 
-        public double HistAmplitude => (HistTop + HistBase) / 2.0;
+        public double HistAmplitude => HistTop - HistBase;
 
         /// <summary>
         /// ベース

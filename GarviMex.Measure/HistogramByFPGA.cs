@@ -643,7 +643,7 @@ namespace GarviMex.Measure
 		/// <summary>
 		/// 幅值
 		/// </summary>
-		public double HistAmplitude { get => (HistTop + HistBase) / 2; }
+		public double HistAmplitude { get => HistTop - HistBase; }
 
 		public double Amplitude { get => Top - Base; }
 		/// <summary>

@@ -26,6 +26,7 @@ namespace GarviMex.Tests
             Assert.Equal(30, width[1] - width[0], 1);
             var amp = calc.Take(MeasParameter.Amplitude);
             Assert.Equal(3.3, amp[0] - amp[1], 0.01); // within one histogram bin
+            Assert.Equal(3.3, calc.Take(MeasParameter.HistAmp)[0], 0.01);
             Assert.Equal(3.3, calc.Take(MeasParameter.Max)[0], 6);
             Assert.Equal(0.99, calc.Take(MeasParameter.Average)[0], 6);
         }
